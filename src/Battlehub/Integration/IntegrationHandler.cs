@@ -1,0 +1,7 @@
+namespace Battlehub.Integration
+{
+    /// <summary>
+    /// Combined handlers run in the order they were added.
+    /// </summary>
+    public delegate void IntegrationHandler(IntegrationArgs args);
+}

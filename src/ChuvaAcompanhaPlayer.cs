@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ChuvaAcompanhaPlayer : MonoBehaviour
+{
+    void Update ()
+    {
+    }
+}

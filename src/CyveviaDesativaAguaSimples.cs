@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class CyveviaDesativaAguaSimples : MonoBehaviour
+{
+    void Awake()
+    {
+        switch (CyveviaPrefs.GetInt("agua", 1))
+        {
+            case 0:
+                try
+                {
+                    Destroy(GetComponent<WaterBasicCYVEVIA>());
+                }
+                catch
+                {
+
+                }
+                Destroy(this);
+                break;
+
+            case 1:
+                Destroy(this);
+                break;
+
+            case 2:
+                Destroy(gameObject);
+                break;
+
+            default:
+                break;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CyveviaStaticBatching : MonoBehaviour
+{
+	void BatchaJa() {
+        StaticBatchingUtility.Combine(gameObject);
+    }
+}

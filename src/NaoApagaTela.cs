@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NaoApagaTela : MonoBehaviour
+{
+	private void Awake()
+	{
+		Screen.sleepTimeout = -1;
+	}
+}

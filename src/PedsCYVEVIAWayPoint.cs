@@ -1,0 +1,111 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class PedsCYVEVIAWayPoint : MonoBehaviour
+{
+	private void ChecaPraAssumirNextWaypoint()
+	{
+		if (this.ehFinal && !this.nextWayPoint)
+		{
+			Collider[] array = Physics.OverlapSphere(base.transform.position, 0.3f);
+			for (int i = 0; i < array.Length; i++)
+			{
+				if (!this.nextWayPoint)
+				{
+					try
+					{
+						this.nextWayPoint = array[i].GetComponent<PedsCYVEVIAWayPoint>().nextWayPoint;
+					}
+					catch
+					{
+					}
+				}
+			}
+		}
+	}
+
+	private void ChecaPraAssumirNextWaypointDoOutro()
+	{
+		if (this.ehInicio)
+		{
+			foreach (Collider coll in Physics.OverlapSphere(base.transform.position, 0.3f))
+			{
+				PedsCYVEVIAWayPoint component = coll.GetComponent<PedsCYVEVIAWayPoint>();
+				if (!component.nextWayPoint && component.ehFinal)
+				{
+					component.nextWayPoint = base.transform;
+				}
+			}
+		}
+	}
+
+	private void Start()
+	{
+		this.ChecaPraAssumirNextWaypoint();
+	}
+
+	private IEnumerator ChecaPathsTemporariamente()
+	{
+		this.ChecaPraAssumirNextWaypoint();
+		yield return new WaitForSeconds(UnityEngine.Random.Range(3f, 20f));
+		yield break;
+	}
+
+	private void Awake()
+	{
+		if (MEPAI_Traffic_System_Controller.maxPeds == 0)
+		{
+			UnityEngine.Object.Destroy(base.gameObject);
+			return;
+		}
+	}
+
+	private void OnDrawGizmos()
+	{
+		Gizmos.color = Color.red;
+		Gizmos.DrawCube(base.transform.position, new Vector3(1.3f, 1.3f, 1.3f));
+	}
+
+	private void OnTriggerEnter(Collider pedQueEntrou)
+	{
+		if (!this.ehInicio && pedQueEntrou.CompareTag("CYVEVIAPeds"))
+		{
+			this.scriptDoAI = pedQueEntrou.GetComponent<PedsCYVEVIASegueWayPoint>();
+			if (this.nextWayPoint)
+			{
+				if (!this.scriptDoAI.waypoint || this.scriptDoAI.waypoint.transform == base.transform)
+				{
+					bool flag = false;
+					if (this.altWayPoint)
+					{
+						flag = (10f < UnityEngine.Random.Range(0f, 15f));
+					}
+					if (flag)
+					{
+						this.scriptDoAI.waypoint = this.altWayPoint;
+						return;
+					}
+					this.scriptDoAI.waypoint = this.nextWayPoint;
+					return;
+				}
+			}
+			else
+			{
+				MEPAI_Traffic_System_Controller.RemovePed(pedQueEntrou.gameObject);
+			}
+		}
+	}
+
+	public Transform nextWayPoint;
+
+	private PedsCYVEVIASegueWayPoint scriptDoAI;
+
+	public Transform altWayPoint;
+
+	public bool ehFinal;
+
+	public bool ehInicio;
+
+	private PedsCYVEVIAWayPoint scriptDoPathSobreposto;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// MPH is 0, so an unset field means MPH.
+/// </summary>
+internal enum SpeedType
+{
+    MPH,
+    KPH
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+using XenStudio.UI;
+using Stores.Market;
+using Stores.Market.UnityIAP;
+using UnityEngine.SceneManagement;
+
+public class TraduzCenaLoading : MonoBehaviour {
+
+    public Text textoStatus;
+
+    void Awake()
+    {
+        textoStatus.text = "v" + Application.version + " (Android)";
+    }
+}
