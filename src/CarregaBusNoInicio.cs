@@ -12,7 +12,7 @@ public class CarregaBusNoInicio : MonoBehaviour
 	private string strEntryPointPraUsar;
 
 	public CyveviaMobileControls mobileControls;
-	public FPSDisplay fpsScript;
+	public FPSDisplayNovo fpsScript;
 
 	public GameObject busJogavel;
 
@@ -142,8 +142,8 @@ public class CarregaBusNoInicio : MonoBehaviour
 
 			var scriptControles = busJogavel.GetComponent<Cyvevia.CYVEVIAControlesBus> ();
 			scriptControles.scriptMobileControls = mobileControls;
-			fpsScript.ctrlBus = scriptControles;
-			fpsScript.jaAchouCtrlBus = true;
+			FPSDisplayNovo.ctrlBus = scriptControles;
+			FPSDisplayNovo.temCtrlBus = true;
 			scriptMouseOrbit.scriptCyveviaControlesBus = scriptControles;
 			try{
 				FloatingOrigin FLO = FindObjectOfType(typeof(FloatingOrigin)) as FloatingOrigin;

@@ -1,4 +1,3 @@
-using Security;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

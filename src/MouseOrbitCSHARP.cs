@@ -1,7 +1,5 @@
 using System;
-using JA.CYVEVIA;
 using Cyvevia;
-using NWH.VehiclePhysics;
 using UnityEngine;
 using UnityEngine.UI;
 

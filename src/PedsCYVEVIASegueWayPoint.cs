@@ -106,7 +106,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 			{
 				if (!this.jahCalculouNextWaypoint)
 				{
-					this.scriptDoWaypoint = this.waypoint.GetComponent<WaiPointPeds>();
+					this.scriptDoWaypoint = this.waypoint.GetComponent<PedsCYVEVIAWayPoint>();
 					this.jahCalculouNextWaypoint = true;
 					if (this.scriptDoWaypoint.nextWayPoint)
 					{
@@ -314,7 +314,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 
 	public Transform waypoint;
 
-	private WaiPointPeds scriptDoWaypoint;
+	private PedsCYVEVIAWayPoint scriptDoWaypoint;
 
 	private bool aplicaAltPoint;
 

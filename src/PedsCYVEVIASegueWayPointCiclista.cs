@@ -42,7 +42,7 @@ public class PedsCYVEVIASegueWayPointCiclista : MonoBehaviour
 			{
 				if (!this.jahCalculouNextWaypoint)
 				{
-					this.scriptDoWaypoint = this.waypoint.GetComponent<WaiPointPeds>();
+					this.scriptDoWaypoint = this.waypoint.GetComponent<PedsCYVEVIAWayPoint>();
 					this.jahCalculouNextWaypoint = true;
 					if (this.scriptDoWaypoint.nextWayPoint)
 					{
@@ -183,7 +183,7 @@ public class PedsCYVEVIASegueWayPointCiclista : MonoBehaviour
 
 	public Transform waypoint;
 
-	private WaiPointPeds scriptDoWaypoint;
+	private PedsCYVEVIAWayPoint scriptDoWaypoint;
 
 	private bool aplicaAltPoint;
 

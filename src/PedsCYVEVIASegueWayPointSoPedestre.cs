@@ -158,7 +158,7 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 			{
 				if (!this.jahCalculouNextWaypoint)
 				{
-					this.scriptDoWaypoint = this.waypoint.GetComponent<WaiPointPeds>();
+					this.scriptDoWaypoint = this.waypoint.GetComponent<PedsCYVEVIAWayPoint>();
 					this.jahCalculouNextWaypoint = true;
 					if (this.scriptDoWaypoint.nextWayPoint)
 					{
@@ -357,7 +357,7 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 
 	private GameObject objWaypointSubstituto;
 
-	private WaiPointPeds scriptDoWaypoint;
+	private PedsCYVEVIAWayPoint scriptDoWaypoint;
 
 	private bool aplicaAltPoint;
 

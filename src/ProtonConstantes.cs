@@ -40,6 +40,19 @@ public class ProtonConstantes : MonoBehaviour
     public static string KEY_USUARIO_OP3_EA19 = "UsuNin";   //Camarada pagou pelo anual de 2019
     public static string KEY_USUARIO_OP3_EA20 = "UsuTuan";   //Camarada pagou pelo anual de 2020
 
+    // Unity Ads game ids: placeholders, the real ids are not in the code.
+    public const string UNITY_ADS_GAMEID_RODOVIARIO = "placeholder-gameid-rodoviario";
+    public const string UNITY_ADS_GAMEID_URBANO_LITE = "placeholder-gameid-urbano-lite";
+    public const string UNITY_ADS_GAMEID_URBANO_FULL = "placeholder-gameid-urbano-full";
+
+    // Stored as ints; MEPCONTROL reads them back as TiposAICarros / TiposAIBuses (Low, Mid, High).
+    public enum AICarsModosEnum { Simples, Avancado, AvancadoMax }
+    public enum AIBusesModosEnum { Desligado, Avancado, AvancadoMax }
+    // "tipoAmbiente": 0 simple sky, 1 day-night cycle (cenaOpcoesExtras' dropdown).
+    public enum TiposDeAmbienteOpcoes { Comum, MuitoRealistico }
+    // "tiposPassageirosAUsar": 0 old, 1 complete (+ cyclists), 2 low poly (MEPAI_Traffic_System_Controller).
+    public enum TiposPassageirosAUsarOpcoes { Comum, Todos, Reduzido }
+
     public static bool userTaBanido = false;
 
     public static bool usuarioL1GP = false;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using XenStudio.UI;
-using Stores.Market;
-using Stores.Market.UnityIAP;
 
 public class TraduzCenaComprar : MonoBehaviour
 {

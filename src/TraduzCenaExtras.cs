@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using XenStudio.UI;
-using Stores.Market;
-using Stores.Market.UnityIAP;
 
 public class TraduzCenaExtras : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Xefier.Threading.Async;
 
 public class carregaCenaAsync : MonoBehaviour
 {

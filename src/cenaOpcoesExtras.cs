@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using XenStudio;
 using XenStudio.UI;
-using XenStudio.Localization;
 using UnityEngine.Events;
 
 /// <summary>

@@ -612,7 +612,7 @@ namespace Cyvevia
 
 
             //-----
-            if (scriptCarroTipo == tipoControleCarro.Busao)
+            if (scriptCarroTipo == tipoControleCarro.EVP5)
             {
                 // Wheel slots must follow this order: 0 front right, 1 front left, 2 rear right, 3
                 // rear left. If the controller or a wheel part is missing, only that assignment is

@@ -8,7 +8,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 	void Start(){
 		intervaloDasSetas *= 0.5f;
 
-		if(scriptCarroTipo == tipoControleCarro.EVP){
+		if(scriptCarroTipo == tipoControleCarro.EVP5){
 			try{  scriptDirigivel = GetComponent<EVP.VehicleController>();  }catch{}
 			try{
 				scriptAudio = GetComponent<EVP.VehicleAudioCyvevia>();
@@ -174,7 +174,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 		}
 		
 		try{
-			if(scriptCarroTipo == tipoControleCarro.EVP){
+			if(scriptCarroTipo == tipoControleCarro.EVP5){
 				/** DIZ QUE COMEÇA SEM BUS LIGADO **/
 				scriptMobileControls.DesativaBotoesLigaDesligaMotor();
 

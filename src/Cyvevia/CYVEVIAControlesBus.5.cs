@@ -1,10 +1,8 @@
 using System;
-using Xefier.Threading.Async;
 using UnityEngine;
 using UnityEngine.Serialization;
 using System.Linq;
 using System.Xml.Serialization;
-using Xefier.Core.UnityEvents;
 using Random = UnityEngine.Random;
 using Object = UnityEngine.Object;
 using System.Diagnostics.SymbolStore;

@@ -1,14 +1,4 @@
-using GambiarraJam;
-using GambiarraJam.Scripts;
-using GambiarraJam.Scripts.ScriptController;
 using UnityEngine;
-using Cyvevia.ControleEletronico.Geradores;
-using Cyvevia.Controllers;
-using Cyvevia.Gerais;
-using Cyvevia.Partidas;
-using Cyvevia.SistemaDeAr;
-using Cyvevia.SistemaEQ.EvocarVisual;
-using Xefier.Monetization;
 
 namespace Cyvevia
 {
@@ -283,7 +273,7 @@ namespace Cyvevia
 
                 TocaSom(ASsomLigandoEletrica);
 
-                if (scriptCarroTipo == IluminadorType.Oficial)
+                if (scriptCarroTipo == tipoControleCarro.EVP5)
                     LigaDesligaMotorEVP5();
 
                 ProcessaMaterialIluminado(MAtexPaiFreioMaoLuz, freioDeMaoAtivado, corBranco, imgPainelAceso);
@@ -301,7 +291,7 @@ namespace Cyvevia
 
                 TocaSom(ASsomDesligandoEletrica);
 
-                if (scriptCarroTipo == IluminadorType.Oficial)
+                if (scriptCarroTipo == tipoControleCarro.EVP5)
                     LigaDesligaMotorEVP5();
 
                 DesligaTodasAsLuzes();
@@ -383,7 +373,7 @@ namespace Cyvevia
 
         void LigaDesligaMotorEVP5()
         {
-            if (scriptCarroTipo == IluminadorType.Oficial)
+            if (scriptCarroTipo == tipoControleCarro.EVP5)
             {
                 if (onibusLigado)
                 {

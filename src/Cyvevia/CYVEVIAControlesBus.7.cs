@@ -117,7 +117,7 @@ namespace Cyvevia
             #region PonteiroVelocidade
             try
             {
-                if (scriptCarroTipo == ScriptCarroTipo.AUDIGEAR)
+                if (scriptCarroTipo == tipoControleCarro.EVP5)
                 {
                     speedFactor = scriptDirigivel.speed / scriptDirigivel.maxSpeedForward;
                 }
@@ -139,7 +139,7 @@ namespace Cyvevia
             catch { }
             try
             {
-                if (scriptCarroTipo == ScriptCarroTipo.AUDIGEAR)
+                if (scriptCarroTipo == tipoControleCarro.EVP5)
                 {
                     speedFactor = scriptDirigivel.speed / scriptDirigivel.maxSpeedForward;
                 }
@@ -416,7 +416,7 @@ namespace Cyvevia
                 {
                     ClicouAbrirParasolASU();
                 }
-                if (scriptCarroTipo == ScriptCarroTipo.AUDIGEAR)
+                if (scriptCarroTipo == tipoControleCarro.EVP5)
                 {
                     if (Input.GetButtonUp(CyveviaInputConstants.strAutomaticNeutral))
                     {
@@ -510,7 +510,7 @@ namespace Cyvevia
         void FixedUpdate()
         {
     #region Detecção Parado
-            if (scriptCarroTipo == ScriptCarroTipo.AUDIGEAR)
+            if (scriptCarroTipo == tipoControleCarro.EVP5)
             {
                 tahParado = speedAbsoluta <= 0.01f;
             }
@@ -535,7 +535,7 @@ namespace Cyvevia
             ProcessaInput();
             #endregion
             #region Pega velocidades
-            if (scriptCarroTipo == ScriptCarroTipo.AUDIGEAR)
+            if (scriptCarroTipo == tipoControleCarro.EVP5)
             {
                 speedAbsoluta = Mathf.Abs(corpoRigido.velocity.magnitude);
                 speedkmh = Mathf.Abs(speedAbsoluta * 3.6f);

@@ -1,6 +1,5 @@
 using System;
 using Cyvevia;
-using Stores.Controller;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.SceneManagement;
@@ -145,7 +144,7 @@ namespace Cyvevia
                 }
 
                 //VERIFICANDO LUZ DE RE
-                if (scriptCarroTipo == cdsTiposCarro.onibusUrbano)
+                if (scriptCarroTipo == tipoControleCarro.EVP5)
                 {
                     luzDeReAtivada = (NDR == 2);
                 }
@@ -939,7 +938,7 @@ namespace Cyvevia
         public void ClicouLigaDesligaOnibus()
         {
             onibusLigado = !onibusLigado;
-            if (scriptCarroTipo == cdsTiposCarro.onibusUrbano)
+            if (scriptCarroTipo == tipoControleCarro.EVP5)
             {
                 motorLigado = onibusLigado;
             }
@@ -959,7 +958,7 @@ namespace Cyvevia
                 return;
             }
 
-            if (scriptCarroTipo == cdsTiposCarro.onibusUrbano)
+            if (scriptCarroTipo == tipoControleCarro.EVP5)
             {
                 if (onibusLigado)
                 {
@@ -1115,7 +1114,7 @@ namespace Cyvevia
                 return;
             }
 
-            if (scriptCarroTipo == cdsTiposCarro.onibusUrbano)
+            if (scriptCarroTipo == tipoControleCarro.EVP5)
             {
                 if (onibusLigado)
                 {
@@ -1146,7 +1145,7 @@ namespace Cyvevia
                 return;
             }
 
-            if (scriptCarroTipo == cdsTiposCarro.onibusUrbano)
+            if (scriptCarroTipo == tipoControleCarro.EVP5)
             {
                 if (onibusLigado)
                 {
