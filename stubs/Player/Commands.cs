@@ -215,81 +215,9 @@ namespace Player
 
 		static string Prefs()
 		{
-			// The engine keeps the prefs in memory (PlayerPrefs.Snapshot, internal): read them there
-			// so that looking does not save; else save and read the file.
-			MethodInfo snap = typeof(PlayerPrefs).GetMethod("Snapshot", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-			IDictionary memory = snap != null && snap.GetParameters().Length == 0 ? snap.Invoke(null, null) as IDictionary : null;
-			if (memory != null)
-			{
-				var lines = new SortedDictionary<string, string>(StringComparer.Ordinal);
-				foreach (DictionaryEntry e in memory)
-				{
-					lines[(string)e.Key] = Format(e.Value);
-				}
-				return lines.Count == 0 ? "ok: no prefs" : string.Join("\n", lines.Select(p => p.Key + " = " + p.Value));
-			}
-			PlayerPrefs.Save();
-			string file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
-			if (!File.Exists(file))
-			{
-				return "ok: no prefs";
-			}
-			var pairs = new SortedDictionary<string, string>(StringComparer.Ordinal);
-			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
-			{
-				Collect(doc.RootElement, pairs, 0);
-			}
-			if (pairs.Count == 0)
-			{
-				return "ok: no prefs";
-			}
-			var sb = new StringBuilder();
-			foreach (var p in pairs)
-			{
-				if (sb.Length > 0)
-				{
-					sb.Append('\n');
-				}
-				sb.Append(p.Key).Append(" = ").Append(p.Value);
-			}
-			return sb.ToString();
-		}
-
-		// Reads {"key": value} or groups of them ({"ints": {...}, "strings": {...}}), or a list of
-		// {"key"/"name", "value"} entries.
-		static void Collect(JsonElement e, SortedDictionary<string, string> pairs, int depth)
-		{
-			if (e.ValueKind == JsonValueKind.Array)
-			{
-				foreach (JsonElement item in e.EnumerateArray())
-				{
-					if (item.ValueKind == JsonValueKind.Object)
-					{
-						JsonElement k, v;
-						if ((item.TryGetProperty("key", out k) || item.TryGetProperty("Key", out k) || item.TryGetProperty("name", out k))
-							&& (item.TryGetProperty("value", out v) || item.TryGetProperty("Value", out v)))
-						{
-							pairs[k.ToString()] = JsonText(v);
-						}
-					}
-				}
-				return;
-			}
-			if (e.ValueKind != JsonValueKind.Object)
-			{
-				return;
-			}
-			foreach (JsonProperty p in e.EnumerateObject())
-			{
-				if (depth == 0 && (p.Value.ValueKind == JsonValueKind.Object || p.Value.ValueKind == JsonValueKind.Array))
-				{
-					Collect(p.Value, pairs, depth + 1);
-				}
-				else
-				{
-					pairs[p.Name] = JsonText(p.Value);
-				}
-			}
+			// Read from memory, so that looking does not save.
+			var entries = Host.PlayerPrefsEntries();
+			return entries.Count == 0 ? "ok: no prefs" : string.Join("\n", entries.Select(p => p.Key + " = " + Format(p.Value)));
 		}
 
 		static string JsonText(JsonElement v)

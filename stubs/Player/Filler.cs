@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+#pragma warning disable SYSLIB0050 // the serializer attribute flags are what Unity reads too
+
 namespace Player
 {
 	public static class Filler
@@ -105,7 +107,7 @@ namespace Player
 			{
 				return false;
 			}
-			if (f.IsNotSerialized || HasAttribute(f, "NonSerializedAttribute"))
+			if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || HasAttribute(f, "NonSerializedAttribute"))
 			{
 				return false;
 			}
@@ -172,7 +174,7 @@ namespace Player
 
 		static bool IsSerializableClass(Type t)
 		{
-			return t.IsClass && (t.IsSerializable || HasAttribute(t, "SerializableAttribute"));
+			return t.IsClass && ((t.Attributes & TypeAttributes.Serializable) != 0 || HasAttribute(t, "SerializableAttribute"));
 		}
 
 		// One level: the fields of a [Serializable] class get the same treatment, but its own plain
@@ -220,6 +222,12 @@ namespace Player
 				if (existing != null)
 				{
 					return existing;
+				}
+				// The root scripts of a scene (a bus's controls, the map's MEPCONTROL...) live in their
+				// own scene: a field of that type elsewhere is wired at run time, so it stays null.
+				if (Scenes.IsRootScript(t))
+				{
+					return null;
 				}
 			}
 			Type concrete = Concrete(t);

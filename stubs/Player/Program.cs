@@ -10,7 +10,7 @@ namespace Player
 {
 	public static class Program
 	{
-		const string Usage = "usage: dotnet run --project stubs/Player [-- --data DIR] [--scene NAME]";
+		const string Usage = "usage: dotnet run --project stubs/Player [-- --data DIR] [--scene NAME] [--gallery DIR]";
 
 		public static int Main(string[] args)
 		{
@@ -33,6 +33,11 @@ namespace Player
 					{
 						scene = args[++i];
 					}
+				}
+				else if (a == "--gallery" && i + 1 < args.Length)
+				{
+					// The folder that plays the phone's image gallery (OpenGalleryPlugin).
+					OpenGalleryPlugin.pastaGaleria = Path.GetFullPath(args[++i]);
 				}
 				else if (a.StartsWith("--data="))
 				{

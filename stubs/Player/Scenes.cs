@@ -243,9 +243,42 @@ namespace Player
 			return One(bus, "Cyvevia.CYVEVIAControlesBus", "CYVEVIACtrlPortasPeds", "TrocaItinerario", "carregaSkin");
 		}
 
+		static HashSet<Type> rootScripts;
+
+		// Whether the type is (or derives from) a root script of some scene in the table, the map
+		// scene or a bus scene.
+		public static bool IsRootScript(Type t)
+		{
+			if (rootScripts == null)
+			{
+				var set = new HashSet<Type>();
+				IEnumerable<Root> all = Table.Values.SelectMany(r => r).Concat(MapRoots("")).Concat(BusRoots(""));
+				foreach (Root r in all)
+				{
+					foreach (string s in r.Scripts)
+					{
+						Type k = FindType(s);
+						if (k != null && typeof(MonoBehaviour).IsAssignableFrom(k))
+						{
+							set.Add(k);
+						}
+					}
+				}
+				rootScripts = set;
+			}
+			foreach (Type k in rootScripts)
+			{
+				if (k.IsAssignableFrom(t))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		public static GameObject AddRoot(string name, params Type[] scripts)
 		{
-			return Build(new[] { new RootTypes(name, null, scripts, new string[0]) })[0];
+			return Build(new List<RootTypes> { new RootTypes(name, null, scripts, new string[0]) })[0];
 		}
 
 		sealed class RootTypes
