@@ -127,6 +127,8 @@ namespace Player
 				throw new CommandError("frames N");
 			}
 			Host.Frames(n);
+			// A scene load asked for in the last frame is done now, as the next frame would.
+			Host.ProcessPendingLoads();
 			return "ok: frame " + Time.frameCount + ", time " + Time.time.ToString("0.###", CultureInfo.InvariantCulture);
 		}
 
