@@ -24,7 +24,7 @@ public class CarregaBusao : MonoBehaviour {
 
         if ((System.IO.File.Exists(pathDoBusMod)) && (entryPoint))
         {
-            GetComponent<MouseOrbitCSHARP>().Target.GetComponent<VeiculoSimples>().enabled = false; //Corrige falha ao clicar com o script do bus no espaco
+            try { GetComponent<MouseOrbitCSHARP>().Target.GetComponent<VeiculoSimples>().enabled = false; } catch { } //Corrige falha ao clicar com o script do bus no espaco
             GetComponent<MouseOrbitCSHARP>().Target.GetComponent<Cyvevia.CYVEVIAControlesBus>().enabled = false; //Corrige falha ao clicar com o script do bus no espaco
 
             GameObject Bus;
@@ -1268,7 +1268,7 @@ public class CarregaBusao : MonoBehaviour {
             }
 
 
-            Transform cameraTrans = Bus.transform.Find("CamPos/CabecaMotorista/Motorista");
+            Transform cameraTrans = Bus.transform.Find("CamPos/CabecaMotorista/containerCamF1/Motorista");
 
             Camera.main.transform.parent = cameraTrans.transform;
             Camera.main.GetComponent<MouseOrbitCSHARP>().Target = Bus.transform;

@@ -76,6 +76,20 @@ public class CyveviaMobileControls : MonoBehaviour
     private void Awake()
     {
         instance = this;
+        if (sliderFovExterno != null)
+        {
+            sliderFovExterno.onValueChanged.AddListener(MudouFovExterno);
+        }
+    }
+
+    /// <summary>O slider do FOV externo mudou: guarda o valor e poe nas cameras de fora.</summary>
+    public void MudouFovExterno(float valor)
+    {
+        MEPCONTROL.tempFOVexterior = valor;
+        if (!MEPCONTROL.ehCameraInterna)
+        {
+            SetFovExterno();
+        }
     }
 
     private void OnDestroy()

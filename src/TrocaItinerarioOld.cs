@@ -118,6 +118,7 @@ public class TrocaItinerarioOld : MonoBehaviour
                     {
                         System.GC.Collect();
                         Resources.UnloadUnusedAssets();
+                        throw;
                     }
                 }
                 catch

@@ -14,7 +14,7 @@ public class TrocaSkin_AI : MonoBehaviour {
     {
         jaAplicouSkin = false;
         objSkinsMng = GameObject.Find("skinsmanager_" + nomeDoOnibusAI);
-        scriptSkinMng = objSkinsMng.GetComponent<CyveviaSkinManagerV2>();
+        if (objSkinsMng) scriptSkinMng = objSkinsMng.GetComponent<CyveviaSkinManagerV2>(); // sem as skins do mapa o gerenciador nao existe
 
         if (MEPCONTROL.usarSkinsDoMapa)
         {

@@ -4,7 +4,9 @@ using UnityEngine;
 /// A entrada do VPP (Vehicle Physics Pro) do onibus: le os eixos e botoes de
 /// CyveviaInputConstants (volante, acelerador, freio, embreagem, marchas, partida) e os
 /// controles da tela, e escreve no canal de entrada do veiculo (data canal 0).
-/// As marchas N/D/R do automatico vem dos botoes do onibus (TocaMarchaN/1/R).
+/// As marchas N/D/R do automatico vem dos botoes do onibus (TocaMarchaN/1/R). Com a eletrica
+/// do onibus desligada a chave fica em desligado. O volante e o freio lidos vao pro
+/// CyveviaMobileControls (inputVolante, inputFreio), que o onibus le pras setas e pro freio.
 /// </summary>
 public class VPStandardInputCyvevia : MonoBehaviour
 {
@@ -45,9 +47,13 @@ public class VPStandardInputCyvevia : MonoBehaviour
         }
 
         volante = LeVolante(volante);
+        if (!EhControleDaTela())
+        {
+            CyveviaMobileControls.inputVolante = volante;
+        }
         Escreve(idVolante, volante);
         Escreve(idAcelerador, EixoOuBotao(CyveviaInputConstants.strJoyThrottle, CyveviaInputConstants.strKeyThrottle));
-        Escreve(idFreio, EixoOuBotao(CyveviaInputConstants.strJoyBrake, CyveviaInputConstants.strKeyBrake));
+        Escreve(idFreio, LeFreio());
         Escreve(idEmbreagem, EixoOuBotao(CyveviaInputConstants.strJoyClutch, CyveviaInputConstants.strClutch));
         if (scriptOnibus != null)
         {
@@ -56,15 +62,37 @@ public class VPStandardInputCyvevia : MonoBehaviour
 
         LeMarchaManual();
         LeChave();
+        if (scriptOnibus != null)
+        {
+            scriptOnibus.TocaBuzina(Input.GetButton(CyveviaInputConstants.strHorn));
+        }
+    }
+
+    /// <summary>Freio: o da tela nos esquemas de tela, senao o pedal (eixo ou tecla), que vai pro inputFreio.</summary>
+    private static float LeFreio()
+    {
+        if (EhControleDaTela())
+        {
+            return Mathf.Clamp01(CyveviaMobileControls.inputFreio);
+        }
+        float freio = EixoOuBotao(CyveviaInputConstants.strJoyBrake, CyveviaInputConstants.strKeyBrake);
+        CyveviaMobileControls.inputFreio = freio;
+        return freio;
+    }
+
+    /// <summary>Se o esquema escolhido e um dos controles da tela (setas, tilt, volante na tela).</summary>
+    private static bool EhControleDaTela()
+    {
+        CyveviaMobileControls.tdsControles esquema = CyveviaMobileControls.tipoControleEscolhido;
+        return esquema == CyveviaMobileControls.tdsControles.setasNaTela
+            || esquema == CyveviaMobileControls.tdsControles.tilt2
+            || esquema == CyveviaMobileControls.tdsControles.volante3;
     }
 
     /// <summary>Volante: o da tela nos esquemas de tela, senao o eixo do volante, senao as teclas.</summary>
     private float LeVolante(float atual)
     {
-        CyveviaMobileControls.tdsControles esquema = CyveviaMobileControls.tipoControleEscolhido;
-        if (esquema == CyveviaMobileControls.tdsControles.setasNaTela
-            || esquema == CyveviaMobileControls.tdsControles.tilt2
-            || esquema == CyveviaMobileControls.tdsControles.volante3)
+        if (EhControleDaTela())
         {
             return Mathf.Clamp(CyveviaMobileControls.inputVolante, -1f, 1f);
         }
@@ -123,7 +151,8 @@ public class VPStandardInputCyvevia : MonoBehaviour
     /// <summary>Partida e desligar: botoes do teclado ou da tela (BotaoLigaMotor / BotaoDesligaMotor).</summary>
     private void LeChave()
     {
-        if (BotaoDesligaMotor.botaoDesligaMotorTahApertado || Input.GetButton(CyveviaInputConstants.strTurnOffEngine))
+        bool eletricaDesligada = scriptOnibus != null && !scriptOnibus.onibusLigado;
+        if (eletricaDesligada || BotaoDesligaMotor.botaoDesligaMotorTahApertado || Input.GetButton(CyveviaInputConstants.strTurnOffEngine))
         {
             veiculo.data.Set(canalEntrada, idChave, chaveDesliga);
         }
@@ -143,19 +172,19 @@ public class VPStandardInputCyvevia : MonoBehaviour
         veiculo.data.Set(canalEntrada, id, Mathf.RoundToInt(valor * 10000f));
     }
 
-    /// <summary>Poe o automatico em N.</summary>
+    /// <summary>Poe o automatico em N, com o som da marcha.</summary>
     public void TocaMarchaN()
     {
         PoeMarchaAutomatica(marchaN);
     }
 
-    /// <summary>Poe o automatico em D.</summary>
+    /// <summary>Poe o automatico em D, com o som da marcha.</summary>
     public void TocaMarcha1()
     {
         PoeMarchaAutomatica(marchaD);
     }
 
-    /// <summary>Poe o automatico em R.</summary>
+    /// <summary>Poe o automatico em R, com o som da marcha.</summary>
     public void TocaMarchaR()
     {
         PoeMarchaAutomatica(marchaR);
@@ -166,6 +195,10 @@ public class VPStandardInputCyvevia : MonoBehaviour
         if (veiculo != null)
         {
             veiculo.data.Set(canalEntrada, idMarchaAutomatica, marcha);
+        }
+        if (scriptOnibus != null)
+        {
+            scriptOnibus.TocaSomDeMarchaAuto();
         }
     }
 }

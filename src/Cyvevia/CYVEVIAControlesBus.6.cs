@@ -977,6 +977,7 @@ namespace Cyvevia
 
         private void Awake()
         {
+            ConfiguraBusaoTemp();
             maxGrausGiroVolante = 720f;
             try
             {

@@ -4,8 +4,10 @@ namespace EVP
 {
     /// <summary>
     /// A entrada do EVP (Edy's Vehicle Physics) do onibus: le os eixos e botoes de
-    /// CyveviaInputConstants (volante, acelerador, freio) e passa pro VehicleController
-    /// do mesmo objeto. O freio de mao vem do onibus (freioDeMaoAtivado).
+    /// CyveviaInputConstants (volante, acelerador, freio, buzina) e passa pro VehicleController
+    /// do mesmo objeto. O freio de mao e a marcha vem do onibus (freioDeMaoAtivado, NDR):
+    /// em N ou com o motor desligado o acelerador nao chega nas rodas, em R ele vai pra tras.
+    /// O volante lido vai pro CyveviaMobileControls.inputVolante, que o onibus le pras setas.
     /// </summary>
     public class VehicleStandardInputCyvevia : MonoBehaviour
     {
@@ -33,9 +35,25 @@ namespace EVP
         private void Update()
         {
             steerInput = LeVolante(steerInput);
+            if (!EhControleDaTela())
+            {
+                CyveviaMobileControls.inputVolante = steerInput;
+            }
             throttleInput = EixoOuBotao(CyveviaInputConstants.strJoyThrottle, CyveviaInputConstants.strKeyThrottle);
             brakeInput = EixoOuBotao(CyveviaInputConstants.strJoyBrake, CyveviaInputConstants.strKeyBrake);
             handbrakeInput = (scriptOnibus != null && scriptOnibus.freioDeMaoAtivado) ? 1f : 0f;
+            if (scriptOnibus != null)
+            {
+                if (!scriptOnibus.motorLigado || scriptOnibus.NDR == 0)
+                {
+                    throttleInput = 0f;
+                }
+                else if (scriptOnibus.NDR == 2)
+                {
+                    throttleInput = -throttleInput;
+                }
+                scriptOnibus.TocaBuzina(Input.GetButton(CyveviaInputConstants.strHorn));
+            }
 
             if (target != null)
             {
@@ -49,10 +67,7 @@ namespace EVP
         /// <summary>Volante: o da tela nos esquemas de tela, senao o eixo do volante, senao as teclas.</summary>
         private static float LeVolante(float atual)
         {
-            CyveviaMobileControls.tdsControles esquema = CyveviaMobileControls.tipoControleEscolhido;
-            if (esquema == CyveviaMobileControls.tdsControles.setasNaTela
-                || esquema == CyveviaMobileControls.tdsControles.tilt2
-                || esquema == CyveviaMobileControls.tdsControles.volante3)
+            if (EhControleDaTela())
             {
                 return Mathf.Clamp(CyveviaMobileControls.inputVolante, -1f, 1f);
             }
@@ -78,6 +93,15 @@ namespace EVP
             }
             float taxa = alvo == 0f ? CyveviaInputConstants.tecladoAutoCenterRate : CyveviaInputConstants.tecladoMovementRate;
             return Mathf.MoveTowards(atual, alvo, taxa * Time.deltaTime);
+        }
+
+        /// <summary>Se o esquema escolhido e um dos controles da tela (setas, tilt, volante na tela).</summary>
+        private static bool EhControleDaTela()
+        {
+            CyveviaMobileControls.tdsControles esquema = CyveviaMobileControls.tipoControleEscolhido;
+            return esquema == CyveviaMobileControls.tdsControles.setasNaTela
+                || esquema == CyveviaMobileControls.tdsControles.tilt2
+                || esquema == CyveviaMobileControls.tdsControles.volante3;
         }
 
         /// <summary>O maior entre o eixo do joystick (0 a 1) e o botao do teclado (0 ou 1).</summary>

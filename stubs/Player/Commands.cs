@@ -31,6 +31,9 @@ namespace Player
   set PATH VALUE        set a field or property (bool, int, float, string, enum name, x,y,z, null,
                         or a GameObject path for object references)
   call PATH.method [args]   call a method (instance or static) and run pending scene loads
+  add PATH [SCRIPT...]  put in an object the scene table does not hold (scenery, tools, other
+                        cameras), its scripts filled as a scene would have them; PATH a/b makes
+                        b under a (under an inactive a, Awake waits until a is activated)
   box N                 press button N of the open EasyMessageBox
   prefs                 dump PlayerPrefs
   tree [PATH]           the object hierarchy (inactive marked, components listed)
@@ -81,6 +84,7 @@ namespace Player
 				case "get": return Get(rest);
 				case "set": return Set(rest);
 				case "call": return Call(rest);
+				case "add": return Add(rest);
 				case "box": return Box(rest);
 				case "prefs": return Prefs();
 				case "tree": return Tree(rest);
@@ -746,6 +750,48 @@ namespace Player
 			return "ok: " + path + " = " + shown;
 		}
 
+		// An object with its scripts, as a scene would have it: made inactive, scripts added and
+		// filled, then activated (Awake/OnEnable run unless its parent is inactive).
+		static string Add(string rest)
+		{
+			List<string> words = Words(rest);
+			if (words.Count == 0)
+			{
+				throw new CommandError("add PATH [SCRIPT...]");
+			}
+			string path = words[0];
+			int slash = path.LastIndexOf('/');
+			GameObject parent = slash < 0 ? null : FindObject(path.Substring(0, slash));
+			if (slash >= 0 && parent == null)
+			{
+				throw new CommandError("no object " + path.Substring(0, slash));
+			}
+			var types = new List<Type>();
+			foreach (string s in words.Skip(1))
+			{
+				Type t = Scenes.FindType(s);
+				if (t == null || !typeof(Component).IsAssignableFrom(t))
+				{
+					throw new CommandError("no script " + s);
+				}
+				types.Add(t);
+			}
+			var go = new GameObject(path.Substring(slash + 1));
+			go.SetActive(false);
+			if (parent != null)
+			{
+				go.transform.SetParent(parent.transform, false);
+			}
+			var components = new List<Component>();
+			foreach (Type t in types)
+			{
+				components.Add(t == typeof(Transform) ? go.transform : go.GetComponent(t) ?? go.AddComponent(t));
+			}
+			Filler.FillAll(components);
+			go.SetActive(true);
+			return "ok: added " + path;
+		}
+
 		static string Call(string rest)
 		{
 			string path, args;
@@ -787,6 +833,19 @@ namespace Player
 				throw new CommandError("no instance for " + t.Name + "." + methodName);
 			}
 			object r = method.Invoke(method.IsStatic ? null : target, values);
+			if (r is IEnumerator && method.ReturnType == typeof(IEnumerator))
+			{
+				// A coroutine runs as its caller in the game would start it: on the script called, or
+				// (a static one) on a script of the loaded scenes; "frames" carries it on.
+				MonoBehaviour runner = target as MonoBehaviour ?? UnityEngine.Object.FindObjectOfType<MonoBehaviour>();
+				if (runner == null)
+				{
+					throw new CommandError("no script to run the coroutine " + methodName + " on");
+				}
+				runner.StartCoroutine((IEnumerator)r);
+				Host.ProcessPendingLoads();
+				return "ok: coroutine " + methodName + " started";
+			}
 			Host.ProcessPendingLoads();
 			if (method.ReturnType == typeof(void))
 			{
@@ -1016,6 +1075,35 @@ namespace Player
 				{
 					return ctor.Invoke(floats);
 				}
+			}
+			if (s == "new" && t.IsClass && t.IsSerializable && !typeof(UnityEngine.Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
+			{
+				// A new entry of a serializable class (an inspector list item); its fields are set after
+				return Activator.CreateInstance(t);
+			}
+			if (t.IsArray)
+			{
+				// An inspector array: "a|b|c", each part made as one element
+				string[] parts = s.Length == 0 ? new string[0] : s.Split('|');
+				Array arr = Array.CreateInstance(t.GetElementType(), parts.Length);
+				for (int i = 0; i < parts.Length; i++)
+				{
+					arr.SetValue(Convert(parts[i], t.GetElementType()), i);
+				}
+				return arr;
+			}
+			if (t.IsAssignableFrom(typeof(Texture2D)) && File.Exists(s))
+			{
+				// An image file as a texture named after the file (the art the project does not ship)
+				var tex = new Texture2D(1, 1);
+				tex.LoadImage(File.ReadAllBytes(s));
+				tex.name = Path.GetFileNameWithoutExtension(s);
+				return tex;
+			}
+			if (typeof(UnityEngine.Object).IsAssignableFrom(t))
+			{
+				// An asset (Texture2D, AudioClip...) by its Resources path
+				return Resources.Load(s, t);
 			}
 			throw new CommandError("cannot make a " + t.Name + " from \"" + s + "\"");
 		}

@@ -67,6 +67,7 @@ namespace Player
 
 			Host.Reset(data);
 			Scenes.Install();
+			TrafficScene.Install();
 			Console.WriteLine("Player: data folder " + data);
 
 			int index;

@@ -19,6 +19,9 @@ namespace Player
 			public string Tag;
 			public string[] Scripts;
 			public string[] Children = new string[0];
+			// What the scene's Inspector sets beyond the filling (values, child objects): run on the
+			// root after its scripts are added, before the filling and the activation.
+			public Action<GameObject> Setup;
 
 			public Root(string name, params string[] scripts)
 			{
@@ -46,24 +49,27 @@ namespace Player
 		// Scene name -> roots. A scene whose script is missing from src loads empty.
 		public static readonly Dictionary<string, Root[]> Table = new Dictionary<string, Root[]>
 		{
-			[MainMenu] = One("Canvas", "CYVEVIACanvasStart", "CYVEVIACanvasEntrada_Translate"),
+			// gAds: the house-ads singleton is put in at the start of the game and kept (DontDestroyOnLoad).
+			[MainMenu] = new[] { new Root("Canvas", "CYVEVIACanvasStart", "CYVEVIACanvasEntrada_Translate"), new Root("gAds", "gAds") },
 			["op som"] = One("op som", "cenaOpcoesSom", "TraduzCenaOpSom"),
 			["op vozes"] = One("op vozes", "cenaOpcoesVozes", "traduzCanvasOpVozes"),
 			["op jogo"] = One("op jogo", "cenaOpcoesJogo", "TraduzCenaOpJogo"),
 			["op graficos"] = One("op graficos", "cenaOpcoesGraficos", "TraduzCenaOpGraficos"),
 			["op extras"] = One("op extras", "cenaOpcoesExtras", "TraduzCenaExtras"),
 			["op extras 2"] = One("op extras 2", "cenaOpcoesExtras2", "traduzCenaExtras2"),
-			["LOAD1_cenaEscolhaOnibus"] = One("cenaEscolhaOnibus", "cenaEscolhaOnibus", "TraduzCenaBus"),
-			["LOAD2_cenaEscolhaSkin"] = One("cenaEscolhaSkin", "cenaEscolhaSkin", "TraduzCenaSkin"),
-			["LOAD2_cenaEscolhaSkinPasta"] = One("cenaEscolhaSkinPasta", "cenaEscolhaSkinPasta", "TraduzCenaSkinPasta"),
-			["LOAD1_cenaEscolhaOnibusMod"] = One("cenaEscolhaOnibusMod", "cenaEscolhaOnibusMod", "traduzCenaEscolhaMod"),
-			["LOAD2_cenaEscolhaSkinMod"] = One("cenaEscolhaSkinMod", "cenaEscolhaSkinPastaMod", "traduzCenaEscolhaModSkin"),
-			["LOAD3_cenaEscolhaMapa"] = One("cenaEscolhaMapa", "cenaEscolhaMapa", "TraduzCenaMapa"),
-			["LOAD4_cenaEscolhaLinha"] = One("cenaEscolhaLinha", "cenaEscolhaLinha", "TraduzCenaLinha"),
+			["LOAD1_cenaEscolhaOnibus"] = Lista(One("cenaEscolhaOnibus", "cenaEscolhaOnibus", "TraduzCenaBus"), "listaEscolhaBus", "textoDaListaBus", "AtualizaImagemDoBus",
+				aviso: "avisosBusoesBloqueados"),
+			["LOAD2_cenaEscolhaSkin"] = Lista(One("cenaEscolhaSkin", "cenaEscolhaSkin", "TraduzCenaSkin"), "listaEscolhaSkin", "textoNomeSkin", "listaSkinsTrocouAtualizaVisualizacao"),
+			["LOAD2_cenaEscolhaSkinPasta"] = Lista(One("cenaEscolhaSkinPasta", "cenaEscolhaSkinPasta", "TraduzCenaSkinPasta"), "listaEscolhaSkin", "textoNomeSkin", "listaSkinsTrocouAtualizaVisualizacao"),
+			["LOAD1_cenaEscolhaOnibusMod"] = Lista(One("cenaEscolhaOnibusMod", "cenaEscolhaOnibusMod", "traduzCenaEscolhaMod"), "listaEscolhaBus", "textoNomeBus", "listaTrocouAtualizaVisualizacao"),
+			["LOAD2_cenaEscolhaSkinMod"] = Lista(One("cenaEscolhaSkinMod", "cenaEscolhaSkinPastaMod", "traduzCenaEscolhaModSkin"), "listaEscolhaSkin", "textoNomeSkin", "listaSkinsTrocouAtualizaVisualizacao"),
+			["LOAD3_cenaEscolhaMapa"] = Lista(One("cenaEscolhaMapa", "cenaEscolhaMapa", "TraduzCenaMapa"), "listaEscolhaMapa", "txtEscolhaMapa", "listaMapasAtualizaImagem", "usarSkinsDoMapa", "tgSkinsMapaAlterou"),
+			["LOAD4_cenaEscolhaLinha"] = Lista(One("cenaEscolhaLinha", "cenaEscolhaLinha", "TraduzCenaLinha"), "listaEscolhaLinha", "textoLinhaEscolhida", "listaLinhasTrocouAtualizaVisualizacao"),
 			["cenaSavegames"] = One("cenaSavegames", "cenaCarregaSavegames", "traduzCarregaSavegames"),
-			["carregaMapa"] = One("carregaMapa", "carregaMapa", "TraduzCenaLoading"),
+			// NaoApagaTela: the scene that holds it is not known; the map's loading screen is where the screen must stay on.
+			["carregaMapa"] = One("carregaMapa", "carregaMapa", "TraduzCenaLoading", "NaoApagaTela"),
 			["cenaMods"] = One("cenaMods", "cenaMods"),
-			["MOD_letreiros"] = One("MOD_letreiros", "cenaModLetreiro"),
+			["MOD_letreiros"] = Lista(One("MOD_letreiros", "cenaModLetreiro"), "listaEscolhaLetreiro", "textoDropDown", "AtualizaImagensDaPasta"),
 			["cenaComprasAntes1"] = One("cenaComprasAntes1", "cenaComprasAntes1"),
 			["cenaCompras"] = One("cenaCompras", "TraduzCenaComprar"),
 			["cenaSenha"] = One("cenaSenha", "TraduzCenaSenha"),
@@ -71,6 +77,8 @@ namespace Player
 			["avisoCompatibilidade"] = new Root[0],
 			["avisoSoParaColaborador"] = new Root[0],
 			["XXPCPRELOAD"] = new Root[0],
+			// The exit scene: src never loads it by name; the Player can ("load cenasaida").
+			["cenasaida"] = One("cenasaida", "cenasaida"),
 		};
 
 		// The maps the map screen offers (and the loaders' defaults).
@@ -91,6 +99,46 @@ namespace Player
 		static Root[] One(string name, params string[] scripts)
 		{
 			return new[] { new Root(name, scripts) };
+		}
+
+		// A list screen as its Inspector wires it: the dropdown shows its choice in a Text field of
+		// the first script (the dropdown's label, captionText) and its On Value Changed calls a
+		// method of that script; a Toggle field's On Value Changed may call another.
+		// "aviso" names a GameObject[] field that gets one notice object of the scene.
+		static Root[] Lista(Root[] roots, string dropdown, string label, string onChange, string toggle = null, string onToggle = null, string aviso = null)
+		{
+			Root r = roots[0];
+			r.Setup = go =>
+			{
+				Component script = go.GetComponent(FindType(r.Scripts[0]));
+				Type t = script.GetType();
+				var lista = new GameObject(dropdown);
+				lista.transform.SetParent(go.transform, false);
+				var d = lista.AddComponent<UnityEngine.UI.Dropdown>();
+				var rotulo = new GameObject(label);
+				rotulo.transform.SetParent(lista.transform, false);
+				d.captionText = rotulo.AddComponent<UnityEngine.UI.Text>();
+				t.GetField(dropdown).SetValue(script, d);
+				t.GetField(label).SetValue(script, d.captionText);
+				MethodInfo m = t.GetMethod(onChange);
+				d.onValueChanged.AddListener(v => m.Invoke(script, null));
+				if (toggle != null)
+				{
+					var chave = new GameObject(toggle);
+					chave.transform.SetParent(go.transform, false);
+					var tg = chave.AddComponent<UnityEngine.UI.Toggle>();
+					t.GetField(toggle).SetValue(script, tg);
+					MethodInfo mt = t.GetMethod(onToggle);
+					tg.onValueChanged.AddListener(v => mt.Invoke(script, null));
+				}
+				if (aviso != null)
+				{
+					var g = new GameObject(aviso);
+					g.transform.SetParent(go.transform, false);
+					t.GetField(aviso).SetValue(script, new[] { g });
+				}
+			};
+			return roots;
 		}
 
 		public static void Install()
@@ -124,9 +172,11 @@ namespace Player
 			string kind = Kind(name);
 			switch (kind)
 			{
-				case "map": return MapRoots(name);
+				case "map":
+					MapResources(name);
+					return MapRoots(name);
 				case "bus": return BusRoots(name);
-				case "tile": return new Root[0];
+				case "tile": return TileRoots(name);
 				default:
 					Host.Log?.Invoke("Player: scene \"" + name + "\" is not known; it loads empty");
 					return new Root[0];
@@ -176,30 +226,114 @@ namespace Player
 			return CyveviaPrefs.GetString("bus", "pbc");
 		}
 
-		// The map scene: the main camera with the map control, the bus spawner, the tile manager,
-		// the traffic controller, the mobile controls and the entry points of its routes.
+		// The maps made of 3 km tiles (the route screen names a start tile only for these).
+		public static readonly string[] TiledMaps = { "Aricanduva", "AricanduvaHD" };
+
+		// The map scene: the tile manager (tiled maps) and the control panel first, as MEPCONTROL's
+		// Awake looks for them; the main camera with the map control; the detail loader (other maps);
+		// the traffic controller, the bus spawner, the overlays, the water and the entry points of the
+		// map's routes with "DEFAULT". The camera carries the image effects MEPCONTROL switches.
 		static Root[] MapRoots(string map)
 		{
-			var cam = new Root("Main Camera", "Camera", "MEPCONTROL", "MouseOrbitCSHARP") { Tag = "MainCamera" };
+			bool tiled = TiledMaps.Contains(map);
 			var entries = new List<string>(Routes(map));
-			string chosen = CyveviaPrefs.GetString("entrypoint", "DEFAULT");
-			if (!string.IsNullOrEmpty(chosen) && !entries.Contains(chosen))
-			{
-				entries.Add(chosen);
-			}
 			if (!entries.Contains("DEFAULT"))
 			{
 				entries.Add("DEFAULT");
 			}
-			return new[]
+			var roots = new List<Root>();
+			if (tiled)
 			{
-				cam,
-				new Root("CyveviaMobileControls", "CyveviaMobileControls"),
-				new Root("GerenciaTiles", "GerenciaTiles"),
-				new Root("MEPAI_Traffic_System_Controller", "MEPAI_Traffic_System_Controller"),
-				new Root("CarregaBusNoInicio", "CarregaBusNoInicio"),
-				new Root("Entrypoints") { Children = entries.ToArray() },
-			};
+				roots.Add(new Root("GerenciaTiles", "GerenciaTiles"));
+			}
+			roots.Add(new Root("CyveviaMobileControls", "CyveviaMobileControls"));
+			roots.Add(new Root("Main Camera", "Camera", "MEPCONTROL", "MouseOrbitCSHARP", "CarregaBusao", "SleekRenderPostProcess",
+				"Bloom", "ScreenSpaceAmbientOcclusion", "Tonemapping", "Antialiasing") { Tag = "MainCamera" });
+			if (!tiled)
+			{
+				roots.Add(new Root("load_det1", "load_det1"));
+			}
+			roots.Add(new Root("MEPAI_Traffic_System_Controller", "MEPAI_Traffic_System_Controller"));
+			roots.Add(new Root("CarregaBusNoInicio", "CarregaBusNoInicio"));
+			roots.Add(new Root("InfoDisplay", "Text", "InfoDisplay"));
+			roots.Add(new Root("TakeScreenshot", "TakeScreenshot"));
+			roots.Add(new Root("CyveviaStatsMonitor", "CyveviaStatsMonitor"));
+			roots.Add(new Root("Agua", "WaterBasicCYVEVIA", "CyveviaDesativaAguaSimples"));
+			roots.Add(new Root("AguaPC", "WaterBasicCYVEVIA", "CyveviaDesativaAguaPC"));
+			roots.Add(new Root("Entrypoints") { Children = entries.ToArray() });
+			return roots.ToArray();
+		}
+
+		// The prefabs a map asks Resources for: the AI vehicle and bus sets (MEPCONTROL.Awake) carry
+		// the slots the traffic controller fills its pools from (no models here, so the pools stay
+		// empty); the rain objects (CarregaBusNoInicio) carry CyveviaChuva with its light, medium and
+		// heavy children and the wet-glass script; the debug console (mod buses) carries its manager,
+		// and the mod buses' base (ModBase).
+		static void MapResources(string map)
+		{
+			foreach (string nivel in new[] { "low", "mid", "high" })
+			{
+				Prefab("objsMapas/" + map + "/AIVehicles_" + nivel, typeof(MEPAI_VehicleSlots));
+				Prefab("objsMapas/" + map + "/AIBuses_" + nivel, typeof(MEPAI_BusesSlots));
+			}
+			Prefab("objChuvaLeve", typeof(CyveviaChuva), typeof(CyveviaChuvaVidrosJogadorUltra));
+			Prefab("objChuvaPesada", typeof(CyveviaChuva), typeof(CyveviaChuvaVidrosJogadorUltra));
+			Prefab("IngameDebugConsole", typeof(IngameDebugConsole.DebugLogManager));
+			ModBase.Registra();
+		}
+
+		static void Prefab(string path, params Type[] scripts)
+		{
+			int slash = path.LastIndexOf('/');
+			GameObject go = Host.NewAsset(path.Substring(slash + 1));
+			foreach (Type t in scripts)
+			{
+				Filler.Fill(go.AddComponent(t));
+			}
+			Host.RegisterResource(path, go);
+		}
+
+		static readonly Regex TileCoords = new Regex(@"_(-?\d+)x(-?\d+)(_det1)?$");
+
+		// A tile "<map>_<X>x<Y>": the root "<X>x<Y>" with CYVEVIATile and, at its origin, the four
+		// triggers that load the tile to the west (4), east (6), north (8) and south (2);
+		// "<map>_<X>x<Y>_det1": the root "<X>x<Y>_det1", the tile's details. "pool_umbrellas_low":
+		// the umbrella pool with one umbrella model. Other parts (skins, ads, details) load empty.
+		static Root[] TileRoots(string scene)
+		{
+			if (scene == "pool_umbrellas_low")
+			{
+				return new[] { new Root("pool_umbrellas_low", "PoolUmbrellas")
+				{
+					Setup = go => go.GetComponent<PoolUmbrellas>().umbrellasMale = new[] { Host.NewAsset("guardaChuva") }
+				} };
+			}
+			Match m = TileCoords.Match(scene);
+			if (!m.Success)
+			{
+				return new Root[0];
+			}
+			int x = int.Parse(m.Groups[1].Value), y = int.Parse(m.Groups[2].Value);
+			bool detalhes = m.Groups[3].Success;
+			return One(x + "x" + y + (detalhes ? "_det1" : ""), "CYVEVIATile").Select(r =>
+			{
+				r.Setup = go =>
+				{
+					var tile = go.GetComponent<CYVEVIATile>();
+					tile.coordX = x;
+					tile.coordY = y;
+					tile.ehCenaDeDetalhes = detalhes;
+					foreach (int tipo in detalhes ? new int[0] : new[] { 4, 6, 8, 2 })
+					{
+						var c = new GameObject("trigger" + tipo);
+						c.transform.SetParent(go.transform, false);
+						var trigger = c.AddComponent<CYVEVIATile_Trigger>();
+						trigger.tipoTile = tipo;
+						trigger.scriptTile = tile;
+					}
+				};
+				return r;
+			}).ToArray();
 		}
 
 		// The route names the route screen (cenaEscolhaLinha) offers for a map.
@@ -237,10 +371,11 @@ namespace Player
 			return new[] { "TREINAMENTO" };
 		}
 
-		// A bus scene: one root named after the scene (CarregaBusNoInicio finds it by that name).
+		// A bus scene: the root named after the scene (CarregaBusNoInicio finds it by that name) with
+		// its scripts, vehicle physics and model parts (BusScene).
 		static Root[] BusRoots(string bus)
 		{
-			return One(bus, "Cyvevia.CYVEVIAControlesBus", "CYVEVIACtrlPortasPeds", "TrocaItinerario", "carregaSkin");
+			return BusScene.Roots(bus);
 		}
 
 		static HashSet<Type> rootScripts;
@@ -252,7 +387,7 @@ namespace Player
 			if (rootScripts == null)
 			{
 				var set = new HashSet<Type>();
-				IEnumerable<Root> all = Table.Values.SelectMany(r => r).Concat(MapRoots("")).Concat(BusRoots(""));
+				IEnumerable<Root> all = Table.Values.SelectMany(r => r).Concat(MapRoots("")).Concat(MapRoots(TiledMaps[0])).Concat(TileRoots("_0x0")).Concat(BusRoots(""));
 				foreach (Root r in all)
 				{
 					foreach (string s in r.Scripts)
@@ -286,6 +421,7 @@ namespace Player
 			public string Name, Tag;
 			public Type[] Types;
 			public string[] Children;
+			public Action<GameObject> Setup;
 
 			public RootTypes(string name, string tag, Type[] types, string[] children)
 			{
@@ -316,7 +452,7 @@ namespace Player
 						types.Add(t);
 					}
 				}
-				list.Add(new RootTypes(r.Name, r.Tag, types.ToArray(), r.Children));
+				list.Add(new RootTypes(r.Name, r.Tag, types.ToArray(), r.Children) { Setup = r.Setup });
 			}
 			return Build(list);
 		}
@@ -351,6 +487,7 @@ namespace Player
 					}
 					components.Add(c);
 				}
+				r.Setup?.Invoke(go);
 				made.Add(go);
 			}
 			Filler.FillAll(components);

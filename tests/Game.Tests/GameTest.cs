@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -19,8 +21,21 @@ namespace Game.Tests
         protected readonly string Data;
         protected readonly List<string> Log = new List<string>();
 
+        // The game's statics as a fresh process has them: each test starts from these, as a new
+        // launch of the game would.
+        static readonly List<(FieldInfo campo, object valor)> EstaticosIniciais =
+            typeof(CyveviaPrefs).Assembly.GetTypes()
+                .Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly)
+                .Select(f => (f, f.GetValue(null))).ToList();
+
         protected GameTest()
         {
+            foreach (var (campo, valor) in EstaticosIniciais)
+            {
+                campo.SetValue(null, valor);
+            }
             Data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Host.Log = Log.Add;
             Host.Reset(Data);

@@ -14,16 +14,6 @@ namespace Leguar.DotMatrix
             this.displayModel = displayModel;
         }
 
-        public DisplayModel DisplayModel
-        {
-            get { return displayModel; }
-        }
-
-        public int CommandCount
-        {
-            get { return commands.Count; }
-        }
-
         // A null command is ignored.
         public void AddCommand(Command command)
         {
@@ -31,11 +21,6 @@ namespace Leguar.DotMatrix
             {
                 commands.Add(command);
             }
-        }
-
-        public void ClearCommands()
-        {
-            commands.Clear();
         }
 
         // Called each frame by the DotMatrix: runs the queued commands until one needs more
@@ -48,11 +33,7 @@ namespace Leguar.DotMatrix
                 bool finished = command.step(displayModel);
                 if (finished)
                 {
-                    // The command may have been cleared by a callback meanwhile.
-                    if (commands.Count > 0 && commands[0] == command)
-                    {
-                        commands.RemoveAt(0);
-                    }
+                    commands.RemoveAt(0);
                 }
                 if (!finished || command is RawCommand)
                 {

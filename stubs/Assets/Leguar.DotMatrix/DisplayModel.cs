@@ -28,16 +28,6 @@ namespace Leguar.DotMatrix
             get { return height; }
         }
 
-        public int[,] Dots
-        {
-            get { return dots; }
-        }
-
-        public int GetDot(int x, int y)
-        {
-            return dots[y, x];
-        }
-
         // Dots outside the display are dropped.
         public void SetDot(int x, int y, int value)
         {

@@ -1,0 +1,60 @@
+// The host's stand-in for the base prefab of the mod buses, Resources "BUSBASETESTE" (the prefab
+// is not in the repo): the bus scripts on EVP physics with the body (Rigidbody, BoxCollider), the
+// simple wheel-collider vehicle of the older loader, the driver's camera post and the empty
+// meshCompleto/model the loaders fill with the mod's models. The bus script and the simple vehicle
+// come disabled: the loaders enable them once the bus is built.
+using UnityEngine;
+
+namespace Player
+{
+	public static class ModBase
+	{
+		public const string Caminho = "BUSBASETESTE";
+
+		// Registers the prefab (a map scene does it, as the loaders run there).
+		public static void Registra()
+		{
+			GameObject go = Host.NewAsset(Caminho);
+			foreach (System.Type t in new[]
+			{
+				typeof(Rigidbody), typeof(BoxCollider), typeof(EVP.VehicleController), typeof(EVP.VehicleAudioCyvevia),
+				typeof(EVP.VehicleStandardInputCyvevia), typeof(Cyvevia.CYVEVIAControlesBus), typeof(CYVEVIACtrlPortasPeds),
+				typeof(TrocaItinerario), typeof(VeiculoSimples),
+			})
+			{
+				go.AddComponent(t);
+			}
+			var bus = go.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+			bus.scriptCarroTipo = Cyvevia.CYVEVIAControlesBus.tipoControleCarro.EVP5;
+			bus.corpoRigido = go.GetComponent<Rigidbody>();
+			bus.posicaoCamF1 = Filho(go, "CamPos/CabecaMotorista/Motorista").transform;
+			Filho(go, "CamPos/Tras");
+			Filho(go, "meshCompleto/model");
+			bus.meshRootPrasCamadas = Filho(go, "meshCompleto");
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				Filler.Fill(c);
+			}
+			bus.enabled = false;
+			go.GetComponent<VeiculoSimples>().enabled = false;
+			Host.RegisterResource(Caminho, go);
+		}
+
+		// The child at the path under the object, made where missing.
+		static GameObject Filho(GameObject pai, string caminho)
+		{
+			Transform t = pai.transform;
+			foreach (string nome in caminho.Split('/'))
+			{
+				Transform c = t.Find(nome);
+				if (c == null)
+				{
+					c = new GameObject(nome).transform;
+					c.SetParent(t, false);
+				}
+				t = c;
+			}
+			return t.gameObject;
+		}
+	}
+}
