@@ -81,7 +81,7 @@ public class VPStandardInputCyvevia : MonoBehaviour
     }
 
     /// <summary>Se o esquema escolhido e um dos controles da tela (setas, tilt, volante na tela).</summary>
-    private static bool EhControleDaTela()
+    internal static bool EhControleDaTela()
     {
         CyveviaMobileControls.tdsControles esquema = CyveviaMobileControls.tipoControleEscolhido;
         return esquema == CyveviaMobileControls.tdsControles.setasNaTela
@@ -90,7 +90,7 @@ public class VPStandardInputCyvevia : MonoBehaviour
     }
 
     /// <summary>Volante: o da tela nos esquemas de tela, senao o eixo do volante, senao as teclas.</summary>
-    private float LeVolante(float atual)
+    internal static float LeVolante(float atual)
     {
         if (EhControleDaTela())
         {
@@ -121,7 +121,7 @@ public class VPStandardInputCyvevia : MonoBehaviour
     }
 
     /// <summary>O maior entre o eixo do joystick (0 a 1) e o botao do teclado (0 ou 1).</summary>
-    private static float EixoOuBotao(string eixo, string botao)
+    internal static float EixoOuBotao(string eixo, string botao)
     {
         float valor = Mathf.Clamp01(Input.GetAxis(eixo));
         if (Input.GetButton(botao))

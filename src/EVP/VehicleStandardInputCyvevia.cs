@@ -34,13 +34,13 @@ namespace EVP
 
         private void Update()
         {
-            steerInput = LeVolante(steerInput);
-            if (!EhControleDaTela())
+            steerInput = VPStandardInputCyvevia.LeVolante(steerInput);
+            if (!VPStandardInputCyvevia.EhControleDaTela())
             {
                 CyveviaMobileControls.inputVolante = steerInput;
             }
-            throttleInput = EixoOuBotao(CyveviaInputConstants.strJoyThrottle, CyveviaInputConstants.strKeyThrottle);
-            brakeInput = EixoOuBotao(CyveviaInputConstants.strJoyBrake, CyveviaInputConstants.strKeyBrake);
+            throttleInput = VPStandardInputCyvevia.EixoOuBotao(CyveviaInputConstants.strJoyThrottle, CyveviaInputConstants.strKeyThrottle);
+            brakeInput = VPStandardInputCyvevia.EixoOuBotao(CyveviaInputConstants.strJoyBrake, CyveviaInputConstants.strKeyBrake);
             handbrakeInput = (scriptOnibus != null && scriptOnibus.freioDeMaoAtivado) ? 1f : 0f;
             if (scriptOnibus != null)
             {
@@ -62,57 +62,6 @@ namespace EVP
                 target.brakeInput = brakeInput;
                 target.handbrakeInput = handbrakeInput;
             }
-        }
-
-        /// <summary>Volante: o da tela nos esquemas de tela, senao o eixo do volante, senao as teclas.</summary>
-        private static float LeVolante(float atual)
-        {
-            if (EhControleDaTela())
-            {
-                return Mathf.Clamp(CyveviaMobileControls.inputVolante, -1f, 1f);
-            }
-
-            float eixo = Input.GetAxis(CyveviaInputConstants.strJoySteeringWheel);
-            if (Mathf.Abs(eixo) > 0.001f)
-            {
-                return Mathf.Clamp(eixo, -1f, 1f);
-            }
-
-            float alvo = 0f;
-            if (Input.GetButton(CyveviaInputConstants.strKeyLeftTurn))
-            {
-                alvo -= 1f;
-            }
-            if (Input.GetButton(CyveviaInputConstants.strKeyRightTurn))
-            {
-                alvo += 1f;
-            }
-            if (!CyveviaInputConstants.usarSensibilidadeTeclado)
-            {
-                return alvo;
-            }
-            float taxa = alvo == 0f ? CyveviaInputConstants.tecladoAutoCenterRate : CyveviaInputConstants.tecladoMovementRate;
-            return Mathf.MoveTowards(atual, alvo, taxa * Time.deltaTime);
-        }
-
-        /// <summary>Se o esquema escolhido e um dos controles da tela (setas, tilt, volante na tela).</summary>
-        private static bool EhControleDaTela()
-        {
-            CyveviaMobileControls.tdsControles esquema = CyveviaMobileControls.tipoControleEscolhido;
-            return esquema == CyveviaMobileControls.tdsControles.setasNaTela
-                || esquema == CyveviaMobileControls.tdsControles.tilt2
-                || esquema == CyveviaMobileControls.tdsControles.volante3;
-        }
-
-        /// <summary>O maior entre o eixo do joystick (0 a 1) e o botao do teclado (0 ou 1).</summary>
-        private static float EixoOuBotao(string eixo, string botao)
-        {
-            float valor = Mathf.Clamp01(Input.GetAxis(eixo));
-            if (Input.GetButton(botao))
-            {
-                valor = 1f;
-            }
-            return valor;
         }
     }
 }

@@ -69,7 +69,7 @@ namespace Player
 					roots.Add(new Scenes.Root("vozesPassageiros", "VozesPassageiros"));
 				}
 			}
-			roots.Add(new Scenes.Root(bus, scripts.ToArray()) { Setup = go => Monta(go, vpp, bus.EndsWith("manual")) });
+			roots.Add(new Scenes.Root(bus, scripts.ToArray()) { Tag = "Player", Setup = go => Monta(go, vpp, bus.EndsWith("manual")) });
 			return roots.ToArray();
 		}
 
@@ -105,7 +105,7 @@ namespace Player
 		}
 
 		// The child at the path under the object, made where missing.
-		static GameObject Filho(GameObject pai, string caminho)
+		internal static GameObject Filho(GameObject pai, string caminho)
 		{
 			Transform t = pai.transform;
 			foreach (string nome in caminho.Split('/'))

@@ -82,8 +82,8 @@ namespace Player
 				case "release": return Press(rest, false);
 				case "axis": return Axis(rest);
 				case "get": return Get(rest);
-				case "set": return Set(rest);
-				case "call": return Call(rest);
+				case "set": GuardaLicenca(rest); return Set(rest);
+				case "call": GuardaLicenca(rest); return Call(rest);
 				case "add": return Add(rest);
 				case "box": return Box(rest);
 				case "prefs": return Prefs();
@@ -98,6 +98,24 @@ namespace Player
 					return "ok: bye";
 				default:
 					throw new CommandError("unknown command \"" + cmd + "\" (try help)");
+			}
+		}
+
+		// The access levels and purchase flags stay the game's own: the Player neither sets them
+		// nor writes their keys (a test alone may set a paid level, in its own code).
+		static void GuardaLicenca(string rest)
+		{
+			if (System.Text.RegularExpressions.Regex.IsMatch(rest, @"ProtonConstantes\.(usuario|userTaBanido|SalvaUsuario|SalvaTrial)", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+			{
+				throw new CommandError("the access level is not set from the Player");
+			}
+			var m = System.Text.RegularExpressions.Regex.Match(rest, @"(PlayerPrefs|CyveviaPrefs|PrefCrypt)\.Set\w*\s+""?([^\s""]+)");
+			var chaves = typeof(ProtonConstantes).GetFields(BindingFlags.Public | BindingFlags.Static)
+				.Where(f => f.Name.StartsWith("KEY_USUARIO") && f.FieldType == typeof(string))
+				.Select(f => (string)f.GetValue(null)).Append("u");
+			if (m.Success && chaves.Contains(m.Groups[2].Value))
+			{
+				throw new CommandError("the purchase keys are not written from the Player");
 			}
 		}
 

@@ -27,10 +27,10 @@ namespace Player
 			var bus = go.GetComponent<Cyvevia.CYVEVIAControlesBus>();
 			bus.scriptCarroTipo = Cyvevia.CYVEVIAControlesBus.tipoControleCarro.EVP5;
 			bus.corpoRigido = go.GetComponent<Rigidbody>();
-			bus.posicaoCamF1 = Filho(go, "CamPos/CabecaMotorista/Motorista").transform;
-			Filho(go, "CamPos/Tras");
-			Filho(go, "meshCompleto/model");
-			bus.meshRootPrasCamadas = Filho(go, "meshCompleto");
+			bus.posicaoCamF1 = BusScene.Filho(go, "CamPos/CabecaMotorista/Motorista").transform;
+			BusScene.Filho(go, "CamPos/Tras");
+			BusScene.Filho(go, "meshCompleto/model");
+			bus.meshRootPrasCamadas = BusScene.Filho(go, "meshCompleto");
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				Filler.Fill(c);
@@ -38,23 +38,6 @@ namespace Player
 			bus.enabled = false;
 			go.GetComponent<VeiculoSimples>().enabled = false;
 			Host.RegisterResource(Caminho, go);
-		}
-
-		// The child at the path under the object, made where missing.
-		static GameObject Filho(GameObject pai, string caminho)
-		{
-			Transform t = pai.transform;
-			foreach (string nome in caminho.Split('/'))
-			{
-				Transform c = t.Find(nome);
-				if (c == null)
-				{
-					c = new GameObject(nome).transform;
-					c.SetParent(t, false);
-				}
-				t = c;
-			}
-			return t.gameObject;
 		}
 	}
 }

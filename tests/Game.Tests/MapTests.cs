@@ -103,7 +103,6 @@ namespace Game.Tests
         public void SavingDuringPlayWritesTheSaveAndLoadingItPutsTilesAndBusBack()
         {
             StartMap("Aricanduva", "767 TP");
-            Bus.tag = "Player"; // the bus prefab's tag, which the Player's bus scene does not give yet
             Bus.transform.position = new Vector3(100, 2, 50);
             GameObject.Find("0x0").transform.position = new Vector3(0, 0, 3000);
             Run("call GerenciaSaveGames.SaveSaveGame 1.txt true");
