@@ -32,6 +32,9 @@ namespace Player
 			"CyveviaVPAeroSurface", "CyveviaVPPInvertWheelRotation",
 		};
 
+		// The scripts of a bus scene of either kind of physics, whatever the option says now.
+		internal static Scenes.Root[] TodosOsScripts => new[] { new Scenes.Root("", FisicaVPP), new Scenes.Root("", FisicaEVP), new Scenes.Root("", Comuns) };
+
 		// The parts of the model under meshCompleto/model: the lamps, panel lights, needles, wheel
 		// and exhaust the fixed paths name, then one part per name code of the cockpit buttons,
 		// windows, hatch, visor, wipers, wet and wiped glass, turnstile and reversing screen.

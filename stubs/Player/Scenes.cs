@@ -381,13 +381,13 @@ namespace Player
 		static HashSet<Type> rootScripts;
 
 		// Whether the type is (or derives from) a root script of some scene in the table, the map
-		// scene or a bus scene.
+		// scene or a bus scene (of either physics: the set is kept, so it may not follow the option).
 		public static bool IsRootScript(Type t)
 		{
 			if (rootScripts == null)
 			{
 				var set = new HashSet<Type>();
-				IEnumerable<Root> all = Table.Values.SelectMany(r => r).Concat(MapRoots("")).Concat(MapRoots(TiledMaps[0])).Concat(TileRoots("_0x0")).Concat(BusRoots(""));
+				IEnumerable<Root> all = Table.Values.SelectMany(r => r).Concat(MapRoots("")).Concat(MapRoots(TiledMaps[0])).Concat(TileRoots("_0x0")).Concat(BusScene.TodosOsScripts);
 				foreach (Root r in all)
 				{
 					foreach (string s in r.Scripts)
