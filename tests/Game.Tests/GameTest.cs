@@ -80,6 +80,34 @@ namespace Game.Tests
             Player.Scenes.Install();
         }
 
+        /// <summary>A port on 127.0.0.1 that nothing listens on yet.</summary>
+        protected static int PortaLivre()
+        {
+            var livre = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            livre.Start();
+            int porta = ((System.Net.IPEndPoint)livre.LocalEndpoint).Port;
+            livre.Stop();
+            return porta;
+        }
+
+        /// <summary>A server on 127.0.0.1:porta that answers one request with the text; pedido() is what it was asked.</summary>
+        protected static System.Net.HttpListener Servidor(int porta, string resposta, out Func<string> pedido)
+        {
+            var http = new System.Net.HttpListener();
+            http.Prefixes.Add("http://127.0.0.1:" + porta + "/");
+            http.Start();
+            string perguntou = null;
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                var c = http.GetContext();
+                perguntou = c.Request.Url.PathAndQuery;
+                c.Response.OutputStream.Write(System.Text.Encoding.UTF8.GetBytes(resposta));
+                c.Response.Close();
+            });
+            pedido = () => perguntou;
+            return http;
+        }
+
         public void Dispose()
         {
             Host.Reset(Path.Combine(Path.GetTempPath(), "game-tests-idle"));

@@ -1,11 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -368,10 +365,7 @@ namespace Game.Tests
         public void BanReplyRemovesTheCollaboratorFlagsAndANetworkErrorOnlyLogs()
         {
             NotFirstRun();
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = PortaLivre();
             ProtonConstantes.urlChecaBanUrbano = "http://127.0.0.1:" + port + "/su.php?email=";
             PlayerPrefs.SetString("u", " Fulano.L3");
             PlayerPrefs.SetInt("Device09", 1);
@@ -380,22 +374,12 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("Device09"));
             Assert.True(ProtonConstantes.usuarioL3GP);
 
-            var http = new HttpListener();
-            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            http.Start();
-            string asked = null;
-            Task.Run(() =>
-            {
-                var c = http.GetContext();
-                asked = c.Request.Url.PathAndQuery;
-                c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("b"));
-                c.Response.Close();
-            });
+            var http = Servidor(port, "b", out Func<string> asked);
             try
             {
                 Load("menu");
                 Until(() => ProtonConstantes.userTaBanido);
-                Assert.Equal("/su.php?email=fulano.l3", asked);
+                Assert.Equal("/su.php?email=fulano.l3", asked());
                 Assert.False(PlayerPrefs.HasKey("Device09") || PlayerPrefs.HasKey("u") || ProtonConstantes.usuarioL3GP);
             }
             finally

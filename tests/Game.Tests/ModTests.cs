@@ -1,11 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text;
-using System.Net.Sockets;
 using System.Threading;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -71,21 +68,8 @@ namespace Game.Tests
         {
             CriaModBus();
             Player.ModBase.Registra();
-            var livre = new TcpListener(IPAddress.Loopback, 0);
-            livre.Start();
-            int porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-            livre.Stop();
-            var http = new HttpListener();
-            http.Prefixes.Add("http://127.0.0.1:" + porta + "/");
-            http.Start();
-            string pedido = null;
-            Task.Run(() =>
-            {
-                var c = http.GetContext();
-                pedido = c.Request.Url.PathAndQuery;
-                c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("modbloqueado"));
-                c.Response.Close();
-            });
+            int porta = PortaLivre();
+            var http = Servidor(porta, "modbloqueado", out Func<string> pedido);
             try
             {
                 Load("LOAD4_cenaEscolhaLinha");
@@ -95,7 +79,7 @@ namespace Game.Tests
                 Assert.NotNull(carregador.LoadBusModV1("meubus.ini", "azul.txt"));
                 for (int i = 0; i < 500 && EasyMessageBox.Open.Count == 0; i++) { Host.Frame(); Thread.Sleep(10); }
 
-                Assert.Equal("/sumod.php?mod=" + CyveviaUtils.CalculateMD5FromFile(ProtonPaths.pastaModsBuses + "meubus.ini"), pedido);
+                Assert.Equal("/sumod.php?mod=" + CyveviaUtils.CalculateMD5FromFile(ProtonPaths.pastaModsBuses + "meubus.ini"), pedido());
                 Assert.True(ModBanV1.ehModBanido);
                 Assert.Contains("3D", EasyMessageBox.Open.Single().Message);
                 Run("box 1");
