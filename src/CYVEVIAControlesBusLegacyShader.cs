@@ -3200,6 +3200,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
     private void Awake()
     {
+        ConfiguraBusaoTemp();
         // Both shaders are looked up by name. Shader.Find returns null when a shader is not
         // included in the build, and ProcessaMaterialIluminado would then assign that null to
         // every lamp material.

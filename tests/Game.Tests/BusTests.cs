@@ -538,5 +538,44 @@ namespace Game.Tests
             Assert.Equal(3200f * 0.85f, bus.scriptDirigivelVP.gearbox.automaticGearUpRevs, 1);
             Assert.Equal(ajuste.gearDownRPM, bus.scriptDirigivelVP.gearbox.automaticGearDownRevs);
         }
+
+        [Fact]
+        public void LegacyShaderBusSwapsLampShadersWithPowerAndCyclesTheAirOnlyWhileOn()
+        {
+            // The older bus script on an EVP bus with the model parts BusScene gives the normal one.
+            var raiz = new Player.Scenes.Root("leg", "Rigidbody", "EVP.VehicleController", "EVP.VehicleAudioCyvevia",
+                "EVP.VehicleStandardInputCyvevia", "CYVEVIAControlesBusLegacyShader")
+            {
+                Setup = go =>
+                {
+                    var modelo = new GameObject("model").transform;
+                    modelo.SetParent(new GameObject("meshCompleto").transform, false);
+                    modelo.parent.SetParent(go.transform, false);
+                    foreach (string p in Player.BusScene.Pecas) new GameObject(p, typeof(MeshRenderer)).transform.SetParent(modelo, false);
+                },
+            };
+            var bus = Player.Scenes.Build(new[] { raiz })[0].GetComponent<CYVEVIAControlesBusLegacyShader>();
+            Host.Frames(100);
+            bus.ClicouArCondicionado();
+            Assert.False(bus.onibusLigado);
+            Assert.Equal(0, bus.estadoArCondicionado);
+
+            bus.ClicouLigaDesligaOnibus();
+            bus.ClicouFarolBaixo();
+            bus.ClicouArCondicionado();
+            Host.Frames(50);
+            Assert.True(bus.onibusLigado && bus.motorLigado && bus.farolBaixoAceso);
+            Assert.Equal("Self-Illumin/Diffuse", Peca("lights_int_elec_on").material.shader.name);
+            Assert.Equal("Self-Illumin/Diffuse", Peca("lights_ext_low_beam").material.shader.name);
+            Assert.True(bus.ehPraTocarArCondicionado1 && bus.estadoArCondicionado == 1);
+            bus.ClicouArCondicionado();
+            Assert.True(bus.ehPraTocarArCondicionado2 && !bus.ehPraTocarArCondicionado1);
+
+            bus.ClicouLigaDesligaOnibus();
+            Host.Frames(50);
+            Assert.False(bus.onibusLigado || bus.motorLigado || bus.farolBaixoAceso);
+            Assert.Equal("Diffuse", Peca("lights_int_elec_on").material.shader.name);
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
+        }
     }
 }
