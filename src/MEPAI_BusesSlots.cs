@@ -25,20 +25,6 @@ public class MEPAI_BusesSlots : MonoBehaviour
     /// <summary>Uma copia de um onibus da mao direita sorteado, ou null se nao tem modelo.</summary>
     public GameObject GetBusRight()
     {
-        return CriaUmDe(onibusDireita);
-    }
-
-    private static GameObject CriaUmDe(GameObject[] modelos)
-    {
-        if (modelos == null || modelos.Length == 0)
-        {
-            return null;
-        }
-        GameObject modelo = modelos[Random.Range(0, modelos.Length)];
-        if (modelo == null)
-        {
-            return null;
-        }
-        return Instantiate(modelo);
+        return MEPAI_VehicleSlots.CriaUmDe(onibusDireita);
     }
 }

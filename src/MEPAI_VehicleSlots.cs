@@ -37,7 +37,8 @@ public class MEPAI_VehicleSlots : MonoBehaviour
         return CriaUmDe(carrosEstacionados);
     }
 
-    private static GameObject CriaUmDe(GameObject[] modelos)
+    /// <summary>Uma copia de um dos modelos sorteado, ou null (tambem serve aos onibus da IA).</summary>
+    internal static GameObject CriaUmDe(GameObject[] modelos)
     {
         if (modelos == null || modelos.Length == 0)
         {

@@ -108,7 +108,7 @@ namespace Player
 		}
 
 		// The child at the path under the object, made where missing.
-		internal static GameObject Filho(GameObject pai, string caminho)
+		public static GameObject Filho(GameObject pai, string caminho)
 		{
 			Transform t = pai.transform;
 			foreach (string nome in caminho.Split('/'))

@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Text.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -242,11 +241,6 @@ namespace Player
 			// Read from memory, so that looking does not save.
 			var entries = Host.PlayerPrefsEntries();
 			return entries.Count == 0 ? "ok: no prefs" : string.Join("\n", entries.Select(p => p.Key + " = " + Format(p.Value)));
-		}
-
-		static string JsonText(JsonElement v)
-		{
-			return v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
 		}
 
 		// ---- tree ----
