@@ -192,106 +192,81 @@ namespace Game.Tests
         [Fact]
         public void WipersStepTheirFramesAndTheGlassShowsRainUnlessWiped()
         {
-            bool chuva = MEPCONTROL.TahChovendo;
-            try
-            {
-                MEPCONTROL.TahChovendo = true;
-                var bus = Bus();
-                Assert.True(Peca("ZTWN1").enabled);
-                Assert.True(Peca("ZTWC1").enabled);
-                Press("Wipers");
-                Assert.True(bus.limpadoresAtivados);
-                Host.Frames(20);
-                Assert.False(Peca("ZTWC1").enabled);
-                Assert.True(Peca("AWIPX2").enabled || Peca("AWIPX3").enabled);
+            MEPCONTROL.TahChovendo = true;
+            var bus = Bus();
+            Assert.True(Peca("ZTWN1").enabled);
+            Assert.True(Peca("ZTWC1").enabled);
+            Press("Wipers");
+            Assert.True(bus.limpadoresAtivados);
+            Host.Frames(20);
+            Assert.False(Peca("ZTWC1").enabled);
+            Assert.True(Peca("AWIPX2").enabled || Peca("AWIPX3").enabled);
 
-                MEPCONTROL.apertandoShift = true;
-                Press("Wipers");
-                Assert.True(bus.limpadoresRapidosLigados);
-                Press("Turn on Electric");
-                bus.ClicouLimpadoresRapidos();
-                Assert.False(bus.limpadoresRapidosLigados);
-            }
-            finally
-            {
-                MEPCONTROL.TahChovendo = chuva;
-                MEPCONTROL.apertandoShift = false;
-            }
+            MEPCONTROL.apertandoShift = true;
+            Press("Wipers");
+            Assert.True(bus.limpadoresRapidosLigados);
+            Press("Turn on Electric");
+            bus.ClicouLimpadoresRapidos();
+            Assert.False(bus.limpadoresRapidosLigados);
         }
 
         [Fact]
         public void WindowsHatchAndVisorToggleAndAreKeptPerBus()
         {
-            bool janela = MEPCONTROL.janelaMotoristaJogadorAberta;
-            try
-            {
-                var bus = Bus();
-                Assert.False(bus.janelasAWBKabertas);
-                Press("Open Windows");
-                Press("Open Driver Window");
-                Press("Open Emergency Exit");
-                Press("Parasol");
-                Assert.True(bus.janelasAWBKabertas && bus.janelasAWFRabertas && bus.tampaoAEM1aberto && bus.parasolAtivadoASU);
-                Assert.True(MEPCONTROL.janelaMotoristaJogadorAberta);
-                Assert.True(Peca("AWBKXON1").enabled);
-                Assert.False(Peca("AWBKXOFF1").enabled);
-                Assert.True(Peca("AEM1XON1").enabled);
+            var bus = Bus();
+            Assert.False(bus.janelasAWBKabertas);
+            Press("Open Windows");
+            Press("Open Driver Window");
+            Press("Open Emergency Exit");
+            Press("Parasol");
+            Assert.True(bus.janelasAWBKabertas && bus.janelasAWFRabertas && bus.tampaoAEM1aberto && bus.parasolAtivadoASU);
+            Assert.True(MEPCONTROL.janelaMotoristaJogadorAberta);
+            Assert.True(Peca("AWBKXON1").enabled);
+            Assert.False(Peca("AWBKXOFF1").enabled);
+            Assert.True(Peca("AEM1XON1").enabled);
 
-                Load("menu");
-                Assert.Equal(0, CyveviaPrefs.GetInt("pbc_AWBKopen", 9));
-                Assert.Equal(0, CyveviaPrefs.GetInt("pbc_AWDopen", 9));
-                Relaunch();
-                bus = Bus();
-                Assert.True(bus.janelasAWBKabertas && bus.janelasAWDabertas && bus.parasolAtivadoASU);
-            }
-            finally
-            {
-                MEPCONTROL.janelaMotoristaJogadorAberta = janela;
-            }
+            Load("menu");
+            Assert.Equal(0, CyveviaPrefs.GetInt("pbc_AWBKopen", 9));
+            Assert.Equal(0, CyveviaPrefs.GetInt("pbc_AWDopen", 9));
+            Relaunch();
+            bus = Bus();
+            Assert.True(bus.janelasAWBKabertas && bus.janelasAWDabertas && bus.parasolAtivadoASU);
         }
 
         [Fact]
         public void AirConditioningTargetFanAndTheCabinTemperature()
         {
-            float fora = MEPCONTROL.temperaturaExterna;
-            try
+            MEPCONTROL.temperaturaExterna = 30f;
+            var bus = Bus();
+            Assert.Equal(33f, bus.temperaturaInterna);
+            Host.SetButton("Air Conditioning", true);
+            Tap(KeyCode.Alpha1);
+            Assert.True(bus.arCondicionadoLigado);
+            for (int i = 0; i < 15; i++)
             {
-                MEPCONTROL.temperaturaExterna = 30f;
-                var bus = Bus();
-                Assert.Equal(33f, bus.temperaturaInterna);
-                Host.SetButton("Air Conditioning", true);
-                Tap(KeyCode.Alpha1);
-                Assert.True(bus.arCondicionadoLigado);
-                for (int i = 0; i < 15; i++)
-                {
-                    Tap(KeyCode.Alpha5);
-                }
-                Assert.Equal(15, bus.temperaturaAlvo);
-                Tap(KeyCode.Alpha6);
-                Assert.Equal(16, bus.temperaturaAlvo);
-                Tap(KeyCode.Alpha9);
-                Host.SetButton("Air Conditioning", false);
-                Assert.Equal(1, bus.arCondicionadoNivelVentilador);
-                Host.Frame();
-                Assert.True(bus.ASsomArCondicionado1.isPlaying);
-
-                float t = bus.temperaturaInterna;
-                Host.Frames(500);
-                Assert.Equal(t - 10f * 0.01f, bus.temperaturaInterna, 2);
-
-                bus.temperaturaInterna = 60f;
-                Host.Frame();
-                Assert.Equal(45f, bus.temperaturaInterna, 2);
-
-                Press("Turn on Electric");
-                Assert.False(bus.arCondicionadoLigado);
-                Assert.Equal(0, bus.arCondicionadoNivelVentilador);
-                Assert.False(bus.ASsomArCondicionado1.isPlaying);
+                Tap(KeyCode.Alpha5);
             }
-            finally
-            {
-                MEPCONTROL.temperaturaExterna = fora;
-            }
+            Assert.Equal(15, bus.temperaturaAlvo);
+            Tap(KeyCode.Alpha6);
+            Assert.Equal(16, bus.temperaturaAlvo);
+            Tap(KeyCode.Alpha9);
+            Host.SetButton("Air Conditioning", false);
+            Assert.Equal(1, bus.arCondicionadoNivelVentilador);
+            Host.Frame();
+            Assert.True(bus.ASsomArCondicionado1.isPlaying);
+
+            float t = bus.temperaturaInterna;
+            Host.Frames(500);
+            Assert.Equal(t - 10f * 0.01f, bus.temperaturaInterna, 2);
+
+            bus.temperaturaInterna = 60f;
+            Host.Frame();
+            Assert.Equal(45f, bus.temperaturaInterna, 2);
+
+            Press("Turn on Electric");
+            Assert.False(bus.arCondicionadoLigado);
+            Assert.Equal(0, bus.arCondicionadoNivelVentilador);
+            Assert.False(bus.ASsomArCondicionado1.isPlaying);
         }
 
         [Fact]
@@ -327,62 +302,46 @@ namespace Game.Tests
         [Fact]
         public void DashboardNeedlesWheelSmokeAndTurnstileFollowTheBus()
         {
-            bool interna = MEPCONTROL.ehCameraInterna;
-            try
-            {
-                MEPCONTROL.ehCameraInterna = true;
-                var bus = Bus();
-                Host.SetButton("Throttle", true);
-                Host.SetAxis("Joy Steering Wheel", 0.1f);
-                Host.Frames(100);
-                Assert.Equal(72f, Peca("anim_steering_wheel").transform.localEulerAngles.z, 1);
-                Assert.Equal(bus.speedkmh / 120f * 249f, bus.PNSPDtransformPonteiroVelocidade.localEulerAngles.z, 1);
-                Assert.Equal(bus.busRPM / 3200f * 249f, bus.PNRPMtransformPonteiroRPM.localEulerAngles.z, 1);
-                Assert.True(bus.fumacaEscapamento.isPlaying);
-                Assert.Equal(90f, bus.fumacaEscapamento.emissionRate);
+            MEPCONTROL.ehCameraInterna = true;
+            var bus = Bus();
+            Host.SetButton("Throttle", true);
+            Host.SetAxis("Joy Steering Wheel", 0.1f);
+            Host.Frames(100);
+            Assert.Equal(72f, Peca("anim_steering_wheel").transform.localEulerAngles.z, 1);
+            Assert.Equal(bus.speedkmh / 120f * 249f, bus.PNSPDtransformPonteiroVelocidade.localEulerAngles.z, 1);
+            Assert.Equal(bus.busRPM / 3200f * 249f, bus.PNRPMtransformPonteiroRPM.localEulerAngles.z, 1);
+            Assert.True(bus.fumacaEscapamento.isPlaying);
+            Assert.Equal(90f, bus.fumacaEscapamento.emissionRate);
 
-                bus.TocaCatraca();
-                Host.Frames(10);
-                Assert.NotEqual(bus.defaultRotacaoCatracaATU1, Peca("ATU1").transform.localEulerAngles);
-                Host.Frames(60);
-                Assert.Equal(bus.defaultRotacaoCatracaATU1.x, Peca("ATU1").transform.localEulerAngles.x - 360f, 1);
-            }
-            finally
-            {
-                MEPCONTROL.ehCameraInterna = interna;
-            }
+            bus.TocaCatraca();
+            Host.Frames(10);
+            Assert.NotEqual(bus.defaultRotacaoCatracaATU1, Peca("ATU1").transform.localEulerAngles);
+            Host.Frames(60);
+            Assert.Equal(bus.defaultRotacaoCatracaATU1.x, Peca("ATU1").transform.localEulerAngles.x - 360f, 1);
         }
 
         [Fact]
         public void SeatPoseAndFovAreSavedPerBusResetAndLoaded()
         {
-            float fov = MEPCONTROL.tempFOVinterior;
-            try
-            {
-                var bus = Bus();
-                bus.SetBancoFrenteTras(1);
-                bus.SetBancoFrenteTras(1);
-                bus.SetBancoCimaBaixo(-1);
-                bus.SetBancoAjusteFOV(5);
-                bus.SalvaBancoPosicoes();
-                Assert.Equal(0.1f, CyveviaPrefs.GetFloat("pbc_posZ", 0f), 3);
-                Assert.Equal(MEPCONTROL.defaultFOVinterior + 5, CyveviaPrefs.GetFloat("pbc_fovInt", 0f));
+            var bus = Bus();
+            bus.SetBancoFrenteTras(1);
+            bus.SetBancoFrenteTras(1);
+            bus.SetBancoCimaBaixo(-1);
+            bus.SetBancoAjusteFOV(5);
+            bus.SalvaBancoPosicoes();
+            Assert.Equal(0.1f, CyveviaPrefs.GetFloat("pbc_posZ", 0f), 3);
+            Assert.Equal(MEPCONTROL.defaultFOVinterior + 5, CyveviaPrefs.GetFloat("pbc_fovInt", 0f));
 
-                Relaunch();
-                bus = Bus();
-                Assert.Equal(0.1f, bus.containerCamF1.localPosition.z, 3);
-                Assert.Equal(-0.05f, bus.containerCamF1.localPosition.y, 3);
-                Assert.Equal(MEPCONTROL.defaultFOVinterior + 5, MEPCONTROL.tempFOVinterior);
+            Relaunch();
+            bus = Bus();
+            Assert.Equal(0.1f, bus.containerCamF1.localPosition.z, 3);
+            Assert.Equal(-0.05f, bus.containerCamF1.localPosition.y, 3);
+            Assert.Equal(MEPCONTROL.defaultFOVinterior + 5, MEPCONTROL.tempFOVinterior);
 
-                bus.ResetBancoPosicoes();
-                Assert.Equal(Vector3.zero, bus.containerCamF1.localPosition);
-                Assert.Equal(0f, CyveviaPrefs.GetFloat("pbc_posZ", 9f));
-                Assert.Equal(MEPCONTROL.defaultFOVinterior, CyveviaPrefs.GetFloat("pbc_fovInt", 0f));
-            }
-            finally
-            {
-                MEPCONTROL.tempFOVinterior = fov;
-            }
+            bus.ResetBancoPosicoes();
+            Assert.Equal(Vector3.zero, bus.containerCamF1.localPosition);
+            Assert.Equal(0f, CyveviaPrefs.GetFloat("pbc_posZ", 9f));
+            Assert.Equal(MEPCONTROL.defaultFOVinterior, CyveviaPrefs.GetFloat("pbc_fovInt", 0f));
         }
 
         [Fact]
@@ -455,29 +414,21 @@ namespace Game.Tests
         [Fact]
         public void MirrorsFollowPrefsAndTheReversingScreenShowsInReverse()
         {
-            bool interna = MEPCONTROL.ehCameraInterna;
-            try
-            {
-                CyveviaPrefs.SetInt("retrovisorEsq", 1);
-                var bus = Bus();
-                Assert.True(bus.usarEspelhoEsq && !bus.usarEspelhoDir);
-                Assert.True(bus.temCameraRe);
-                Host.Frame();
-                Assert.False(bus.camEspEsq.activeSelf);
+            CyveviaPrefs.SetInt("retrovisorEsq", 1);
+            var bus = Bus();
+            Assert.True(bus.usarEspelhoEsq && !bus.usarEspelhoDir);
+            Assert.True(bus.temCameraRe);
+            Host.Frame();
+            Assert.False(bus.camEspEsq.activeSelf);
 
-                MEPCONTROL.ehCameraInterna = true;
-                Press("Automatic Reverse");
-                Host.Frames(30);
-                Assert.True(bus.camEspRe.activeSelf);
-                Assert.True(bus.rendererTelaCameraRe.enabled);
-                Press("Automatic Drive");
-                Host.Frames(30);
-                Assert.False(bus.camEspRe.activeSelf);
-            }
-            finally
-            {
-                MEPCONTROL.ehCameraInterna = interna;
-            }
+            MEPCONTROL.ehCameraInterna = true;
+            Press("Automatic Reverse");
+            Host.Frames(30);
+            Assert.True(bus.camEspRe.activeSelf);
+            Assert.True(bus.rendererTelaCameraRe.enabled);
+            Press("Automatic Drive");
+            Host.Frames(30);
+            Assert.False(bus.camEspRe.activeSelf);
         }
 
         [Fact]

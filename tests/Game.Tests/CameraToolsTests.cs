@@ -14,29 +14,12 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The player's cameras, the other cameras, the GPS line, scenery, loading helpers and tools.</summary>
-    public class CameraToolsTests : GameTest, IDisposable
+    public class CameraToolsTests : GameTest
     {
-        // The statics these scripts read or set, put back after each test.
-        static readonly FieldInfo[] Statics = new[]
+        // The mod cache's dictionaries are filled in place: a new game would start them empty.
+        public CameraToolsTests()
         {
-            typeof(MouseOrbitCSHARP).GetField("CYVEVIA_SelCamera"), typeof(MEPCONTROL).GetField("ehCameraInterna"),
-            typeof(MEPCONTROL).GetField("girarCamComOVolante"), typeof(MEPCONTROL).GetField("apertandoShift"),
-            typeof(MEPCONTROL).GetField("apertandoCtrl"), typeof(MEPCONTROL).GetField("apertandoAlt"),
-            typeof(MEPCONTROL).GetField("usarSomAmbiente"), typeof(MEPCONTROL).GetField("usarParticulasCenario"),
-            typeof(MEPCONTROL).GetField("usarPontosNaDireitaEmCorredores"), typeof(CyveviaMobileControls).GetField("inputVolante"),
-            typeof(Joystick).GetField("InputDirection"), typeof(audioDemo).GetField("ass"),
-            typeof(CyveviaUtils).GetField("qtdeMBTexturasExternas"),
-        };
-        readonly object[] saved = Statics.Select(f => f.GetValue(null)).ToArray();
-
-        void IDisposable.Dispose()
-        {
-            for (int i = 0; i < Statics.Length; i++)
-            {
-                Statics[i].SetValue(null, saved[i]);
-            }
             DicCacheMods.ClearCache();
-            Dispose();
         }
 
         /// <summary>A scene object: made inactive, the script filled and given its Inspector values, then activated.</summary>
@@ -52,20 +35,7 @@ namespace Game.Tests
             return c;
         }
 
-        static Transform Filho(Transform pai, string caminho)
-        {
-            foreach (string nome in caminho.Split('/'))
-            {
-                Transform f = pai.Find(nome);
-                if (f == null)
-                {
-                    f = new GameObject(nome).transform;
-                    f.SetParent(pai, false);
-                }
-                pai = f;
-            }
-            return pai;
-        }
+        static Transform Filho(Transform pai, string caminho) => Player.BusScene.Filho(pai.gameObject, caminho).transform;
 
         /// <summary>The map's camera, control panel and the player's bus, wired as CarregaBusNoInicio does.
         /// MEPCONTROL is left out: the tests set its Shift/Ctrl/Alt statics as its Update would.</summary>

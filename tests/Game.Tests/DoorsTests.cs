@@ -187,35 +187,27 @@ namespace Game.Tests
         [Fact]
         public void TheConductorSaysEveryoneIsOffWhenNobodyElseWantsToLeave()
         {
-            bool antes = MEPCONTROL.usarCobrador;
-            try
-            {
-                MEPCONTROL.usarCobrador = true;
-                var prefab = new GameObject("cobrador");
-                prefab.AddComponent<AudioSource>();
-                var fala = prefab.AddComponent<cobradorFala>();
-                fala.somFonte = prefab.GetComponent<AudioSource>();
-                fala.sonsCobradorFechouBarulhos = new[] { new AudioClip() };
-                Host.RegisterResource("cobrador", prefab);
-                MontaOnibus(1, 0);
-                ctrl.temCobrador = true;
-                ctrl.InstanciaCobrador();   // as the bus's Start does
-                Assert.NotNull(ctrl.posCobrador.GetComponentInChildren<cobradorFala>());
+            MEPCONTROL.usarCobrador = true;
+            var prefab = new GameObject("cobrador");
+            prefab.AddComponent<AudioSource>();
+            var fala = prefab.AddComponent<cobradorFala>();
+            fala.somFonte = prefab.GetComponent<AudioSource>();
+            fala.sonsCobradorFechouBarulhos = new[] { new AudioClip() };
+            Host.RegisterResource("cobrador", prefab);
+            MontaOnibus(1, 0);
+            ctrl.temCobrador = true;
+            ctrl.InstanciaCobrador();   // as the bus's Start does
+            Assert.NotNull(ctrl.posCobrador.GetComponentInChildren<cobradorFala>());
 
-                var quer = new GameObject("quer").AddComponent<Passageiros>();
-                quer.vaiDescer = true;
-                ctrl.LigaParadaSolicitada(true);
-                ctrl.temPortaAberta = true;   // the bus's Update reads it from the doors
-                Host.Frames(600);
-                Assert.DoesNotContain("Cobrador bateu o aviso", Log);
-                quer.vaiDescer = false;
-                Host.Frames(200);
-                Assert.Single(Log, l => l == "Cobrador bateu o aviso");
-            }
-            finally
-            {
-                MEPCONTROL.usarCobrador = antes;
-            }
+            var quer = new GameObject("quer").AddComponent<Passageiros>();
+            quer.vaiDescer = true;
+            ctrl.LigaParadaSolicitada(true);
+            ctrl.temPortaAberta = true;   // the bus's Update reads it from the doors
+            Host.Frames(600);
+            Assert.DoesNotContain("Cobrador bateu o aviso", Log);
+            quer.vaiDescer = false;
+            Host.Frames(200);
+            Assert.Single(Log, l => l == "Cobrador bateu o aviso");
         }
 
         [Fact]

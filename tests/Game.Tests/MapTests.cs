@@ -8,25 +8,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The map: what "carregaMapa" starts (tiles, the player's bus, weather, overlays) and the save games.</summary>
-    public class MapTests : GameTest, IDisposable
+    public class MapTests : GameTest
     {
-        readonly int carros = MEPAI_Traffic_System_Controller.maxCars, pedestres = MEPAI_Traffic_System_Controller.maxPeds;
-
-        // The game's statics outlive Host.Reset: each test leaves them as a fresh start has them.
-        public new void Dispose()
-        {
-            MEPCONTROL.EhNoite = MEPCONTROL.TahChovendo = MEPCONTROL.userQuerChuva = MEPCONTROL.usarNoiteSimplesDinamica = false;
-            MEPCONTROL.modoNoiteSimples = MEPCONTROL.tiposmodoNoiteSimples.Clara;
-            MEPCONTROL.configAICarros = MEPCONTROL.TiposAICarros.Low;
-            MEPCONTROL.distanciaVisivel = 150f;
-            MEPCONTROL.tempFOVexterior = MEPCONTROL.defaultFOVexterior;
-            MEPCONTROL.ehCameraInterna = MEPCONTROL.mostrarSystemInfo = MEPCONTROL.apertandoShift = CyveviaCanvasPC.consoleAtivo = false;
-            GerenciaTiles.contadorCenasCarregando = 0;
-            MEPAI_Traffic_System_Controller.maxCars = carros;
-            MEPAI_Traffic_System_Controller.maxPeds = pedestres;
-            base.Dispose();
-        }
-
         /// <summary>Starts the map named by the prefs as the loading screen does and runs until the bus is placed.</summary>
         void StartMap(string mapa, string entrypoint = "DEFAULT", Action antesDoBus = null)
         {

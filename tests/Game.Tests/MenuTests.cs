@@ -10,26 +10,11 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The main menu, scene 0, and the screens it opens.</summary>
-    public class MenuTests : GameTest, IDisposable
+    public class MenuTests : GameTest
     {
-        static readonly string banUrl = ProtonConstantes.urlChecaBanUrbano;
-
         static CYVEVIACanvasStart Menu => Find<CYVEVIACanvasStart>();
 
         static string Ten(string prefix) => string.Join("|", Enumerable.Range(0, 10).Select(i => prefix + i));
-
-        // The game's statics outlive Host.Reset: each test leaves them as a fresh start has them.
-        public new void Dispose()
-        {
-            ProtonConstantes.usuarioL1GP = ProtonConstantes.usuarioL2GP = ProtonConstantes.usuarioL3GP = false;
-            ProtonConstantes.usuarioAnual2019 = ProtonConstantes.usuarioAnual2020 = ProtonConstantes.userTaBanido = false;
-            ProtonConstantes.urlChecaBanUrbano = banUrl;
-            MEPCONTROL.ehVersaoRestritaPraColaboradores = MEPCONTROL.mostrarSystemInfo = false;
-            CYVEVIACanvasStart.mostrarConfigsAvancadas = CYVEVIACanvasStart.jaMostrouMsgRestauracao = false;
-            CYVEVIACanvasStart.qtdeRodadasSalva = 0;
-            gAds.contador = 0;
-            base.Dispose();
-        }
 
         [Fact]
         public void MainMenuStartsWithItsLabelsInTheChosenLanguage()

@@ -6,25 +6,12 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The screens between the main menu and the map: bus, skin, map, route, save games, signs.</summary>
-    public class NewGameTests : GameTest, IDisposable
+    public class NewGameTests : GameTest
     {
         public NewGameTests()
         {
             NotFirstRun();
             OpenGalleryPlugin.pastaGaleria = Path.Combine(Data, "gallery");
-        }
-
-        // The game's statics outlive Host.Reset: each test leaves them as a fresh start has them.
-        public new void Dispose()
-        {
-            OpenGalleryPlugin.pastaGaleria = null;
-            MEPCONTROL.ehVersaoLite = MEPCONTROL.ehRodoviario = MEPCONTROL.ehVersaoRestritaPraColaboradores = false;
-            ProtonConstantes.usuarioL3GP = false;
-            CYVEVIACanvasStart.qtdeRodadasSalva = 0;
-            CYVEVIACanvasStart.qtdeRuns = 0;
-            CYVEVIACanvasEntrada_Translate.linguagemDoJogo = "";
-            gAds.contador = 0;
-            base.Dispose();
         }
 
         /// <summary>A small real PNG of the given width, made as the game would encode one.</summary>
@@ -78,7 +65,7 @@ namespace Game.Tests
         [Fact]
         public void BusListFollowsTheVariantAndTheLockedNoticesTheAccessLevel()
         {
-            // The statics set here are restored by Dispose.
+            // The statics set here are put back by GameTest before the next test.
             MEPCONTROL.ehVersaoLite = true;
             Load("LOAD1_cenaEscolhaOnibus");
             Assert.Equal(2, Find<cenaEscolhaOnibus>().listaEscolhaBus.options.Count);

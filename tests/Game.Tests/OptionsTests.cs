@@ -198,17 +198,10 @@ namespace Game.Tests
             Assert.Equal(0, CyveviaPrefs.GetInt("usarVPPAutomatico", 1));
 
             MEPCONTROL.ehRodoviario = true;
-            try
-            {
-                Load("op extras 2");
-                Assert.True(Find<cenaOpcoesExtras2>().tgUsarNovoAutomatico.isOn);
-                Run("call cenaOpcoesExtras2.clicouVoltar");
-                Assert.Equal(1, CyveviaPrefs.GetInt("usarVPPAutomatico", 0));
-            }
-            finally
-            {
-                MEPCONTROL.ehRodoviario = false;
-            }
+            Load("op extras 2");
+            Assert.True(Find<cenaOpcoesExtras2>().tgUsarNovoAutomatico.isOn);
+            Run("call cenaOpcoesExtras2.clicouVoltar");
+            Assert.Equal(1, CyveviaPrefs.GetInt("usarVPPAutomatico", 0));
         }
     }
 }

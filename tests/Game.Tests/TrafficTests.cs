@@ -277,35 +277,26 @@ namespace Game.Tests
             Transform[] calcada = Calcada(0, 2, 4);
             var guardaChuva = Host.NewAsset("guardaChuva");
             Put<PoolUmbrellas>("pool_umbrellas", p => p.umbrellasMale = new[] { guardaChuva });
-            bool chuva = MEPCONTROL.TahChovendo, usar = MEPCONTROL.usarGuardaChuva;
             MEPCONTROL.TahChovendo = true;
             MEPCONTROL.usarGuardaChuva = true;
-            try
+            for (int i = 0; i < 3; i++)
             {
-                for (int i = 0; i < 3; i++)
-                {
-                    Transform proximo = calcada[1];
-                    T.CYVEVIASpawnPedAgora(Vector3.zero, Quaternion.identity, ref proximo);
-                }
-                var andando = UnityEngine.Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>();
-                Host.Frames(100);
-                Assert.Contains(andando, p => p.guardaCuva != null && p.guardaCuva.transform.parent == p.transform);
-                Assert.All(andando, p => Assert.True(p.transform.position.z > 0.5f));
-                Host.Frames(1000);
-                Assert.All(andando, p => Assert.False(p.gameObject.activeSelf));
-                Assert.Equal(3, T.poolPeople.Count);
+                Transform proximo = calcada[1];
+                T.CYVEVIASpawnPedAgora(Vector3.zero, Quaternion.identity, ref proximo);
+            }
+            var andando = UnityEngine.Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>();
+            Host.Frames(100);
+            Assert.Contains(andando, p => p.guardaCuva != null && p.guardaCuva.transform.parent == p.transform);
+            Assert.All(andando, p => Assert.True(p.transform.position.z > 0.5f));
+            Host.Frames(1000);
+            Assert.All(andando, p => Assert.False(p.gameObject.activeSelf));
+            Assert.Equal(3, T.poolPeople.Count);
 
-                // Far from the camera (350 m) the walker goes back to the pool within its check time.
-                Transform longe = calcada[2];
-                T.CYVEVIASpawnPedAgora(new Vector3(0, 0, 1000), Quaternion.identity, ref longe);
-                Host.Frames(360);
-                Assert.Equal(3, T.poolPeople.Count);
-            }
-            finally
-            {
-                MEPCONTROL.TahChovendo = chuva;
-                MEPCONTROL.usarGuardaChuva = usar;
-            }
+            // Far from the camera (350 m) the walker goes back to the pool within its check time.
+            Transform longe = calcada[2];
+            T.CYVEVIASpawnPedAgora(new Vector3(0, 0, 1000), Quaternion.identity, ref longe);
+            Host.Frames(360);
+            Assert.Equal(3, T.poolPeople.Count);
         }
 
         [Fact]
