@@ -108,6 +108,17 @@ namespace Game.Tests
             return http;
         }
 
+        // Runs frames until the condition holds (a request on the network takes real time).
+        protected static void Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 500 && !condition(); i++)
+            {
+                Host.Frame();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(condition());
+        }
+
         public void Dispose()
         {
             Host.Reset(Path.Combine(Path.GetTempPath(), "game-tests-idle"));

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -371,17 +370,6 @@ namespace Game.Tests
             {
                 http.Close();
             }
-        }
-
-        // Runs frames until the condition holds (a request on the network takes real time).
-        static void Until(Func<bool> condition)
-        {
-            for (int i = 0; i < 500 && !condition(); i++)
-            {
-                Host.Frame();
-                Thread.Sleep(10);
-            }
-            Assert.True(condition());
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -77,7 +76,7 @@ namespace Game.Tests
                 carregador.scriptModBan = new GameObject("valida").AddComponent<ModBanV1>();
                 carregador.scriptModBan.sURLChecaBanMod = "http://127.0.0.1:" + porta + "/sumod.php?mod=";
                 Assert.NotNull(carregador.LoadBusModV1("meubus.ini", "azul.txt"));
-                for (int i = 0; i < 500 && EasyMessageBox.Open.Count == 0; i++) { Host.Frame(); Thread.Sleep(10); }
+                Until(() => EasyMessageBox.Open.Count > 0);
 
                 Assert.Equal("/sumod.php?mod=" + CyveviaUtils.CalculateMD5FromFile(ProtonPaths.pastaModsBuses + "meubus.ini"), pedido());
                 Assert.True(ModBanV1.ehModBanido);
