@@ -21,7 +21,7 @@ public class CYVEVIACadaPortaBus : MonoBehaviour
     /// <summary>Quanto cada folha gira pra abrir (a segunda gira pro outro lado) e a velocidade.</summary>
     public float anguloAberta = 90f, grausPorSegundo = 180f;
 
-    /// <summary>Se a folha pode animar agora (liberado a cada abre/fecha).</summary>
+    /// <summary>Se a folha pode animar agora (liberado a cada abre/fecha; mudar so tahAberta tambem move a folha).</summary>
     public bool podeAnimar;
 
     float anguloAtual;
@@ -35,7 +35,8 @@ public class CYVEVIACadaPortaBus : MonoBehaviour
 
     void Update()
     {
-        if (!podeAnimar)
+        float alvo = tahAberta ? anguloAberta : 0f;
+        if (!podeAnimar && anguloAtual == alvo)
         {
             return;
         }
@@ -44,7 +45,6 @@ public class CYVEVIACadaPortaBus : MonoBehaviour
             fechada1 = GuardaRotacoes(objPortaFolha1);
             fechada2 = GuardaRotacoes(objPortaFolha2);
         }
-        float alvo = tahAberta ? anguloAberta : 0f;
         anguloAtual = Mathf.MoveTowards(anguloAtual, alvo, grausPorSegundo * Time.deltaTime);
         GiraFolhas(objPortaFolha1, fechada1, anguloAtual);
         GiraFolhas(objPortaFolha2, fechada2, -anguloAtual);

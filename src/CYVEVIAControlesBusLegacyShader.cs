@@ -3034,8 +3034,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears every light flag. Signal lamps are darkened by DesligaTodasAsSetas; other materials
-    /// go unlit the next time ProcessaMaterialIluminado handles them with onibusLigado false.
+    /// Clears every light flag. Signal lamps are darkened by DesligaTodasAsSetas; the beams and
+    /// interior lights are then applied as their buttons apply them.
     /// </summary>
     private void DesligaTodasAsLuzes()
     {
@@ -3049,6 +3049,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         luzInterna1Ativada = false;
         luzInterna2Ativada = false;
         luzInterna3Ativada = false;
+        LigaDesligaFarolBaixo();
+        LigaDesligaFarolAlto();
+        LigaDesligaLuzInterna(1);
+        LigaDesligaLuzInterna(2);
+        LigaDesligaLuzInterna(3);
     }
 
     /// <summary>

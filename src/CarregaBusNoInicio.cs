@@ -182,7 +182,8 @@ public class CarregaBusNoInicio : MonoBehaviour
 			if(!GerenciaTiles.loadSaveGame){
 
 				if(MEPCONTROL.EhMapaContinuo()){
-					entryPointPraPosicionar = GameObject.Find(strEntryPointPraUsar).transform;
+					GameObject objEntryPoint = GameObject.Find(strEntryPointPraUsar);
+					entryPointPraPosicionar = objEntryPoint ? objEntryPoint.transform : null;
 				}else{//cena padrão
 					entryPointPraPosicionar = PegaEntrypointFilho(strEntryPointPraUsar);
 				}

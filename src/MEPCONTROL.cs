@@ -355,6 +355,7 @@ public  class MEPCONTROL : MonoBehaviour {
 
 				TrocaCeuAgoraNoite (indexCeuNoite);
 			} else {
+				usarNoiteSimplesDinamica = false;
 				lampadaSol.color = this.corLampadaSol;
 
 				AplicaSombras ();
@@ -751,6 +752,7 @@ public  class MEPCONTROL : MonoBehaviour {
         
 		otimizarLuzesDistantes = CyveviaPrefs.GetInt ("otimizarLuzesDistantes", 1) == 1 ? true : false;
 		MEPCONTROL.temColisao = CyveviaPrefs.GetInt ("temColisao", 0) == 1 ? true : false;
+		MEPAI_Traffic_System_Controller.collisionsActivated = MEPCONTROL.temColisao;
 		distanciaVisivel = CyveviaPrefs.GetInt ("distanciaVisivel", 150);
 		if (distanciaVisivel <= 50) {
 			distanciaVisivel = 50;

@@ -4,7 +4,8 @@ using UnityEngine;
 /// A entrada do VPP (Vehicle Physics Pro) do onibus: le os eixos e botoes de
 /// CyveviaInputConstants (volante, acelerador, freio, embreagem, marchas, partida) e os
 /// controles da tela, e escreve no canal de entrada do veiculo (data canal 0).
-/// As marchas N/D/R do automatico vem dos botoes do onibus (TocaMarchaN/1/R). Com a eletrica
+/// As marchas N/D/R do automatico vem dos botoes do onibus (TocaMarchaN/1/R); as teclas delas
+/// passam pelo onibus (ClicouMarchaN/D/R), que as ignora com a eletrica desligada. Com a eletrica
 /// do onibus desligada a chave fica em desligado. O volante e o freio lidos vao pro
 /// CyveviaMobileControls (inputVolante, inputFreio), que o onibus le pras setas e pro freio.
 /// </summary>
@@ -65,6 +66,9 @@ public class VPStandardInputCyvevia : MonoBehaviour
         if (scriptOnibus != null)
         {
             scriptOnibus.TocaBuzina(Input.GetButton(CyveviaInputConstants.strHorn));
+            if (Input.GetButtonUp(CyveviaInputConstants.strAutomaticNeutral)) scriptOnibus.ClicouMarchaN();
+            else if (Input.GetButtonUp(CyveviaInputConstants.strAutomaticDrive)) scriptOnibus.ClicouMarchaD();
+            else if (Input.GetButtonUp(CyveviaInputConstants.strAutomaticReverse)) scriptOnibus.ClicouMarchaR();
         }
     }
 

@@ -255,6 +255,11 @@ namespace Cyvevia
             luzInterna1Ativada = false;
             luzInterna2Ativada = false;
             luzInterna3Ativada = false;
+            LigaDesligaFarolBaixo();
+            LigaDesligaFarolAlto();
+            LigaDesligaLuzInterna(1);
+            LigaDesligaLuzInterna(2);
+            LigaDesligaLuzInterna(3);
             ProcessaMaterialIluminado(MAtexPaiFreioMaoLuz, false, corBranco, imgPainelAceso);
             ProcessaMaterialIluminado(MAtexPaiFreioMaoLuzF1, false, corBranco, imgPainelAceso);
         }

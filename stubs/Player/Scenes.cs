@@ -74,7 +74,7 @@ namespace Player
 			["cenaCompras"] = One("cenaCompras", "TraduzCenaComprar"),
 			["cenaSenha"] = One("cenaSenha", "TraduzCenaSenha"),
 			["cenaAgradecimentos"] = One("cenaAgradecimentos", "cenaAgradecimentos"),
-			["avisoCompatibilidade"] = new Root[0],
+			["avisoCompatibilidade"] = One("avisoCompatibilidade", "cenaAvisoCompatibilidade"),
 			["avisoSoParaColaborador"] = new Root[0],
 			["XXPCPRELOAD"] = new Root[0],
 			// The exit scene: src never loads it by name; the Player can ("load cenasaida").

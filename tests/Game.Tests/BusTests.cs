@@ -69,6 +69,7 @@ namespace Game.Tests
         {
             var bus = Bus();
             Run("call pbc/CYVEVIAControlesBus.ClicouFarolBaixo");
+            bus.ClicouLuzInterna1();
             bus.ClicouLimpadores();
             Assert.Equal(Color.white, Luz("lights_int_elec_on"));
             Assert.True(Peca("AKEYXON2").enabled);
@@ -79,7 +80,9 @@ namespace Game.Tests
             Assert.False(bus.farolBaixoAceso);
             Assert.False(bus.limpadoresAtivados);
             Assert.False(bus.objLuzEletricaLigada.activeSelf);
+            Assert.False(bus.objluzFarolBaixo.activeSelf || bus.objLuzInternaUnicaMobile.activeSelf);
             Assert.Equal(Color.black, Luz("lights_int_elec_on"));
+            Assert.Equal(Color.black, Luz("lights_ext_low_beam"));
             Assert.True(Peca("AKEYXOFF").enabled);
             Assert.False(Peca("AKEYXON2").enabled);
 
@@ -130,7 +133,7 @@ namespace Game.Tests
             Assert.True(Peca("AKEYXON2").enabled);
 
             Press("Handbrake");
-            Run("call pbc/CYVEVIAControlesBus.ClicouMarchaD");
+            Press("Automatic Drive");
             Host.SetButton("Throttle", true);
             Host.Frames(100);
             Assert.Equal(1, bus.NDR);
@@ -142,6 +145,8 @@ namespace Game.Tests
             Press("Turn on Electric");
             Host.Frames(2);
             Assert.False(bus.motorLigado);
+            Press("Automatic Reverse");
+            Assert.Equal(1, bus.NDR);
             bus.ClicouLigaDesligaOnibus();
             Assert.True(bus.onibusLigado);
             bus.ClicouChaveAKEY();
@@ -513,6 +518,7 @@ namespace Game.Tests
 
             bus.ClicouLigaDesligaOnibus();
             bus.ClicouFarolBaixo();
+            bus.ClicouLuzInterna1();
             bus.ClicouArCondicionado();
             Host.Frames(50);
             Assert.True(bus.onibusLigado && bus.motorLigado && bus.farolBaixoAceso);
@@ -526,6 +532,8 @@ namespace Game.Tests
             Host.Frames(50);
             Assert.False(bus.onibusLigado || bus.motorLigado || bus.farolBaixoAceso);
             Assert.Equal("Diffuse", Peca("lights_int_elec_on").material.shader.name);
+            Assert.Equal("Diffuse", Peca("lights_ext_low_beam").material.shader.name);
+            Assert.False(bus.objluzFarolBaixo.activeSelf || bus.objLuzInternaUnicaMobile.activeSelf);
             Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }

@@ -106,8 +106,12 @@ namespace Game.Tests
             var velho = bus.AddComponent<PortasBusNOVO>();
             velho.PortasDireitas = portas.PortasDireitas;
             velho.PortasEsquerdas = portas.PortasEsquerdas;
+            var folhaTras = new GameObject("3R1").transform;
+            tras.objPortaFolha1 = new[] { folhaTras };
             Tap(KeyCode.F7);
             Assert.True(tras.tahAberta);
+            Host.Frames(50);
+            Assert.Equal(90f, folhaTras.localEulerAngles.y, 1);
             Host.SetKey(KeyCode.RightShift, true);
             Tap(KeyCode.F5);
             Assert.False(esquerda.tahAberta);

@@ -54,6 +54,8 @@ namespace Game.Tests
         {
             StartMap("Matagal", "nao existe");
             Assert.Equal("DEFAULT", MEPCONTROL.instance.entryPoint.name);
+            StartMap("Aricanduva", "nao existe");
+            Assert.Equal("DEFAULT", MEPCONTROL.instance.entryPoint.name);
 
             StartMap("Matagal", "nao existe", () => UnityEngine.Object.Destroy(GameObject.Find("Entrypoints/DEFAULT")));
             Assert.Contains(Log, l => l.Contains("Faltou o entrypoint nao existe"));
@@ -133,11 +135,13 @@ namespace Game.Tests
             Assert.Equal(0, CyveviaPrefs.GetInt("indexCeuNoite", -1));
 
             CyveviaPrefs.SetInt("jogarANoite", 0);
+            CyveviaPrefs.SetInt("modoNoiteSimples", 2);
             CyveviaPrefs.SetInt("tahChovendo", 1);
             CyveviaPrefs.SetInt("usarGuardaChuva", 1);
             CyveviaPrefs.SetInt("agua", 0);
             StartMap("Matagal");
             Assert.Equal(0.5f, MEPCONTROL.instance.lampadaSol.intensity);
+            Assert.Equal(new Color(0.2869269f, 0.4786547f, 0.6397059f), RenderSettings.ambientSkyColor);
             Assert.InRange(MEPCONTROL.temperaturaExterna, 18f, 21f);
             var chuva = Find<CyveviaChuva>();
             Assert.Equal("objChuvaLeve(Clone)", chuva.name);

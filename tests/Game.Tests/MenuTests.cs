@@ -190,7 +190,12 @@ namespace Game.Tests
             Assert.Equal("avisoCompatibilidade", ActiveScene);
             Assert.Equal(0, CyveviaPrefs.GetInt("mostrarBotoesOpcoesEntrada", 1));
 
-            CyveviaPrefs.SetInt("mostrarAvisoDeCompatibilidade", 0);
+            Tap(KeyCode.Escape);
+            Assert.Equal("menu", ActiveScene);
+            Run("call CYVEVIACanvasStart.IniciarJogo");
+            Run("call cenaAvisoCompatibilidade.clicouContinuar");
+            Assert.Equal("LOAD1_cenaEscolhaOnibus", ActiveScene);
+            Assert.Equal(0, CyveviaPrefs.GetInt("mostrarAvisoDeCompatibilidade", 1));
             Load("menu");
             Run("call CYVEVIACanvasStart.IniciarJogo");
             Assert.Equal("LOAD1_cenaEscolhaOnibus", ActiveScene);

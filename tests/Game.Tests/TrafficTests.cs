@@ -146,6 +146,7 @@ namespace Game.Tests
         [Fact]
         public void CarFollowsItsStreetSlowsForWhatIsInFrontAndStopsWhenThePlayerHitsIt()
         {
+            CyveviaPrefs.SetInt("temColisao", 1);   // the extras screen's collisions option
             LoadMap();
             var rua = new GameObject("rua").transform;
             foreach (float z in new[] { 10f, 40f })
@@ -170,16 +171,6 @@ namespace Game.Tests
 
             var jogador = new GameObject("busJogador").AddComponent<PlayerCollision>();
             jogador.SendMessage("OnTriggerEnter", carro.GetComponent<Collider>());
-            Assert.False(carro.bateu);
-            T.collisionsActivated = true;
-            try
-            {
-                jogador.SendMessage("OnTriggerEnter", carro.GetComponent<Collider>());
-            }
-            finally
-            {
-                T.collisionsActivated = false;
-            }
             Host.Frames(100);
             Assert.True(carro.bateu);
             Assert.Equal(parado, carro.transform.position.z);
