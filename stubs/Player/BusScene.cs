@@ -52,7 +52,12 @@ namespace Player
 			"AWB1XON", "AWB1XOFF", "AWIPX1", "AWIPX2", "AWIPX3", "ZTWN1", "ZTWC1",
 			"AWBKXON1", "AWBKXOFF1", "AWFRXON1", "AWFRXOFF1", "AWDXON1", "AWDXOFF1",
 			"AEM1XON1", "AEM1XOFF1", "ASUXON1", "ASUXOFF1", "ATU1", "CAMRE",
+			"AR1XON", "AR1XOFF", "AR2XON", "AR2XOFF", "AR3XON", "AR3XOFF",
 		};
+
+		// The cockpit buttons the bus makes clickable (a button's states at one place), 10 cm
+		// across, in a row on the dashboard before the driver's head (CamPos/CabecaMotorista).
+		static readonly string[] Botoes = { "AKEYX", "AHBKX", "AAUDX", "AAUNX", "AAURX", "AWB1X", "AR1X", "AR2X", "AR3X" };
 
 		// The bus root and, for a bus started on its own (no map around it), what the map gives a
 		// bus: the main camera, the control panel (CyveviaMobileControls) and, with the passenger
@@ -93,8 +98,25 @@ namespace Player
 			bus.meshRootPrasCamadas = Filho(go, "meshCompleto");
 			foreach (string peca in Pecas)
 			{
-				Filho(modelo, peca).AddComponent<MeshRenderer>();
+				Transform t = Filho(modelo, peca).AddComponent<MeshRenderer>().transform;
+				int b = System.Array.FindIndex(Botoes, peca.StartsWith);
+				if (b >= 0)
+				{
+					t.localPosition = new Vector3(-0.6f + 0.15f * b, -0.3f, 0.8f);
+					t.localScale = Vector3.one * 0.1f;
+				}
 			}
+			// The right doors: the front one to get in, the middle and rear ones to get out.
+			var portas = new List<CYVEVIACadaPortaBus>();
+			for (int i = 0; i < 3; i++)
+			{
+				var porta = Filho(go, "Portas/porta" + (i + 1)).AddComponent<CYVEVIACadaPortaBus>();
+				porta.transform.localPosition = new Vector3(1.3f, 0f, 4f - 4f * i);
+				porta.ehEntrada = i == 0;
+				porta.ehSaida = i > 0;
+				portas.Add(porta);
+			}
+			go.GetComponent<CYVEVIACtrlPortasPeds>().PortasDireitas = portas.ToArray();
 			if (vpp)
 			{
 				go.GetComponent<CyveviaVPAeroSurface>().rb = corpo;

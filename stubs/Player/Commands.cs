@@ -23,6 +23,8 @@ namespace Player
   frames [N]            run N frames (default 1)
   press KEY / release KEY   a KeyCode name (Escape, Return, A...), Mouse0..2, or an Input button name
   axis NAME VALUE       set an input axis
+  mouse X Y / mouse PATH    put the mouse at pixel X Y (from the bottom left), or over an object
+                        (its position through the main camera)
   get PATH              print a value; PATH = GameObjectPath/Component.member[.member]
                         (""op som/opSomAmbiente/Toggle.isOn"", ""opSomAmbiente/Toggle.isOn""),
                         Component.member (a component of that type anywhere), GameObject.member,
@@ -80,6 +82,7 @@ namespace Player
 				case "press": return Press(rest, true);
 				case "release": return Press(rest, false);
 				case "axis": return Axis(rest);
+				case "mouse": return Mouse(rest);
 				case "get": return Get(rest);
 				case "set": GuardaLicenca(rest); return Set(rest);
 				case "call": GuardaLicenca(rest); return Call(rest);
@@ -199,6 +202,33 @@ namespace Player
 			float value = float.Parse(rest.Substring(sp + 1), NumberStyles.Float, CultureInfo.InvariantCulture);
 			Host.SetAxis(name, value);
 			return "ok: axis " + name + " = " + Format(value);
+		}
+
+		static string Mouse(string rest)
+		{
+			string[] xy = rest.Split(' ');
+			float x, y;
+			Vector3 p;
+			if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+				&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+			{
+				p = new Vector3(x, y, 0f);
+			}
+			else
+			{
+				GameObject go = FindObject(Unquote(rest));
+				if (go == null || Camera.main == null)
+				{
+					throw new CommandError(go == null ? "mouse X Y, or mouse PATH of an object" : "no main camera");
+				}
+				p = Camera.main.WorldToScreenPoint(go.transform.position);
+				if (p.z <= 0f)
+				{
+					throw new CommandError(go.name + " is behind the main camera");
+				}
+			}
+			Host.SetMousePosition(new Vector3(p.x, p.y, 0f));
+			return "ok: mouse at " + Format(p.x) + ", " + Format(p.y);
 		}
 
 		static string Box(string rest)

@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics module: Bounds, Ray, Physics queries, Rigidbody, colliders, joints, collisions.
-// Nothing is simulated: the components hold what the scripts set, Physics.Raycast hits nothing.
+// Nothing is simulated: the components hold what the scripts set; Physics.Raycast hits box and sphere colliders.
 using System;
 
 namespace UnityEngine
@@ -107,7 +107,7 @@ namespace UnityEngine
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
-    // The scene has no physics world: every query finds nothing.
+    // The scene has no physics world: a ray is checked against the colliders' shapes, OverlapSphere finds nothing.
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
@@ -118,27 +118,73 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers,
             QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return false;
+            RaycastHit hitInfo;
+            return Raycast(ray, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
         }
 
+        // The nearest enabled BoxCollider or SphereCollider of an active object that the ray enters
+        // within maxDistance, on a layer of the mask. Triggers are hit unless the query ignores them
+        // (Unity's queriesHitTriggers is true by default). A collider the ray starts in is not hit.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers,
             QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             hitInfo = default(RaycastHit);
-            return false;
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            {
+                if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore)) continue;
+                float t = Entrada(c, ray);
+                if (t >= 0f && t <= maxDistance && (hitInfo.collider == null || t < hitInfo.distance))
+                    hitInfo = new RaycastHit { collider = c, distance = t, point = ray.GetPoint(t) };
+            }
+            return hitInfo.collider != null;
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers,
             QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return false;
+            return Raycast(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers,
             QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            hitInfo = default(RaycastHit);
-            return false;
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
+        }
+
+        // The distance along the ray to where it enters the collider, or below 0: a box in the collider's
+        // own space (center, size, the transform's position, rotation and scale), a sphere of the
+        // radius times the largest scale.
+        static float Entrada(Collider c, Ray ray)
+        {
+            BoxCollider box = c as BoxCollider;
+            SphereCollider esfera = c as SphereCollider;
+            if (box != null)
+            {
+                Vector3 o = c.transform.InverseTransformPoint(ray.origin) - box.center, d = c.transform.InverseTransformVector(ray.direction);
+                float entra = float.NegativeInfinity, sai = float.PositiveInfinity;
+                for (int i = 0; i < 3; i++)
+                {
+                    float meio = Math.Abs(box.size[i]) * 0.5f;
+                    if (d[i] == 0f)
+                    {
+                        if (Math.Abs(o[i]) > meio) return -1f;
+                        continue;
+                    }
+                    float t1 = (-meio - o[i]) / d[i], t2 = (meio - o[i]) / d[i];
+                    entra = Math.Max(entra, Math.Min(t1, t2));
+                    sai = Math.Min(sai, Math.Max(t1, t2));
+                }
+                return entra <= sai ? entra : -1f;
+            }
+            if (esfera != null)
+            {
+                Vector3 s = c.transform.lossyScale;
+                float r = esfera.radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
+                Vector3 oc = ray.origin - c.transform.TransformPoint(esfera.center);
+                float b = Vector3.Dot(oc, ray.direction), disc = b * b - (oc.sqrMagnitude - r * r);
+                return disc < 0f ? -1f : -b - (float)Math.Sqrt(disc);
+            }
+            return -1f;
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers,

@@ -270,33 +270,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CockpitButtonsAreClickableButAClickThatHitsNothingChangesNothing()
+        public void ClickingACockpitButtonRunsItAndAClickOnNothingChangesNothing()
         {
             var bus = Bus();
-            GameObject chave = GameObject.Find("meshCompleto/model/AKEYXOFF");
-            Assert.Equal(13, chave.layer);
-            Assert.True(chave.GetComponent<SphereCollider>().isTrigger);
-            Assert.True(chave.GetComponent<Rigidbody>().isKinematic);
             Assert.True(GameObject.Find("meshCompleto/model/AWBKXON1").GetComponent<MeshCollider>().convex);
-
-            try
+            MEPCONTROL.apertandoAlt = true;
+            foreach (string onde in new[] { "meshCompleto/model/AHBKXOFF", "meshCompleto/model/AR1XOFF", "100 100" })
             {
-                MEPCONTROL.apertandoAlt = true;
+                Run("mouse " + onde);
                 Host.SetMouseButton(0, true);
                 Host.Frame();
                 Host.SetMouseButton(0, false);
                 Host.Frame();
-                Assert.True(bus.allowMouseClicks);
-                Assert.True(bus.onibusLigado);
-                Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
             }
-            finally
-            {
-                MEPCONTROL.apertandoAlt = false;
-            }
-            // What a hit on the AHBKX part calls.
-            Run("call pbc/CYVEVIAControlesBus.ClicouFreioDeMao");
             Assert.True(bus.freioDeMaoAtivado);
+            Assert.True(bus.GetComponent<CYVEVIACtrlPortasPeds>().PortasDireitas[0].tahAberta);
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
 
         [Fact]
