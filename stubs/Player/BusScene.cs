@@ -2,6 +2,7 @@
 // the scene, with the scripts, the vehicle physics of its kind and the parts the code finds by
 // name or path (CYVEVIAControlesBus.ConfiguraBusaoTemp and ConfiguraPecasComNomesNovos).
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Player
@@ -77,7 +78,7 @@ namespace Player
 		}
 
 		// What the bus prefab's Inspector holds: the kind of physics, the body, the air conditioning,
-		// the driver's camera post and the model with its named parts.
+		// the driver's camera post, the model with its named parts, and the passengers' doors and places.
 		static void Monta(GameObject go, bool vpp, bool manual)
 		{
 			var bus = go.GetComponent<Cyvevia.CYVEVIAControlesBus>();
@@ -95,6 +96,20 @@ namespace Player
 			{
 				Filho(modelo, peca).AddComponent<MeshRenderer>();
 			}
+			// Three right doors (the front one the way in, the others the way out), the turnstile
+			// behind the front door, four seats past it and two standing places before it.
+			var portas = go.GetComponent<CYVEVIACtrlPortasPeds>();
+			portas.PortasDireitas = new[] { 4f, 0f, -4f }.Select((z, i) =>
+			{
+				var porta = Filho(go, "portas/porta" + (i + 1)).AddComponent<CYVEVIACadaPortaBus>();
+				porta.transform.localPosition = new Vector3(1.3f, 0f, z);
+				porta.ehEntrada = i == 0;
+				porta.ehSaida = i > 0;
+				return porta;
+			}).ToArray();
+			Filho(go, "catraca").AddComponent<Catraca>().transform.localPosition = new Vector3(0f, 0f, 2f);
+			portas.pedsSentados = Enumerable.Range(0, 4).Select(i => Lugar(go, "sentado" + i, new Vector3(-0.8f, 0f, -1f - 1.5f * i), false)).ToArray();
+			portas.pedsEmPe = Enumerable.Range(0, 2).Select(i => Lugar(go, "emPe" + i, new Vector3(-0.3f, 0f, 3f - i), true)).ToArray();
 			if (vpp)
 			{
 				go.GetComponent<CyveviaVPAeroSurface>().rb = corpo;
@@ -105,6 +120,14 @@ namespace Player
 				}
 				go.GetComponent<CyveviaVPPInvertWheelRotation>().wheelColliders = rodas.ToArray();
 			}
+		}
+
+		static Transform Lugar(GameObject bus, string nome, Vector3 onde, bool antesDaCatraca)
+		{
+			GameObject lugar = Filho(bus, "lugares/" + nome);
+			lugar.transform.localPosition = onde;
+			lugar.AddComponent<lugarNoBusao>().ehAntesDaCatraca = antesDaCatraca;
+			return lugar.transform;
 		}
 
 		// The child at the path under the object, made where missing.

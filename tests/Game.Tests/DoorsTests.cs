@@ -139,6 +139,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheStopPutsItsShareOfPoolPassengersOnItsPlacesAndTheyBoard()
+        {
+            var modelo = Host.NewAsset("Civilian");
+            modelo.tag = "CYVEVIAPeds";
+            modelo.AddComponent<Animator>();
+            modelo.AddComponent<PedsCYVEVIASegueWayPoint>().speed = 2f;
+            modelo.AddComponent<Passageiros>();
+            foreach (string n in new[] { "Civilian_Female01", "Civilian_Male03", "Civilian_Male04", "Security_officer_Male01" })
+            {
+                Host.RegisterResource("pedsAI/" + n, modelo);
+            }
+            MontaOnibus(1, 1);
+            MEPCONTROL.porcentagemPassageiros = 0.5f;
+            var ponto = new GameObject("ponto") { tag = "CYVEVIABusStop" }.AddComponent<CYVEVIABusStop>();
+            ponto.lugaresDeEspera = Enumerable.Range(0, 4).Select(i => new GameObject("espera" + i).transform).ToArray();
+            for (int i = 0; i < 4; i++) ponto.lugaresDeEspera[i].position = new Vector3(4f, 0f, 3f + i);
+            Host.Frame();
+            Passageiros[] esperando = Object.FindObjectsOfType<Passageiros>();
+            Assert.Equal(new[] { 3f, 4f }, esperando.Select(p => p.transform.position.z).OrderBy(z => z));
+            Assert.All(esperando, p => Assert.True(p.GetComponent<PedsCYVEVIASegueWayPoint>().ehPedNoPonto));
+
+            Run("call pbc/CYVEVIACtrlPortasPeds.AbreFechaPortaDir1");
+            Host.Frames(500);
+            Assert.All(esperando, p => Assert.True(p.jaEntrou));
+            Assert.Equal(2, ctrl.qtdePassageirosNoBusao);
+            Assert.Equal(1, ctrl.qtdeCatracadosSessao);   // the standing place is before the turnstile
+        }
+
+        [Fact]
         public void APassengerRingsOnceLeavesByTheOpenExitDoorAndFreesThePlace()
         {
             MontaOnibus(1, 1);

@@ -122,6 +122,48 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SpawnPointsPutCarsAndWalkersOnTheirPathsOnlyWithinTheSpawnDistanceOfTheCamera()
+        {
+            LoadMap();
+            MEPAI_Spawner Spawner(Transform w, MEPAI_Spawner.TipoSpawn tipo)
+            {
+                var s = w.gameObject.AddComponent<MEPAI_Spawner>();
+                s.tipo = tipo;
+                s.intervaloPraSpawn = 1f;   // times the controller's factor, 2 for 3 cars and 3 walkers
+                return s;
+            }
+            Transform Rua(params float[] zs)
+            {
+                var rua = new GameObject("rua").transform;
+                foreach (float z in zs)
+                {
+                    var w = new GameObject("w" + z).transform;
+                    w.position = new Vector3(0, 0, z);
+                    w.SetParent(rua);
+                }
+                return rua;
+            }
+            Transform longe = Rua(300, 250, 200), perto = Rua(20, 60);   // the camera is near the origin
+            Spawner(longe.GetChild(0), MEPAI_Spawner.TipoSpawn.Carro);
+            Spawner(perto.GetChild(0), MEPAI_Spawner.TipoSpawn.Carro);
+            Transform[] calcada = Calcada(200, 190);
+            Spawner(calcada[0], MEPAI_Spawner.TipoSpawn.Pedestre);
+
+            Host.Frames(110);
+            var carro = Find<NovoAI_SegueWaypoint>();
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<NovoAI_SegueWaypoint>());
+            Assert.Same(longe.GetChild(1), carro.waypoint);
+            Assert.InRange(carro.transform.position.z, 250f, 300f);
+            Assert.Equal(0f, Vector3.Angle(Vector3.back, carro.transform.forward), 1);
+            var ped = Find<PedsCYVEVIASegueWayPointSoPedestre>();
+            Assert.Same(calcada[1], ped.waypoint);
+            Assert.InRange(ped.transform.position.z, 195f, 200f);
+            Host.Frames(100);
+            Assert.Single(T.poolCar);
+            Assert.Single(T.poolPeople);
+        }
+
+        [Fact]
         public void PoolSizesCapAtTheirMaximaAndFollowThePedestrianType()
         {
             CyveviaPrefs.SetInt("maxCars", 150);
