@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityWebRequest (UnityEngine.Networking): a real HTTP GET done with
 // HttpClient on a task; the returned AsyncOperation is done when the request has finished.
 // Nothing is faked: with no server the request ends in its network error.
+// HttpClient takes its proxy from the environment (http_proxy, no_proxy), as a player's OS would.
 using System;
 using System.Net.Http;
 using System.Net.Sockets;
