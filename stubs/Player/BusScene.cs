@@ -19,7 +19,7 @@ namespace Player
 		static readonly string[] Comuns =
 		{
 			"Cyvevia.CYVEVIAControlesBus", "CYVEVIACtrlPortasPeds", "TrocaItinerario", "carregaSkin",
-			"CYVEVIALigaVentoinhaMotor",
+			"CYVEVIALigaVentoinhaMotor", "PlayerCollision",
 		};
 		static readonly string[] FisicaEVP =
 		{
@@ -77,7 +77,7 @@ namespace Player
 		}
 
 		// What the bus prefab's Inspector holds: the kind of physics, the body, the air conditioning,
-		// the driver's camera post and the model with its named parts.
+		// the driver's camera post and the model with its named parts and the painted bodywork.
 		static void Monta(GameObject go, bool vpp, bool manual)
 		{
 			var bus = go.GetComponent<Cyvevia.CYVEVIAControlesBus>();
@@ -95,6 +95,7 @@ namespace Player
 			{
 				Filho(modelo, peca).AddComponent<MeshRenderer>();
 			}
+			go.GetComponent<carregaSkin>().pecasPraMudarSkin = new Renderer[] { Filho(modelo, "lataria").AddComponent<MeshRenderer>() };
 			if (vpp)
 			{
 				go.GetComponent<CyveviaVPAeroSurface>().rb = corpo;
@@ -105,6 +106,14 @@ namespace Player
 				}
 				go.GetComponent<CyveviaVPPInvertWheelRotation>().wheelColliders = rodas.ToArray();
 			}
+		}
+
+		// Resources "cobrador": the conductor InstanciaCobrador puts at posCobrador, with his voice.
+		internal static void Cobrador()
+		{
+			GameObject go = Host.NewAsset("cobrador");
+			Filler.Fill(go.AddComponent<cobradorFala>());
+			Host.RegisterResource("cobrador", go);
 		}
 
 		// The child at the path under the object, made where missing.

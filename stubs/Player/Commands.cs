@@ -100,11 +100,12 @@ namespace Player
 			}
 		}
 
-		// The access levels and purchase flags stay the game's own: the Player neither sets them
-		// nor writes their keys (a test alone may set a paid level, in its own code).
+		// The access levels and purchase flags stay the game's own: the Player neither sets them nor
+		// renames or writes their keys, the key names read at each check (a test alone may set a
+		// paid level, in its own code).
 		static void GuardaLicenca(string rest)
 		{
-			if (System.Text.RegularExpressions.Regex.IsMatch(rest, @"ProtonConstantes\.(usuario|userTaBanido|SalvaUsuario|SalvaTrial)", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+			if (System.Text.RegularExpressions.Regex.IsMatch(rest, @"ProtonConstantes\.(usuario|userTaBanido|SalvaUsuario|SalvaTrial|KEY_USUARIO)", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
 			{
 				throw new CommandError("the access level is not set from the Player");
 			}
@@ -888,7 +889,7 @@ namespace Player
 			{
 				if (i < words.Count)
 				{
-					values[i] = Convert(words[i], ps[i].ParameterType);
+					values[i] = Convert(words[i], ps[i].ParameterType.IsByRef ? ps[i].ParameterType.GetElementType() : ps[i].ParameterType);
 				}
 				else if (ps[i].HasDefaultValue)
 				{

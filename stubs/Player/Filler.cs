@@ -1,9 +1,11 @@
 // The host's stand-in for a scene's Inspector wiring: fills the serialized fields of a script
 // that a scene would have set, the way Unity's serializer leaves them (empty arrays and lists,
-// "" strings) plus one child object per referenced component or GameObject.
+// "" strings) plus one child object per referenced component or GameObject (shared by the scripts
+// of an object that name it alike), the object's own component, or nothing for a run-time slot.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -53,11 +55,11 @@ namespace Player
 			{
 				try
 				{
-					if (f.GetValue(c) != null && !IsDestroyedUnityObject(f.GetValue(c)))
+					if ((f.GetValue(c) != null && !IsDestroyedUnityObject(f.GetValue(c))) || VaziosNaCena.Contains(f.DeclaringType.Name + "." + f.Name))
 					{
 						continue;
 					}
-					object value = MakeValue(f.FieldType, f.Name, c.gameObject, depth, true);
+					object value = (object)Proprio(c, f) ?? MakeValue(f.FieldType, f.Name, c.gameObject, depth, true);
 					if (value != null)
 					{
 						f.SetValue(c, value);
@@ -68,6 +70,27 @@ namespace Player
 					Host.Log?.Invoke("Player: could not fill " + c.GetType().Name + "." + f.Name + ": " + e.Message);
 				}
 			}
+		}
+
+		// Run-time slots a saved scene or prefab leaves empty: what the game fills as it runs (the
+		// passenger in the turnstile) and the links its author draws between placed objects (a
+		// waypoint's next and alternative points), which a lone object put in has none of.
+		static readonly HashSet<string> VaziosNaCena = new HashSet<string>
+		{
+			"Catraca.passageiroNaCatraca", "PedsCYVEVIAWayPoint.nextWayPoint", "PedsCYVEVIAWayPoint.altWayPoint",
+		};
+
+		// The first field of a component type the object itself carries is that component (a bus's
+		// body, vehicle and input, a camera's Camera); later fields of the type are other objects'
+		// (a trailer's body), a Transform is a point of its own, a script's own type a peer.
+		static Component Proprio(Component c, FieldInfo f)
+		{
+			Type t = f.FieldType;
+			if (!typeof(Component).IsAssignableFrom(t) || t == typeof(Transform) || t.IsInstanceOfType(c) || c.GetComponent(t) == null)
+			{
+				return null;
+			}
+			return SerializedFields(c.GetType()).First(g => g.FieldType == t) == f ? c.GetComponent(t) : null;
 		}
 
 		static bool IsDestroyedUnityObject(object o)
@@ -150,7 +173,7 @@ namespace Player
 			}
 			if (t == typeof(GameObject))
 			{
-				return NewChild(owner, fieldName);
+				return owner.transform.Find(fieldName)?.gameObject ?? NewChild(owner, fieldName);
 			}
 			if (typeof(Component).IsAssignableFrom(t))
 			{
@@ -215,6 +238,13 @@ namespace Player
 
 		static Component MakeComponent(Type t, string fieldName, GameObject owner, int depth)
 		{
+			// The child named after the field that another script of the object already has: a scene
+			// wires both to that one object (a screen's dropdown and its translator's).
+			Component mesmo = owner.transform.Find(fieldName)?.GetComponent(t);
+			if (mesmo != null)
+			{
+				return mesmo;
+			}
 			// A script the scene holds elsewhere is referenced, not made again.
 			if (typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != typeof(MonoBehaviour).Assembly)
 			{

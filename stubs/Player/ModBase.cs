@@ -1,7 +1,7 @@
 // The host's stand-in for the base prefab of the mod buses, Resources "BUSBASETESTE" (the prefab
 // is not in the repo): the bus scripts on EVP physics with the body (Rigidbody, BoxCollider), the
-// simple wheel-collider vehicle of the older loader, the driver's camera post and the empty
-// meshCompleto/model the loaders fill with the mod's models. The bus script and the simple vehicle
+// simple wheel-collider vehicle of the older loader, the driver's camera post and the
+// meshCompleto/model (a wiper) the loaders fill with the mod's models. The bus script and the simple vehicle
 // come disabled: the loaders enable them once the bus is built.
 using UnityEngine;
 
@@ -29,7 +29,8 @@ namespace Player
 			bus.corpoRigido = go.GetComponent<Rigidbody>();
 			bus.posicaoCamF1 = BusScene.Filho(go, "CamPos/CabecaMotorista/Motorista").transform;
 			BusScene.Filho(go, "CamPos/Tras");
-			BusScene.Filho(go, "meshCompleto/model");
+			// The wiper the bus script takes the first of (DesativaAnimacoes).
+			bus.limpadoresAWIP = new[] { BusScene.Filho(go, "meshCompleto/model/AWIPX1").AddComponent<MeshRenderer>() };
 			bus.meshRootPrasCamadas = BusScene.Filho(go, "meshCompleto");
 			foreach (Component c in go.GetComponents<Component>())
 			{

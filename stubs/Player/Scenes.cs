@@ -50,12 +50,18 @@ namespace Player
 		public static readonly Dictionary<string, Root[]> Table = new Dictionary<string, Root[]>
 		{
 			// gAds: the house-ads singleton is put in at the start of the game and kept (DontDestroyOnLoad).
-			[MainMenu] = new[] { new Root("Canvas", "CYVEVIACanvasStart", "CYVEVIACanvasEntrada_Translate"), new Root("gAds", "gAds") },
+			// The error screen and the options panel start closed (Awake opens the panel if it was left open).
+			[MainMenu] = new[] { new Root("Canvas", "CYVEVIACanvasStart", "CYVEVIACanvasEntrada_Translate") { Setup = Fechados }, new Root("gAds", "gAds") },
 			["op som"] = One("op som", "cenaOpcoesSom", "TraduzCenaOpSom"),
 			["op vozes"] = One("op vozes", "cenaOpcoesVozes", "traduzCanvasOpVozes"),
-			["op jogo"] = One("op jogo", "cenaOpcoesJogo", "TraduzCenaOpJogo"),
-			["op graficos"] = One("op graficos", "cenaOpcoesGraficos", "TraduzCenaOpGraficos"),
-			["op extras"] = One("op extras", "cenaOpcoesExtras", "TraduzCenaExtras"),
+			["op jogo"] = Eventos(One("op jogo", "cenaOpcoesJogo", "TraduzCenaOpJogo"), "sliderCarros:AtualizaDadosSliders", "sliderPedestres:AtualizaDadosSliders",
+				"sliderPassageiros:AtualizaDadosSliders", "sliderOnibus:AtualizaDadosSliders", "sliderCarrosEst:AtualizaDadosSliders"),
+			["op graficos"] = Eventos(One("op graficos", "cenaOpcoesGraficos", "TraduzCenaOpGraficos"), "sliderDistancia:AtualizaDadosSliders",
+				"usarAmbientOcclusion:AvisoAmbientOcclusion", "otimizadorXFrame:AvisoOtimizadorXFrame"),
+			// The translator first: its Awake rebuilds the dropdowns' lists (which resets their choice),
+			// then the screen's Awake puts the stored choices on them.
+			["op extras"] = Eventos(One("op extras", "TraduzCenaExtras", "cenaOpcoesExtras"), "ativarColisao:AvisoColisao",
+				"dropAmbiente:AtualizaDropLuzNoturnaSimples:dropTipoAmbiente"),
 			["op extras 2"] = One("op extras 2", "cenaOpcoesExtras2", "traduzCenaExtras2"),
 			["LOAD1_cenaEscolhaOnibus"] = Lista(One("cenaEscolhaOnibus", "cenaEscolhaOnibus", "TraduzCenaBus"), "listaEscolhaBus", "textoDaListaBus", "AtualizaImagemDoBus",
 				aviso: "avisosBusoesBloqueados"),
@@ -69,8 +75,9 @@ namespace Player
 			// NaoApagaTela: the scene that holds it is not known; the map's loading screen is where the screen must stay on.
 			["carregaMapa"] = One("carregaMapa", "carregaMapa", "TraduzCenaLoading", "NaoApagaTela"),
 			["cenaMods"] = One("cenaMods", "cenaMods"),
-			["MOD_letreiros"] = Lista(One("MOD_letreiros", "cenaModLetreiro"), "listaEscolhaLetreiro", "textoDropDown", "AtualizaImagensDaPasta"),
-			["cenaComprasAntes1"] = One("cenaComprasAntes1", "cenaComprasAntes1"),
+			["MOD_letreiros"] = Lista(One("MOD_letreiros", "cenaModLetreiro"), "listaEscolhaLetreiro", "textoDropDown", "AtualizaImagensDaPasta",
+				opcoes: Enumerable.Range(1, 10).Select(i => i.ToString()).ToArray()),
+			["cenaComprasAntes1"] = new[] { new Root("cenaComprasAntes1", "cenaComprasAntes1") { Setup = Mensagens } },
 			["cenaCompras"] = One("cenaCompras", "TraduzCenaComprar"),
 			["cenaSenha"] = One("cenaSenha", "TraduzCenaSenha"),
 			["cenaAgradecimentos"] = One("cenaAgradecimentos", "cenaAgradecimentos"),
@@ -105,7 +112,7 @@ namespace Player
 		// the first script (the dropdown's label, captionText) and its On Value Changed calls a
 		// method of that script; a Toggle field's On Value Changed may call another.
 		// "aviso" names a GameObject[] field that gets one notice object of the scene.
-		static Root[] Lista(Root[] roots, string dropdown, string label, string onChange, string toggle = null, string onToggle = null, string aviso = null)
+		static Root[] Lista(Root[] roots, string dropdown, string label, string onChange, string toggle = null, string onToggle = null, string aviso = null, string[] opcoes = null)
 		{
 			Root r = roots[0];
 			r.Setup = go =>
@@ -118,6 +125,10 @@ namespace Player
 				var rotulo = new GameObject(label);
 				rotulo.transform.SetParent(lista.transform, false);
 				d.captionText = rotulo.AddComponent<UnityEngine.UI.Text>();
+				if (opcoes != null)
+				{
+					d.AddOptions(opcoes.ToList());
+				}
 				t.GetField(dropdown).SetValue(script, d);
 				t.GetField(label).SetValue(script, d.captionText);
 				MethodInfo m = t.GetMethod(onChange);
@@ -141,12 +152,62 @@ namespace Player
 			return roots;
 		}
 
+		// An option screen as its Inspector wires it: each "control:Method" is a control of the screen
+		// script whose On Value Changed calls that method of it; a third part names the field of
+		// another script (the translator) that holds the same control.
+		static Root[] Eventos(Root[] roots, params string[] ligacoes)
+		{
+			roots[0].Setup = go =>
+			{
+				MonoBehaviour[] scripts = go.GetComponents<MonoBehaviour>();
+				foreach (string[] p in ligacoes.Select(l => l.Split(':')))
+				{
+					// The script the control belongs to (a translator may name its label alike).
+					MonoBehaviour script = scripts.First(s => typeof(UnityEngine.UI.Selectable).IsAssignableFrom(s.GetType().GetField(p[0])?.FieldType ?? typeof(object)));
+					FieldInfo f = script.GetType().GetField(p[0]);
+					var controle = new GameObject(p[0]);
+					controle.transform.SetParent(go.transform, false);
+					Component c = controle.AddComponent(f.FieldType);
+					f.SetValue(script, c);
+					MethodInfo m = script.GetType().GetMethod(p[1]);
+					(c as UnityEngine.UI.Slider)?.onValueChanged.AddListener(v => m.Invoke(script, null));
+					(c as UnityEngine.UI.Toggle)?.onValueChanged.AddListener(v => m.Invoke(script, null));
+					(c as UnityEngine.UI.Dropdown)?.onValueChanged.AddListener(v => m.Invoke(script, null));
+					if (p.Length > 2)
+					{
+						MonoBehaviour tradutor = scripts.First(s => s.GetType().GetField(p[2]) != null);
+						tradutor.GetType().GetField(p[2]).SetValue(tradutor, c);
+					}
+				}
+			};
+			return roots;
+		}
+
+		static void Fechados(GameObject go)
+		{
+			var tela = go.GetComponent<CYVEVIACanvasStart>();
+			tela.telaAzul = BusScene.Filho(go, "telaAzul");
+			tela.telaAzul.SetActive(false);
+			tela.grupoBotoesUIEntrada = BusScene.Filho(go, "grupoBotoesUIEntrada");
+			tela.grupoBotoesUIEntrada.SetActive(false);
+		}
+
+		// The support screen's ten messages with their pictures (placeholders: the scene's texts and art are not here).
+		static void Mensagens(GameObject go)
+		{
+			var tela = go.GetComponent<cenaComprasAntes1>();
+			tela.txtENG = Enumerable.Range(1, 10).Select(i => "message " + i).ToArray();
+			tela.txtPTB = Enumerable.Range(1, 10).Select(i => "mensagem " + i).ToArray();
+			tela.imagens = Enumerable.Range(1, 10).Select(i => new Texture2D(1, 1) { name = "imagem " + i }).ToArray();
+		}
+
 		public static void Install()
 		{
 			Host.BuildList.Clear();
 			Host.BuildList.AddRange(BuildOrder);
 			SceneManager.sceneLoaded -= OnSceneLoaded;
 			SceneManager.sceneLoaded += OnSceneLoaded;
+			BusScene.Cobrador();
 		}
 
 		static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
@@ -268,7 +329,7 @@ namespace Player
 		// the slots the traffic controller fills its pools from (no models here, so the pools stay
 		// empty); the rain objects (CarregaBusNoInicio) carry CyveviaChuva with its light, medium and
 		// heavy children and the wet-glass script; the debug console (mod buses) carries its manager,
-		// and the mod buses' base (ModBase).
+		// the mod buses' base (ModBase), and the skyboxes of day, night and rain (MEPCONTROL).
 		static void MapResources(string map)
 		{
 			foreach (string nivel in new[] { "low", "mid", "high" })
@@ -280,6 +341,13 @@ namespace Player
 			Prefab("objChuvaPesada", typeof(CyveviaChuva), typeof(CyveviaChuvaVidrosJogadorUltra));
 			Prefab("IngameDebugConsole", typeof(IngameDebugConsole.DebugLogManager));
 			ModBase.Registra();
+			foreach (var (ceus, n) in new[] { ("imgsSkyBoxDia", 18), ("imgsSkyBoxNoite", 3), ("imgsSkyBoxDiaChuva", 5) })
+			{
+				for (int i = 0; i < n; i++)
+				{
+					Host.RegisterResource(ceus + "/" + i, new Material() { name = ceus + "/" + i });
+				}
+			}
 		}
 
 		static void Prefab(string path, params Type[] scripts)

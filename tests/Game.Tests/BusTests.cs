@@ -491,6 +491,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheChosenFolderSkinPaintsTheBodywork()
+        {
+            System.IO.Directory.CreateDirectory(Data + "/skins/pbc");
+            System.IO.File.WriteAllBytes(Data + "/skins/pbc/azul.png", new Texture2D(4, 2).EncodeToPNG());
+            CyveviaPrefs.SetInt("usarSkinEmbutida", 0);
+            CyveviaPrefs.SetString("skinDaPasta", "azul.png");
+            Bus();
+            Assert.Equal(4, Peca("lataria").material.mainTexture.width);
+        }
+
+        [Fact]
         public void LegacyShaderBusSwapsLampShadersWithPowerAndCyclesTheAirOnlyWhileOn()
         {
             // The older bus script on an EVP bus with the model parts BusScene gives the normal one.
@@ -527,6 +538,10 @@ namespace Game.Tests
             Assert.False(bus.onibusLigado || bus.motorLigado || bus.farolBaixoAceso);
             Assert.Equal("Diffuse", Peca("lights_int_elec_on").material.shader.name);
             Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
+
+            bus.GetComponent<EVP.VehicleController>().speed = 10f;   // the bus's own body moves, not a made one
+            Host.Frame();
+            Assert.InRange(bus.speedkmh, 30f, 36f);
         }
     }
 }

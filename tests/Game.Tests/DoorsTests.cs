@@ -29,10 +29,8 @@ namespace Game.Tests
             portas.PortasDireitas = new[] { frente, meio, tras };
             portas.pedsSentados = Enumerable.Range(0, sentados).Select(i => Lugar("sentado" + i, -2f - i, false)).ToArray();
             portas.pedsEmPe = Enumerable.Range(0, emPe).Select(i => Lugar("emPe" + i, 1f, true)).ToArray();
-            var catraca = new GameObject("catraca");
-            catraca.transform.SetParent(bus.transform, false);
-            catraca.transform.localPosition = new Vector3(0f, 0f, 2f);
-            catraca.AddComponent<Catraca>();
+            Run("add pbc/catraca Catraca");
+            GameObject.Find("pbc/catraca").transform.localPosition = new Vector3(0f, 0f, 2f);
             Host.Frame();
         }
 
@@ -188,12 +186,6 @@ namespace Game.Tests
         public void TheConductorSaysEveryoneIsOffWhenNobodyElseWantsToLeave()
         {
             MEPCONTROL.usarCobrador = true;
-            var prefab = new GameObject("cobrador");
-            prefab.AddComponent<AudioSource>();
-            var fala = prefab.AddComponent<cobradorFala>();
-            fala.somFonte = prefab.GetComponent<AudioSource>();
-            fala.sonsCobradorFechouBarulhos = new[] { new AudioClip() };
-            Host.RegisterResource("cobrador", prefab);
             MontaOnibus(1, 0);
             ctrl.temCobrador = true;
             ctrl.InstanciaCobrador();   // as the bus's Start does

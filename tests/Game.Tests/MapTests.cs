@@ -125,12 +125,14 @@ namespace Game.Tests
             CyveviaPrefs.SetInt("modoNoiteSimples", 1);
             CyveviaPrefs.SetInt("indexCeuNoite", 2);
             StartMap("Matagal");
+            Assert.Equal("imgsSkyBoxNoite/2", RenderSettings.skybox.name);
             Assert.Equal(0.3f, MEPCONTROL.instance.lampadaSol.intensity);
             Assert.Equal(new Color(0.2446105f, 0.2363213f, 0.3455882f), RenderSettings.ambientSkyColor);
             Assert.InRange(MEPCONTROL.temperaturaExterna, 18f, 24f);
             Assert.Null(Find<CyveviaChuva>());
             MEPCONTROL.ClicouTrocaCeu();
             Assert.Equal(0, CyveviaPrefs.GetInt("indexCeuNoite", -1));
+            Assert.Equal("imgsSkyBoxNoite/0", RenderSettings.skybox.name);
 
             CyveviaPrefs.SetInt("jogarANoite", 0);
             CyveviaPrefs.SetInt("tahChovendo", 1);
@@ -138,6 +140,7 @@ namespace Game.Tests
             CyveviaPrefs.SetInt("agua", 0);
             StartMap("Matagal");
             Assert.Equal(0.5f, MEPCONTROL.instance.lampadaSol.intensity);
+            Assert.Equal("imgsSkyBoxDiaChuva/0", RenderSettings.skybox.name);
             Assert.InRange(MEPCONTROL.temperaturaExterna, 18f, 21f);
             var chuva = Find<CyveviaChuva>();
             Assert.Equal("objChuvaLeve(Clone)", chuva.name);

@@ -13,8 +13,6 @@ namespace Game.Tests
     {
         static CYVEVIACanvasStart Menu => Find<CYVEVIACanvasStart>();
 
-        static string Ten(string prefix) => string.Join("|", Enumerable.Range(0, 10).Select(i => prefix + i));
-
         [Fact]
         public void MainMenuStartsWithItsLabelsInTheChosenLanguage()
         {
@@ -178,6 +176,7 @@ namespace Game.Tests
         {
             NotFirstRun();
             Load("menu");
+            Assert.False(Menu.grupoBotoesUIEntrada.activeSelf || Menu.telaAzul.activeSelf);
             Run("call CYVEVIACanvasStart.MostraEscondeBotoes");
             Assert.Equal(1, CyveviaPrefs.GetInt("mostrarBotoesOpcoesEntrada", 0));
             Load("menu");
@@ -258,14 +257,12 @@ namespace Game.Tests
             CyveviaPrefs.SetString("idioma", "pt-BR");
             Load("menu");
             Run("call CYVEVIACanvasStart.botaoPatrocinar");
-            Run("set cenaComprasAntes1.txtPTB " + Ten("pt"));
-            Run("set cenaComprasAntes1.imagens " + Ten("img"));
             var antes = Find<cenaComprasAntes1>();
             Host.Frame();
-            Assert.Equal("pt0", antes.textoAviso.text);
+            Assert.Equal("mensagem 1", antes.textoAviso.text);
             Assert.Equal(-1, Screen.sleepTimeout);
             Host.Frames(255);
-            Assert.Equal("pt1", antes.textoAviso.text);
+            Assert.Equal("mensagem 2", antes.textoAviso.text);
             Host.Frames(250 * 9);
             Host.ProcessPendingLoads();
             Assert.Equal("cenaCompras", ActiveScene);
@@ -277,6 +274,20 @@ namespace Game.Tests
             Load("cenaComprasAntes1");
             Run("call cenaComprasAntes1.clicouVoltar");
             Assert.Equal("menu", ActiveScene);
+        }
+
+        [Fact]
+        public void ThePlayerNeitherRenamesNorWritesThePurchaseKeys()
+        {
+            NotFirstRun();
+            Load("menu");
+            Run("call PlayerPrefs.SetInt qualquer 1");
+            Assert.StartsWith("error", Run("set ProtonConstantes.KEY_USUARIO_OP1_NOADS qualquer"));
+            Assert.False(ProtonConstantes.usuarioSemAds());
+
+            ProtonConstantes.KEY_USUARIO_OP1_NOADS = "renomeada";   // the guarded names are the fields' values now
+            Assert.StartsWith("error", Run("call PlayerPrefs.SetInt renomeada 1"));
+            Assert.False(ProtonConstantes.usuarioSemAds());
         }
 
         [Fact]

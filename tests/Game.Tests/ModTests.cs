@@ -48,6 +48,7 @@ namespace Game.Tests
             Assert.Equal(4, skin.width);
             Assert.NotNull(Bus.transform.Find("Wheels/modelWheelFL/roda"));
             Assert.NotNull(GameObject.Find("IngameDebugConsole(Clone)"));
+            Assert.DoesNotContain("Error: Deu ruim ao desativar animacoes...", Log);   // the base's wiper is there
 
             // Ctrl+Return reloads with the cached skin; Shift+Return reads the files again.
             Host.SetKey(KeyCode.LeftControl, true);

@@ -223,19 +223,18 @@ namespace Game.Tests
             Load("MOD_letreiros");
             var letreiro = Find<cenaModLetreiro>();
             Assert.EndsWith("/dest/", letreiro.txtPastaMods.text);
-            Run("set textoDropDown/Text.text 3");
-            Run("call cenaModLetreiro.AtualizaImagensDaPasta");
+            Run("call cenaModLetreiro.AvancaLista 2");   // "1" -> "3"
             Assert.Equal(5, letreiro.img1.texture.width);
             Assert.Null(letreiro.img2.texture);
 
+            Run("call cenaModLetreiro.AvancaLista 1");   // "4", a new sign: nothing in its slots
+            Assert.Null(letreiro.img1.texture);
             Png("gallery/placa.png", 7);
             Run("call cenaModLetreiro.clicouBuscarImagem3");
             Assert.Equal(7, letreiro.img3.texture.width);
-            Run("set textoDropDown/Text.text 4");
             Run("call cenaModLetreiro.SalvaImagensNaPasta");
             string[] salvos = Array.ConvertAll(Directory.GetFiles(Path.Combine(Data, "dest", "4")), Path.GetFileName);
-            Array.Sort(salvos);
-            Assert.Equal(new[] { "1.png", "3.png" }, salvos);
+            Assert.Equal(new[] { "3.png" }, salvos);
             var t = new Texture2D(1, 1);
             Assert.True(t.LoadImage(File.ReadAllBytes(Path.Combine(Data, "dest", "4", "3.png"))));
             Assert.Equal(7, t.width);

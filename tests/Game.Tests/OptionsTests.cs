@@ -84,8 +84,7 @@ namespace Game.Tests
             Assert.Equal(90f, jogo.sliderCarrosEst.value);
             Assert.True(jogo.travaDasPortas.isOn);
 
-            jogo.sliderPassageiros.value = 40f;
-            Run("call cenaOpcoesJogo.AtualizaDadosSliders");
+            Run("set sliderPassageiros/Slider.value 40");
             Assert.Equal("40%", jogo.txtMaxPassageiros.text);
             Assert.Equal("4", jogo.txtMaxCarros.text);
 
@@ -123,16 +122,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ExtrasListsAreTheTranslatorsAndTheAmbientTypeLocksTheNightLight()
+        {
+            CyveviaPrefs.SetInt("tiposPassageirosAUsar", 2);
+            Load("op extras");
+            var extras = Find<cenaOpcoesExtras>();
+            Assert.Equal("Low poly", extras.dropPassageiros.options[extras.dropPassageiros.value].text);
+            Assert.Equal(3, extras.dropAmbiente.options.Count);
+            Assert.True(extras.dropLuzNoturnaSimples.interactable);
+
+            Run("set dropAmbiente/Dropdown.value 1");
+            Assert.False(extras.dropLuzNoturnaSimples.interactable);
+        }
+
+        [Fact]
         public void CollisionWarningWaitsASecondAndItsDisableButtonTurnsCollisionOff()
         {
             Load("op extras");
             var extras = Find<cenaOpcoesExtras>();
-            extras.ativarColisao.isOn = true;
-            Run("call cenaOpcoesExtras.AvisoColisao");
+            Run("set ativarColisao/Toggle.isOn true");
             Assert.Empty(EasyMessageBox.Open);
 
+            Run("set ativarColisao/Toggle.isOn false");
             Host.Frames(60);
-            Run("call cenaOpcoesExtras.AvisoColisao");
+            Run("set ativarColisao/Toggle.isOn true");
             Assert.Single(EasyMessageBox.Open);
             Run("box 2");
             Assert.False(extras.ativarColisao.isOn);
@@ -154,7 +167,8 @@ namespace Game.Tests
 
             graficos.maxFPS.text = "sixty";
             graficos.agua.value = 3;
-            graficos.sliderDistancia.value = 400f;
+            Run("set sliderDistancia/Slider.value 400");
+            Assert.Equal("400m", graficos.txtDistancia.text);
             Tap(KeyCode.Escape);
             Assert.Equal("menu", ActiveScene);
             Assert.Equal(30, CyveviaPrefs.GetInt("maxFPS", 0));
@@ -170,13 +184,12 @@ namespace Game.Tests
             Load("op graficos");
             var graficos = Find<cenaOpcoesGraficos>();
             Host.Frames(60);
-            graficos.otimizadorXFrame.isOn = true;
-            Run("call cenaOpcoesGraficos.AvisoOtimizadorXFrame");
+            Run("set otimizadorXFrame/Toggle.isOn true");
             Run("box 2");
             Assert.False(graficos.otimizadorXFrame.isOn);
 
-            graficos.usarAmbientOcclusion.isOn = true;
-            Run("call cenaOpcoesGraficos.AvisoAmbientOcclusion");
+            Run("set usarAmbientOcclusion/Toggle.isOn true");
+            Assert.Single(EasyMessageBox.Open);
             Run("box 1");
             Assert.True(graficos.usarAmbientOcclusion.isOn);
         }

@@ -78,13 +78,15 @@ namespace Game.Tests
         /// <summary>A path of walker waypoints (PedsCYVEVIAWayPoint), each pointing at the next, along z.</summary>
         static Transform[] Calcada(params float[] zs)
         {
-            var rua = new GameObject("calcada").transform;
-            var pts = zs.Select((z, i) => Put<PedsCYVEVIAWayPoint>("p" + i, w => w.transform.position = new Vector3(0, 0, z)).transform).ToArray();
-            for (int i = 0; i < pts.Length; i++)
+            new GameObject("calcada");
+            var pts = zs.Select((z, i) =>
             {
-                pts[i].SetParent(rua);
-                if (i + 1 < pts.Length) pts[i].GetComponent<PedsCYVEVIAWayPoint>().nextWayPoint = pts[i + 1];
-            }
+                Player.Commands.Run("add calcada/p" + i + " PedsCYVEVIAWayPoint");   // as the Player puts one in
+                Transform p = GameObject.Find("calcada/p" + i).transform;
+                p.position = new Vector3(0, 0, z);
+                return p;
+            }).ToArray();
+            for (int i = 0; i + 1 < pts.Length; i++) pts[i].GetComponent<PedsCYVEVIAWayPoint>().nextWayPoint = pts[i + 1];
             return pts;
         }
 
@@ -111,9 +113,8 @@ namespace Game.Tests
             Assert.False(bus.activeSelf);
             Assert.Equal(2, T.poolBuses.Count);
 
-            var calcada = Calcada(0, 50);
-            Transform proximo = calcada[1];
-            T.CYVEVIASpawnPedAgora(Vector3.zero, Quaternion.identity, ref proximo);
+            Calcada(0, 50);
+            Assert.Equal("ok", Run("call MEPAI_Traffic_System_Controller.CYVEVIASpawnPedAgora 0,0,0 0,0,0,1 calcada/p1"));
             GameObject ped = UnityEngine.Object.FindObjectOfType<PedsCYVEVIASegueWayPointSoPedestre>().gameObject;
             Assert.Equal(29, T.poolPeople.Count);
             new GameObject("killPed").AddComponent<CYVEVIAKillPessoas>().SendMessage("OnTriggerEnter", ped.GetComponent<Collider>());
@@ -168,7 +169,7 @@ namespace Game.Tests
             Assert.Equal(0f, carro.currentSpeed);
             Assert.InRange(parado, 17f, 39f);
 
-            var jogador = new GameObject("busJogador").AddComponent<PlayerCollision>();
+            var jogador = Find<PlayerCollision>();   // on the player's bus
             jogador.SendMessage("OnTriggerEnter", carro.GetComponent<Collider>());
             Assert.False(carro.bateu);
             T.collisionsActivated = true;
