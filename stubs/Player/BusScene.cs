@@ -20,7 +20,7 @@ namespace Player
 		static readonly string[] Comuns =
 		{
 			"Cyvevia.CYVEVIAControlesBus", "CYVEVIACtrlPortasPeds", "TrocaItinerario", "carregaSkin",
-			"CYVEVIALigaVentoinhaMotor",
+			"CYVEVIALigaVentoinhaMotor", "PlayerCollision",
 		};
 		static readonly string[] FisicaEVP =
 		{
@@ -83,7 +83,8 @@ namespace Player
 		}
 
 		// What the bus prefab's Inspector holds: the kind of physics, the body, the air conditioning,
-		// the driver's camera post, the model with its named parts, and the passengers' doors and places.
+		// the driver's camera post, the model with its named parts and the painted bodywork, and the
+		// passengers' doors and places.
 		static void Monta(GameObject go, bool vpp, bool manual)
 		{
 			var bus = go.GetComponent<Cyvevia.CYVEVIAControlesBus>();
@@ -121,6 +122,7 @@ namespace Player
 			Filho(go, "catraca").AddComponent<Catraca>().transform.localPosition = new Vector3(0f, 0f, 2f);
 			portas.pedsSentados = Enumerable.Range(0, 4).Select(i => Lugar(go, "sentado" + i, new Vector3(-0.8f, 0f, -1f - 1.5f * i), false)).ToArray();
 			portas.pedsEmPe = Enumerable.Range(0, 2).Select(i => Lugar(go, "emPe" + i, new Vector3(-0.3f, 0f, 3f - i), true)).ToArray();
+			go.GetComponent<carregaSkin>().pecasPraMudarSkin = new Renderer[] { Filho(modelo, "lataria").AddComponent<MeshRenderer>() };
 			if (vpp)
 			{
 				go.GetComponent<CyveviaVPAeroSurface>().rb = corpo;
@@ -139,6 +141,14 @@ namespace Player
 			lugar.transform.localPosition = onde;
 			lugar.AddComponent<lugarNoBusao>().ehAntesDaCatraca = antesDaCatraca;
 			return lugar.transform;
+		}
+
+		// Resources "cobrador": the conductor InstanciaCobrador puts at posCobrador, with his voice.
+		internal static void Cobrador()
+		{
+			GameObject go = Host.NewAsset("cobrador");
+			Filler.Fill(go.AddComponent<cobradorFala>());
+			Host.RegisterResource("cobrador", go);
 		}
 
 		// The child at the path under the object, made where missing.
