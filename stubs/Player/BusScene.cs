@@ -108,6 +108,11 @@ namespace Player
 					t.localScale = Vector3.one * 0.1f;
 				}
 			}
+			// The gear selector's lamps are the model's parts (not objects of their own at the root).
+			foreach (string peca in new[] { "AAUDXON", "AAUDXOFF", "AAUNXON", "AAUNXOFF", "AAURXON", "AAURXOFF" })
+			{
+				typeof(Cyvevia.CYVEVIAControlesBus).GetField("cambio" + peca).SetValue(bus, modelo.transform.Find(peca).GetComponent<MeshRenderer>());
+			}
 			// Three right doors (the front one the way in, the others the way out), the turnstile
 			// behind the front door, four seats past it and two standing places before it.
 			var portas = go.GetComponent<CYVEVIACtrlPortasPeds>();
