@@ -73,16 +73,17 @@ namespace Player
 				MEPAI_BusesSlots.instance.onibusDireita = new[] { bus };
 			}
 			string[] peds = { "Civilian_Female01", "Civilian_Male03", "Civilian_Male04", "Security_officer_Male01", "low/low1", "low/low2" };
+			string[] pessoas = Enumerable.Range(1, 10).SelectMany(i => new[] { "Girl0" + i.ToString("00"), "Man0" + i.ToString("00") }).ToArray();
 			// A pedestrian prefab is a stop passenger (walker script, Passageiros); the walker pool swaps
 			// those for the walkway script.
-			foreach (string p in peds.Concat(Enumerable.Range(1, 10).SelectMany(i => new[] { "novos/Girl0" + i.ToString("00"), "novos/Man0" + i.ToString("00") })))
+			foreach (string p in peds.Concat(pessoas.Select(n => "novos/" + n)))
 			{
 				GameObject ped = Model(p.Substring(p.LastIndexOf('/') + 1), "CYVEVIAPeds", typeof(Animator), typeof(CapsuleCollider), typeof(Rigidbody),
 					typeof(PedsCYVEVIASegueWayPoint), typeof(Passageiros));
 				ped.GetComponent<PedsCYVEVIASegueWayPoint>().speed = 1.2f;
 				Host.RegisterResource("pedsAI/" + p, ped);
 			}
-			foreach (string p in Enumerable.Range(1, 10).SelectMany(i => new[] { "Girl0" + i.ToString("00"), "Man0" + i.ToString("00") }))
+			foreach (string p in pessoas)
 			{
 				Host.RegisterResource("pessoasParadas/" + p, Model(p, "Untagged", typeof(Animator)));
 			}

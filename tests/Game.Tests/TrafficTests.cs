@@ -75,6 +75,19 @@ namespace Game.Tests
             return c;
         }
 
+        /// <summary>A street of car waypoints in order along z (a car follows the next sibling).</summary>
+        static Transform Rua(params float[] zs)
+        {
+            var rua = new GameObject("rua").transform;
+            foreach (float z in zs)
+            {
+                var w = new GameObject("w" + z).transform;
+                w.position = new Vector3(0, 0, z);
+                w.SetParent(rua);
+            }
+            return rua;
+        }
+
         /// <summary>A path of walker waypoints (PedsCYVEVIAWayPoint), each pointing at the next, along z.</summary>
         static Transform[] Calcada(params float[] zs)
         {
@@ -133,17 +146,6 @@ namespace Game.Tests
                 s.intervaloPraSpawn = 1f;   // times the controller's factor, 2 for 3 cars and 3 walkers
                 return s;
             }
-            Transform Rua(params float[] zs)
-            {
-                var rua = new GameObject("rua").transform;
-                foreach (float z in zs)
-                {
-                    var w = new GameObject("w" + z).transform;
-                    w.position = new Vector3(0, 0, z);
-                    w.SetParent(rua);
-                }
-                return rua;
-            }
             Transform longe = Rua(300, 250, 200), perto = Rua(20, 60);   // the camera is near the origin
             Spawner(longe.GetChild(0), MEPAI_Spawner.TipoSpawn.Carro);
             Spawner(perto.GetChild(0), MEPAI_Spawner.TipoSpawn.Carro);
@@ -191,13 +193,7 @@ namespace Game.Tests
         {
             CyveviaPrefs.SetInt("temColisao", 1);   // the extras screen's collisions option
             LoadMap();
-            var rua = new GameObject("rua").transform;
-            foreach (float z in new[] { 10f, 40f })
-            {
-                var w = new GameObject("w" + z).transform;
-                w.position = new Vector3(0, 0, z);
-                w.SetParent(rua);
-            }
+            Transform rua = Rua(10, 40);
             T.CYVEVIASpawnCarroAgora(Vector3.zero, Quaternion.identity, rua.GetChild(0));
             var carro = UnityEngine.Object.FindObjectOfType<NovoAI_SegueWaypoint>();
             Host.Frames(100);
