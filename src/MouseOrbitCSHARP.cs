@@ -483,7 +483,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
             this.LiberaParentDaCamLivre(true);
             this.Target.transform.position = new Vector3(raycastHit.point.x, raycastHit.point.y + 3f, raycastHit.point.z);
             Quaternion rotation = Quaternion.LookRotation(raycastHit.point - base.transform.position);
-            rotation.x = 0f;
+            rotation = Quaternion.Euler(0f, rotation.eulerAngles.y, 0f);
             this.Target.transform.rotation = rotation;
         }
     }

@@ -38,7 +38,8 @@ namespace Player
 
 		// The parts of the model under meshCompleto/model: the lamps, panel lights, needles, wheel
 		// and exhaust the fixed paths name, then one part per name code of the cockpit buttons,
-		// windows, hatch, visor, wipers, wet and wiped glass, turnstile and reversing screen.
+		// windows, hatch, visor, wipers, wet and wiped glass, turnstile and reversing screen, and the
+		// two leaves of each right door.
 		public static readonly string[] Pecas =
 		{
 			"lights_ext_common", "lights_int_elec_on", "lights_ext_high_beam", "lights_ext_low_beam",
@@ -54,6 +55,7 @@ namespace Player
 			"AWBKXON1", "AWBKXOFF1", "AWFRXON1", "AWFRXOFF1", "AWDXON1", "AWDXOFF1",
 			"AEM1XON1", "AEM1XOFF1", "ASUXON1", "ASUXOFF1", "ATU1", "CAMRE",
 			"AR1XON", "AR1XOFF", "AR2XON", "AR2XOFF", "AR3XON", "AR3XOFF",
+			"1R1", "1R2", "2R1", "2R2", "3R1", "3R2",
 		};
 
 		// The cockpit buttons the bus makes clickable (a button's states at one place), 10 cm
@@ -93,6 +95,7 @@ namespace Player
 			bus.scriptCarroTipo = vpp ? Cyvevia.CYVEVIAControlesBus.tipoControleCarro.VPPRO : Cyvevia.CYVEVIAControlesBus.tipoControleCarro.EVP5;
 			bus.ehCambioManual = manual;
 			bus.temArCondicionado = true;
+			bus.temCobrador = true;
 			bus.corpoRigido = corpo;
 			bus.posicaoCamF1 = Filho(go, "CamPos/CabecaMotorista/Motorista").transform;
 			Filho(go, "CamPos/Tras");
@@ -148,11 +151,16 @@ namespace Player
 			return lugar.transform;
 		}
 
-		// Resources "cobrador": the conductor InstanciaCobrador puts at posCobrador, with his voice.
+		// Resources "cobrador": the conductor InstanciaCobrador puts at posCobrador, with his voice
+		// (a placeholder clip of a second in each of his sound lists).
 		internal static void Cobrador()
 		{
 			GameObject go = Host.NewAsset("cobrador");
-			Filler.Fill(go.AddComponent<cobradorFala>());
+			var fala = go.AddComponent<cobradorFala>();
+			Filler.Fill(fala);
+			fala.sonsCobradorFechouBarulhos = new[] { AudioClip.Create("barulho", 44100, 1, 44100, false) };
+			fala.sonsCobradorFechouVozesMulher = new[] { AudioClip.Create("vozMulher", 44100, 1, 44100, false) };
+			fala.sonsCobradorFechouVozesHomem = new[] { AudioClip.Create("vozHomem", 44100, 1, 44100, false) };
 			Host.RegisterResource("cobrador", go);
 		}
 

@@ -40,8 +40,9 @@ namespace UnityEngine
         public bool mute { get; set; }
         public float time { get; set; }
 
-        // True from Play until Stop or Pause (no clock runs the clip out).
-        public bool isPlaying { get { return playing; } }
+        // True from Play until Stop or Pause (no clock runs the clip out), and while a one-shot's clip lasts.
+        public bool isPlaying { get { return playing || Time.time < oneShotEnd; } }
+        private float oneShotEnd;
 
         public void Play()
         {
@@ -52,12 +53,13 @@ namespace UnityEngine
 
         public void Play(ulong delay) { Play(); }
 
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        public void PlayOneShot(AudioClip clip) { oneShotEnd = Mathf.Max(oneShotEnd, Time.time + (clip != null ? clip.length : 0f)); }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
 
         public void Stop()
         {
             playing = false;
+            oneShotEnd = 0f;
             paused = false;
             time = 0f;
         }

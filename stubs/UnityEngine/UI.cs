@@ -124,12 +124,14 @@ namespace UnityEngine.UI
             set { m_Options = value ?? new List<OptionData>(); RefreshShownValue(); }
         }
 
-        // Not clamped to the option count (the scenes' own options are not written here).
+        // Clamped to the options when there are some; with none (the scenes' own options are not
+        // written here) any value is kept.
         public int value
         {
             get { return m_Value; }
             set
             {
+                if (m_Options.Count > 0) value = Mathf.Clamp(value, 0, m_Options.Count - 1);
                 if (m_Value == value) return;
                 m_Value = value;
                 RefreshShownValue();

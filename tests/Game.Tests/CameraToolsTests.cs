@@ -106,7 +106,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FreeCameraFliesWithWasdShiftAndCtrlAndAltClickFindsNoGround()
+        public void FreeCameraFliesWithWasdShiftAndCtrlAndAltClickSetsTheBusLevelOnTheGround()
         {
             MouseOrbitCSHARP orbit = CameraNoOnibus(out CYVEVIAControlesBus bus);
             Find<CyveviaMobileControls>().ClicouFreeCameraLivre();
@@ -130,12 +130,17 @@ namespace Game.Tests
             MEPCONTROL.apertandoCtrl = false;
             Host.SetKey(KeyCode.W, false);
 
-            // Alt + click moves the bus to the ground under the screen centre: the stand-in's ray hits nothing.
-            Vector3 onibus = bus.transform.position;
+            // Alt + click sets the bus level, 3 m over the ground under the screen centre, facing where the camera looks.
+            new GameObject("chao").AddComponent<BoxCollider>().size = new Vector3(1000f, 0f, 1000f);
+            orbit.transform.position = new Vector3(0f, 20f, 0f);
+            Run("set Main Camera/MouseOrbitCSHARP.yawFreeCam 90");
+            Run("set Main Camera/MouseOrbitCSHARP.pitchFreeCam 45");
+            Host.Frame();
             MEPCONTROL.apertandoAlt = true;
             Host.SetMouseButton(0, true);
             Host.Frame();
-            Assert.Equal(onibus, bus.transform.position);
+            Assert.True(Vector3.Distance(new Vector3(20f, 3f, 0f), bus.transform.position) < 0.01f, bus.transform.position.ToString());
+            Assert.True(Quaternion.Angle(Quaternion.Euler(0f, 90f, 0f), bus.transform.rotation) < 0.1f, bus.transform.eulerAngles.ToString());
 
             orbit.ClicouAlternaParentDaCamLivre();
             Assert.Same(bus.transform, orbit.transform.parent);

@@ -216,26 +216,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheConductorSaysEveryoneIsOffWhenNobodyElseWantsToLeave()
-        {
-            MEPCONTROL.usarCobrador = true;
-            MontaOnibus(1, 0);
-            ctrl.temCobrador = true;
-            ctrl.InstanciaCobrador();   // as the bus's Start does
-            Assert.NotNull(ctrl.posCobrador.GetComponentInChildren<cobradorFala>());
-
-            var quer = new GameObject("quer").AddComponent<Passageiros>();
-            quer.vaiDescer = true;
-            ctrl.LigaParadaSolicitada(true);
-            ctrl.temPortaAberta = true;   // the bus's Update reads it from the doors
-            Host.Frames(600);
-            Assert.DoesNotContain("Cobrador bateu o aviso", Log);
-            quer.vaiDescer = false;
-            Host.Frames(200);
-            Assert.Single(Log, l => l == "Cobrador bateu o aviso");
-        }
-
-        [Fact]
         public void VoicesComeByCategoryAndSexWithTheCooldownFromTheSettings()
         {
             CyveviaPrefs.SetFloat("tmpVozesSaudacoes", 1f);

@@ -218,5 +218,34 @@ namespace Game.Tests
             Run("call MEPCONTROL.SairDoJogo");
             Assert.True(Host.QuitCalled);
         }
+
+        [Fact]
+        public void TheCollectorOptionBringsTheConductorWhoSpeaksOnceEveryoneIsOffAndTheDoorLeavesTurn()
+        {
+            CyveviaPrefs.SetInt("usarCobrador", 1);
+            StartMap("Aricanduva");
+            var ctrl = Bus.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+            var fala = ctrl.posCobrador.GetComponentInChildren<cobradorFala>();
+            Assert.Equal("cobrador(Clone)", fala.name);
+
+            var quer = new GameObject("quer").AddComponent<Passageiros>();
+            quer.vaiDescer = true;
+            ctrl.LigaParadaSolicitada(true);
+            Run("press Right Door 1");
+            Run("frames 1");
+            Run("release Right Door 1");
+            Run("frames 50");
+            Assert.Equal(90f, Bus.transform.Find("meshCompleto/model/1R1").localEulerAngles.y, 1);
+            Assert.Equal(270f, Bus.transform.Find("meshCompleto/model/1R2").localEulerAngles.y, 1);
+            Host.Frames(600);
+            Assert.False(fala.somFonte.isPlaying);   // not while a passenger still wants to get off
+            quer.vaiDescer = false;
+            for (int i = 0; i < 200 && !Log.Contains("Cobrador bateu o aviso"); i++)
+            {
+                Host.Frame();
+            }
+            Assert.True(fala.somFonte.isPlaying);
+            Assert.Contains(fala.somFonte.clip, fala.sonsCobradorFechouBarulhos);
+        }
     }
 }

@@ -239,6 +239,11 @@ namespace Game.Tests
             Assert.True(t.LoadImage(File.ReadAllBytes(Path.Combine(Data, "dest", "4", "3.png"))));
             Assert.Equal(7, t.width);
 
+            Run("call cenaModLetreiro.AvancaLista 9");   // past id 10: the list stops at its last sign
+            Assert.Equal("10", letreiro.listaEscolhaLetreiro.captionText.text);
+            Run("call cenaModLetreiro.AvancaLista -10");
+            Assert.Equal(0, letreiro.listaEscolhaLetreiro.value);
+
             Tap(KeyCode.Escape);
             Assert.Equal("cenaMods", ActiveScene);
         }
