@@ -27,6 +27,7 @@ namespace UnityEngine
     {
         private bool playing;
         private bool paused;
+        private float oneShotEnd;   // when the last one-shot's clip runs out
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
@@ -42,7 +43,6 @@ namespace UnityEngine
 
         // True from Play until Stop or Pause (no clock runs the clip out), and while a one-shot's clip lasts.
         public bool isPlaying { get { return playing || Time.time < oneShotEnd; } }
-        private float oneShotEnd;
 
         public void Play()
         {
