@@ -652,7 +652,7 @@ public class CYVEVIACanvasStart : MonoBehaviour {
 		string firstCheckFileInfo = Application.persistentDataPath + "/firstrun.check";
 		if (!File.Exists (firstCheckFileInfo)) {
 			try{
-				File.Create (firstCheckFileInfo);
+				File.Create (firstCheckFileInfo).Dispose ();
 			}catch{
 				
 			}

@@ -10,7 +10,7 @@ public class CyveviaTremParadoRandom : MonoBehaviour
     {
         try
         {
-            objPraAtivar.SetActive(Random.Range(0, 101) <= chanceDeAparecerEm100);
+            objPraAtivar.SetActive(Random.Range(0, 100) < chanceDeAparecerEm100);
         }
         catch{}
 

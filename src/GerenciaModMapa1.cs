@@ -62,7 +62,7 @@ public class GerenciaModMapa1 : MonoBehaviour
     {
         List<string> lista3DS = new List<string>();
         DirectoryInfo dir = new DirectoryInfo(caminho);
-        foreach (var item in dir.GetFiles("*.3ds"))
+        foreach (var item in dir.Exists ? dir.GetFiles("*.3ds") : new FileInfo[0])
         {
             lista3DS.Add(item.FullName);
         }

@@ -68,6 +68,7 @@ public class InstanciaObjAsync : MonoBehaviour
 
     private void DestroyObjectNow()
     {
+        this.StopAllCoroutines();
         try
         {
             Async.Destroy(this.asyncObj, false);

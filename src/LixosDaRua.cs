@@ -14,7 +14,7 @@ public class LixosDaRua : MonoBehaviour
 
     private void OnEnable()
     {
-        if (Random.Range(0, 100) <= this.chanceMostrarLixoEm100)
+        if (this.podeMostrarLixos && Random.Range(0, 100) < this.chanceMostrarLixoEm100)
         {
             this.AtivaLixoAleatorio();
         }

@@ -598,7 +598,7 @@ public  class MEPCONTROL : MonoBehaviour {
             {
                 if (!MEPCONTROL.UsarEnviro())
                 {
-                    textCommandPraMostarRelogio = new TextCommand(System.DateTime.Now.Hour.ToString() + ":" + System.DateTime.Now.Minute.ToString());
+                    textCommandPraMostarRelogio = new TextCommand(System.DateTime.Now.Hour.ToString() + ":" + System.DateTime.Now.Minute.ToString("00"));
                 }
             }
             else

@@ -13,8 +13,8 @@ public class carregaCenarioTrigger : MonoBehaviour {
                 meuCarregador.TentaCarregar(true, false);//true aqui pra informar que é o trigger de fora da mesh e ignora
             }
 
-        }catch{
-           Debug.LogError ("Faltou coisar o meucarregador no objeto do trigger extra");
+        }catch (System.Exception e){
+           Debug.LogError (meuCarregador == null ? "Faltou coisar o meucarregador no objeto do trigger extra" : e.ToString ());
         }
 	}
 }

@@ -40,7 +40,7 @@ public class load_det1 : MonoBehaviour
 
         AsyncOperation aSync = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(cenaPraCarregar, UnityEngine.SceneManagement.LoadSceneMode.Additive);
 
-        while (!aSync.isDone)
+        while (aSync != null && !aSync.isDone)
             yield return null;
 
         Async.Run(new System.Action(MEPCONTROL.AtualizaLuzesDaRua));

@@ -210,8 +210,8 @@ namespace Clu {
 				return;
 			}
 
-			// Collected before "items" and "clusters" exist so neither gets reparented; nested
-			// descendants end up flat under "items".
+			// Collected before "items" and "clusters" exist so neither gets reparented; the list
+			// holds this object too, which stays put; nested descendants end up flat under "items".
 			Transform[] elements = t.GetComponentsInChildren<Transform>();
 
 			GameObject items = new GameObject("items");
@@ -221,7 +221,9 @@ namespace Clu {
 			clusters.transform.parent = t;
 
 			foreach ( Transform element in elements ) {
-				element.parent = items.transform;
+				if ( element != t ) {
+					element.parent = items.transform;
+				}
 			}
 
 			// Uncluster looks this component up on the same object and destroys it.
@@ -340,7 +342,7 @@ namespace Clu {
 				renderer = gameObject.AddComponent<MeshRenderer>();
 			}
 
-			MeshFilter[] filters = GetComponentsInChildren<MeshFilter>();
+			MeshFilter[] filters = Array.FindAll( GetComponentsInChildren<MeshFilter>(), f => f != filter );
 
 			CombineInstance[] instances = new CombineInstance[ filters.Length ];
 			Material material = null;

@@ -13,6 +13,9 @@ namespace UnityEngine
 
         public static List<string> BuildList => s_buildList;
 
+        // Whether a scene name is in the build (null: every name is; reset to null by Reset).
+        public static Func<string, bool> SceneInBuild;
+
         // Unscaled seconds per frame.
         public static float FrameStep = 0.02f;
 
@@ -33,6 +36,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.ClearEvents();
             Resources.ResetState();
             s_buildList.Clear();
+            SceneInBuild = null;
             s_openedUrls.Clear();
             QuitCalled = false;
             FrameStep = 0.02f;

@@ -327,7 +327,7 @@ namespace UnityEngine
         }
 
         // Concatenates the meshes' vertices and triangles (moved by each instance's matrix when
-        // useMatrices), one sub-mesh per instance unless mergeSubMeshes.
+        // useMatrices), one sub-mesh per instance unless mergeSubMeshes; a null mesh is logged and skipped.
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes = true, bool useMatrices = true)
         {
             List<Vector3> verts = new List<Vector3>();
@@ -335,9 +335,10 @@ namespace UnityEngine
             List<Vector2> uvs = new List<Vector2>();
             List<int> tris = new List<int>();
             int count = 0;
-            foreach (CombineInstance ci in combine)
+            for (int k = 0; k < combine.Length; k++)
             {
-                if (ci.mesh == null) continue;
+                CombineInstance ci = combine[k];
+                if (ci.mesh == null) { Debug.LogError("Combine mesh instance " + k + " is null."); continue; }
                 int offset = verts.Count;
                 Vector3[] v = ci.mesh.m_vertices;
                 Vector3[] nn = ci.mesh.normals ?? new Vector3[0];

@@ -256,6 +256,11 @@ namespace UnityEngine.SceneManagement
             int slash = name.LastIndexOf('/');
             if (slash >= 0) name = name.Substring(slash + 1);
             if (name.EndsWith(".unity")) name = name.Substring(0, name.Length - 6);
+            if (Host.SceneInBuild != null && !Host.SceneInBuild(name))
+            {
+                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+                return false;
+            }
             SceneState.Queue(new SceneState.PendingLoad { name = name, buildIndex = SceneState.IndexOf(name), mode = mode, op = op });
             return true;
         }

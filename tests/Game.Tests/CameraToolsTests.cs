@@ -358,6 +358,8 @@ namespace Game.Tests
                 item.gameObject.AddComponent<MeshRenderer>();
             }
             gerente.Cluster();
+            Assert.DoesNotContain(Log, l => l.Contains("Cannot set the parent"));
+            Assert.DoesNotContain(Log, l => l.Contains("Combine mesh instance"));
             Transform clusters = cidade.transform.Find("clusters");
             Assert.Equal(2, clusters.childCount);
             Mesh junta = clusters.GetChild(1).GetComponent<MeshFilter>().sharedMesh;

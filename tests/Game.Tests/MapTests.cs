@@ -62,6 +62,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DetailsOnAMapWithoutADetailSceneLeaveNoLoadPending()
+        {
+            CyveviaPrefs.SetInt("usarDetalhesExtras1", 1);
+            Host.SceneInBuild = n => n != "Matagal_det1";
+            StartMap("Matagal");
+            Assert.Equal(0, MEPCONTROL.contadorCenasCarregandoNaoTiled);
+        }
+
+        [Fact]
         public void TileTriggersLoadTheNeighbourTowardsTheCameraOneAtATimeAndFarTilesUnload()
         {
             StartMap("Aricanduva");

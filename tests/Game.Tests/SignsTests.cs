@@ -193,9 +193,9 @@ namespace Game.Tests
             relogio.tag = "RelogiosDeRua";
             var matrix = relogio.AddComponent<DotMatrix>();
 
-            string antes = DateTime.Now.Hour + ":" + DateTime.Now.Minute;
+            string antes = DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString("00");
             Host.Frames(60);
-            string depois = DateTime.Now.Hour + ":" + DateTime.Now.Minute;
+            string depois = DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString("00");
             string hora = matrix.GetDisplayModel().ToString();
             Assert.Contains(hora, new[] { Dots(antes), Dots(depois) });
 
