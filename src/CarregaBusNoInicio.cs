@@ -126,7 +126,8 @@ public class CarregaBusNoInicio : MonoBehaviour
 				busJogavel = scriptCarregaBusV1.LoadBusModV1(CyveviaPrefs.GetString("onibusDaPasta","zzz"),CyveviaPrefs.GetString("skinDoMod","zzz"));
 
 				Destroy (novoObj);
-			}catch{
+			}catch(System.Exception e){
+				Debug.LogException(e, this);
 			}
 			break;
 		}

@@ -550,10 +550,12 @@ public class TrocaItinerario : MonoBehaviour
         //! Código usado pra limpeza de memória dos letreiros
         idLetreiroSalvoAnterior = idLetreiroSalvo;
 
-        if (idLetreiroSalvoAnterior >= 1)
+        if (idLetreiroSalvoAnterior >= 0)
         {
             DestroyLetreiros();
         }
+        // The next Update paints the current phase of the new sign.
+        indexAtual = -1;
 
         idLetreiroSalvo = CyveviaPrefs.GetInt("letreiro", -1);
 

@@ -30,6 +30,8 @@ public class TrocaItinerarioOld : MonoBehaviour
     public void TrocaItinerarioAutomatico()
     {
         int idLetreiroSalvo = CyveviaPrefs.GetInt("letreiro", -1);
+        // The next Update paints the current phase of the new sign.
+        indexAtual = -1;
 
         if (idLetreiroSalvo == -1)
         {

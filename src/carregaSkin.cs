@@ -82,12 +82,12 @@ public class carregaSkin : MonoBehaviour
 
 	private void AlteraSkinDaPasta()
 	{
-		byte[] data = System.IO.File.ReadAllBytes(this.caminhoArquivoSkinDaPasta);
+		// A missing file (or no file name) or one that is no image leaves the parts unpainted.
+		byte[] data = File.Exists(this.caminhoArquivoSkinDaPasta) ? File.ReadAllBytes(this.caminhoArquivoSkinDaPasta) : null;
 		// This 1x1 texture is only a starting point. LoadImage resizes it to the image in the
 		// file.
 		Texture2D texture2D = new Texture2D(1, 1, TextureFormat.RGB24, false);
-		texture2D.LoadImage(data);
-		if (texture2D)
+		if (data != null && texture2D.LoadImage(data))
 		{
 			for (int i = 0; i < this.pecasPraMudarSkin.Length; i++)
 			{
@@ -124,10 +124,9 @@ public class carregaSkin : MonoBehaviour
 		if (this.usarTrailer1)
 		{
 			
-			byte[] data2 = System.IO.File.ReadAllBytes(this.caminhoArquivoSkinDaPastaT1);
+			byte[] data2 = File.Exists(this.caminhoArquivoSkinDaPastaT1) ? File.ReadAllBytes(this.caminhoArquivoSkinDaPastaT1) : null;
 			Texture2D texture2D2 = new Texture2D(1, 1, TextureFormat.RGB24, false);
-			texture2D2.LoadImage(data2);
-			if(texture2D2)
+			if(data2 != null && texture2D2.LoadImage(data2))
 			{
 				for (int i = 0; i < this.pecasPraMudarSkinT1.Length; i++)
 				{

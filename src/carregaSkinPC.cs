@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class carregaSkinPC : MonoBehaviour
@@ -12,15 +13,18 @@ public class carregaSkinPC : MonoBehaviour
 
 	private string caminhoDaTexturaCompleta;
 
-	private void Start()
+	private IEnumerator Start()
 	{
 		// The file is read directly under skins/, with no per-bus subfolder as carregaSkin uses.
 		this.caminhoDaTexturaCompleta = Application.persistentDataPath + "/skins/" + this.nomeDaTextura;
 		if (System.IO.File.Exists(this.caminhoDaTexturaCompleta))
 		{
 			Texture2D texture2D = new Texture2D(4, 4, TextureFormat.DXT1, false);
-			WWW www = new WWW("file://" + this.caminhoDaTexturaCompleta);
-			www.LoadImageIntoTexture(texture2D);
+			using (WWW www = new WWW("file://" + this.caminhoDaTexturaCompleta))
+			{
+				yield return www;
+				www.LoadImageIntoTexture(texture2D);
+			}
 			for (int i = 0; i < this.pecasPraMudarSkin.Length; i++)
 			{
 				this.pecasPraMudarSkin[i].material.mainTexture = texture2D;

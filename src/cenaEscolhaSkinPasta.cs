@@ -194,7 +194,10 @@ public class cenaEscolhaSkinPasta : MonoBehaviour
             byte[] pepoca = File.ReadAllBytes(filePath);
             Texture2D novaSkin = new Texture2D(2, 2);
 
-            novaSkin.LoadImage(pepoca);
+            if (!novaSkin.LoadImage(pepoca))
+            {
+                return;
+            }
                         
             // Re-encoding as PNG lets any image LoadImage accepts show up in the *.png listing.
             File.WriteAllBytes(caminhoNovoDaSkin, novaSkin.EncodeToPNG());

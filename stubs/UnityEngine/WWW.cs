@@ -1,5 +1,6 @@
-// Stand-in for Unity's legacy WWW: a "file://" URL is read at once; an http(s) URL is fetched with
-// a real GET on a task (isDone when it ends). Nothing is faked.
+// Stand-in for Unity's legacy WWW (a yield instruction, as the engine's): a "file://" URL is read at
+// once but, as the engine loads it in the background, is done from the next frame on; an http(s)
+// URL is fetched with a real GET on a task (isDone when it ends). Nothing is faked.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -8,13 +9,14 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
 
         private volatile bool done;
         private byte[] data;
         private string err;
+        private int fileFrame = -1;
 
         public WWW(string url)
         {
@@ -22,7 +24,7 @@ namespace UnityEngine
             if (url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
                 ReadFile(FilePath(url));
-                done = true;
+                fileFrame = Time.frameCount;
             }
             else if (url != null && (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase)))
             {
@@ -36,11 +38,12 @@ namespace UnityEngine
         }
 
         public string url { get; private set; }
-        public bool isDone { get { return done; } }
-        public float progress { get { return done ? 1f : 0f; } }
-        public string error { get { return done ? err : null; } }
-        public byte[] bytes { get { return done && data != null ? data : new byte[0]; } }
-        public string text { get { return done && data != null ? Encoding.UTF8.GetString(data) : ""; } }
+        public bool isDone { get { return done || (fileFrame >= 0 && Time.frameCount > fileFrame); } }
+        public override bool keepWaiting { get { return !isDone; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
+        public string error { get { return isDone ? err : null; } }
+        public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
+        public string text { get { return isDone && data != null ? Encoding.UTF8.GetString(data) : ""; } }
 
         // A new texture from the downloaded image (a blank one when the bytes are not an image).
         public Texture2D texture
@@ -56,7 +59,7 @@ namespace UnityEngine
         public void LoadImageIntoTexture(Texture2D texture)
         {
             if (texture == null) throw new ArgumentNullException("texture");
-            if (!done || data == null || !texture.LoadImage(data))
+            if (!isDone || data == null || !texture.LoadImage(data))
                 Debug.LogError("WWW.LoadImageIntoTexture: no image data from " + url);
         }
 

@@ -307,7 +307,8 @@ namespace Game.Tests
             var pintura = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
             var lataria = new GameObject("lataria").AddComponent<MeshRenderer>();
             Cena<carregaSkinPC>("pbc", s => { s.pecasPraMudarSkin = new Renderer[] { lataria }; s.texturasEmbutidas = pintura; });
-            Host.Frame();
+            // The file's request is done a frame after Start: the skin is painted once it is.
+            Host.Frames(2);
             Assert.Equal(3, lataria.material.mainTexture.width);
 
             Tap(KeyCode.Keypad8);
