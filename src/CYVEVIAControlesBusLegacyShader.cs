@@ -1118,7 +1118,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         try
         {
             texObjLuzInterna1 = GameObject.Find("meshCompleto/model/lights_int_internal1");
-            texObjLuzInterna1T1 = GameObject.Find("meshCompletoT1/model/lights_int_internal1T");
+            texObjLuzInterna1T1 = GameObject.Find("meshCompletoT1/model/lights_int_internal1T1");
         }
         catch
         {
@@ -2386,7 +2386,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            if (somPorta2Abre != null)
+            if (somPorta3Abre != null)
             {
                 GameObject gameObject22 = new GameObject();
                 gameObject22.transform.parent = base.transform;
@@ -2406,7 +2406,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            if (somPorta2Fecha != null)
+            if (somPorta3Fecha != null)
             {
                 GameObject gameObject23 = new GameObject();
                 gameObject23.transform.parent = base.transform;
@@ -2528,7 +2528,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             try
             {
-                if (somBarulhosCarroceria1 != null)
+                if (somBarulhosCarroceria2 != null)
                 {
                     GameObject gameObject28 = new GameObject();
                     gameObject28.transform.parent = base.transform;
@@ -2536,7 +2536,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                     gameObject28.AddComponent<AudioSource>();
                     ASsomBarulhosCarroceria2 = gameObject28.GetComponent<AudioSource>();
                     ASsomBarulhosCarroceria2.playOnAwake = false;
-                    ASsomBarulhosCarroceria2.clip = somBarulhosCarroceria1;
+                    ASsomBarulhosCarroceria2.clip = somBarulhosCarroceria2;
                     ASsomBarulhosCarroceria2.loop = true;
                     ASsomBarulhosCarroceria2.maxDistance = 5f;
                     ASsomBarulhosCarroceria2.minDistance = 0.3f;
@@ -2581,7 +2581,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            if (somBotoesFaroisESetas != null)
+            if (somBotoesFaroisESetas != null && ASsomBotoesFaroisESetas == null)
             {
                 GameObject gameObject30 = new GameObject();
                 gameObject30.transform.parent = base.transform;
@@ -2591,7 +2591,6 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 ASsomBotoesFaroisESetas.playOnAwake = false;
                 ASsomBotoesFaroisESetas.clip = somBotoesFaroisESetas;
                 ASsomBotoesFaroisESetas.maxDistance = 10f;
-                temSomArCondicionado1 = true;
             }
         }
         catch
@@ -2615,7 +2614,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 ASsomArCondicionado1.minDistance = 0.3f;
                 ASsomArCondicionado1.volume = 0.5f;
                 ASsomArCondicionado1.priority = 250;
-                temSomArCondicionado2 = true;
+                temSomArCondicionado1 = true;
             }
         }
         catch
@@ -2638,6 +2637,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 ASsomArCondicionado2.minDistance = 1f;
                 ASsomArCondicionado2.volume = 0.8f;
                 ASsomArCondicionado2.priority = 250;
+                temSomArCondicionado2 = true;
             }
         }
         catch
@@ -3162,7 +3162,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// </summary>
     public void TocaValidador()
     {
-        if (!ASsomValidador.isPlaying)
+        if (ASsomValidador != null && !ASsomValidador.isPlaying)
         {
             TocaSom(ASsomValidador);
         }
@@ -3170,7 +3170,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
     public void TocaCatraca()
     {
-        if (!ASsomCatraca.isPlaying)
+        if (ASsomCatraca != null && !ASsomCatraca.isPlaying)
         {
             TocaSom(ASsomCatraca);
         }
@@ -4442,7 +4442,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// <summary>
     /// Stores the velocity when the body is frozen and re-applies it as an instant velocity change
     /// when the body is released, so the bus resumes moving instead of starting from rest.
-    /// m_velocity and m_angularVelocity are shared, so the last value stored wins.
+    /// m_velocity and m_angularVelocity hold the main body's values; each trailer body gets them too.
     /// </summary>
     public void SetRigidBodiesAsKinematic(bool isKinematic)
     {
@@ -4471,8 +4471,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             }
             else
             {
-                corpoRigido.AddForce(m_velocity, ForceMode.VelocityChange);
-                corpoRigido.AddTorque(m_angularVelocity, ForceMode.VelocityChange);
+                corpoRigidoT1.AddForce(m_velocity, ForceMode.VelocityChange);
+                corpoRigidoT1.AddTorque(m_angularVelocity, ForceMode.VelocityChange);
             }
         }
 
@@ -4486,8 +4486,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             }
             else
             {
-                corpoRigido.AddForce(m_velocity, ForceMode.VelocityChange);
-                corpoRigido.AddTorque(m_angularVelocity, ForceMode.VelocityChange);
+                corpoRigidoT2.AddForce(m_velocity, ForceMode.VelocityChange);
+                corpoRigidoT2.AddTorque(m_angularVelocity, ForceMode.VelocityChange);
             }
         }
     }
@@ -5632,6 +5632,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         Quaternion localRotation = Quaternion.identity;
         localRotation.x = posicaoMotoristaRotX;
         localRotation.y = posicaoMotoristaRotY;
+        localRotation.w = Mathf.Sqrt(Mathf.Max(0f, 1f - localRotation.x * localRotation.x - localRotation.y * localRotation.y));
         posicaoCamF1.localRotation = localRotation;
     }
 
@@ -5735,10 +5736,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             posicaoCamF1.localPosition = localPosition;
             Quaternion localRotation = Quaternion.identity;
             // The stored rotation values are quaternion x and y components recorded by the
-            // SetBancoGiro methods, not angles. They are written back into an identity quaternion,
-            // so w stays 1 and z stays 0.
+            // SetBancoGiro methods, not angles. They are written back into an identity quaternion
+            // with z 0 and w rebuilt so that the quaternion stays unit length.
             localRotation.x = posicaoMotoristaRotX;
             localRotation.y = posicaoMotoristaRotY;
+            localRotation.w = Mathf.Sqrt(Mathf.Max(0f, 1f - localRotation.x * localRotation.x - localRotation.y * localRotation.y));
             posicaoCamF1.localRotation = localRotation;
         }
         catch

@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics module: Bounds, Ray, Physics queries, Rigidbody, colliders, joints, collisions.
-// Nothing is simulated: the components hold what the scripts set; Physics.Raycast hits box and sphere colliders.
+// Nothing is simulated: the components hold what the scripts set (a VelocityChange force adds to the velocity); Physics.Raycast hits box and sphere colliders.
 using System;
 
 namespace UnityEngine
@@ -210,11 +210,11 @@ namespace UnityEngine
 
         private bool sleeping;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { if (mode == ForceMode.VelocityChange) velocity += force; }
         public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { }
         public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) { }
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { if (mode == ForceMode.VelocityChange) angularVelocity += torque; }
         public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
 
         public void MovePosition(Vector3 position) { transform.position = position; }

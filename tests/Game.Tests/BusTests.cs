@@ -495,10 +495,9 @@ namespace Game.Tests
             Assert.Equal(4, Peca("lataria").material.mainTexture.width);
         }
 
-        [Fact]
-        public void LegacyShaderBusSwapsLampShadersWithPowerAndCyclesTheAirOnlyWhileOn()
+        /// <summary>The older bus script on an EVP bus with the model parts BusScene gives the normal one; no frame run yet.</summary>
+        static CYVEVIAControlesBusLegacyShader LegacyBus()
         {
-            // The older bus script on an EVP bus with the model parts BusScene gives the normal one.
             var raiz = new Player.Scenes.Root("leg", "Rigidbody", "EVP.VehicleController", "EVP.VehicleAudioCyvevia",
                 "EVP.VehicleStandardInputCyvevia", "CYVEVIAControlesBusLegacyShader")
             {
@@ -510,7 +509,13 @@ namespace Game.Tests
                     foreach (string p in Player.BusScene.Pecas) new GameObject(p, typeof(MeshRenderer)).transform.SetParent(modelo, false);
                 },
             };
-            var bus = Player.Scenes.Build(new[] { raiz })[0].GetComponent<CYVEVIAControlesBusLegacyShader>();
+            return Player.Scenes.Build(new[] { raiz })[0].GetComponent<CYVEVIAControlesBusLegacyShader>();
+        }
+
+        [Fact]
+        public void LegacyShaderBusSwapsLampShadersWithPowerAndCyclesTheAirOnlyWhileOn()
+        {
+            var bus = LegacyBus();
             Host.Frames(100);
             bus.ClicouArCondicionado();
             Assert.False(bus.onibusLigado);
@@ -539,6 +544,49 @@ namespace Game.Tests
             bus.GetComponent<EVP.VehicleController>().speed = 10f;   // the bus's own body moves, not a made one
             Host.Frame();
             Assert.InRange(bus.speedkmh, 30f, 36f);
+        }
+
+        [Fact]
+        public void LegacyShaderBusSoundsTheDoorsItHasClipsForAndSkipsAMissingValidator()
+        {
+            var bus = LegacyBus();
+            bus.somPorta2Abre = bus.somPorta2Fecha = null;   // door 3 clips, none for door 2
+            bus.somValidador = null;                          // and no validator or turnstile clip
+            Host.Frames(5);
+            bus.TocaSomPorta3Abrindo();
+            bus.TocaSomPorta3Fechando();
+            bus.TocaValidador();
+            bus.TocaCatraca();
+        }
+
+        [Fact]
+        public void LegacyShaderBusGivesTheTrailerBackItsSpeedAfterAFreeze()
+        {
+            var bus = LegacyBus();
+            Host.Frame();
+            bus.corpoRigidoT1 = new GameObject("T1").AddComponent<Rigidbody>();
+            bus.corpoRigido.velocity = bus.corpoRigidoT1.velocity = new Vector3(0f, 0f, 10f);
+            bus.SetRigidBodiesAsKinematic(true);
+            bus.corpoRigido.velocity = bus.corpoRigidoT1.velocity = Vector3.zero;   // a frozen body stands
+            bus.SetRigidBodiesAsKinematic(false);
+            Assert.Equal(10f, bus.corpoRigido.velocity.z);
+            Assert.Equal(10f, bus.corpoRigidoT1.velocity.z);
+        }
+
+        [Fact]
+        public void LegacyShaderBusRecentresAndReloadsTheSeatViewAtItsTurnedAngle()
+        {
+            var bus = LegacyBus();
+            Host.Frame();
+            for (int i = 0; i < 60; i++) bus.SetBancoGiroHoriozntal(1);
+            Quaternion virada = bus.posicaoCamF1.localRotation;   // 30 degrees
+            bus.CentralizaPosicaoRotacaoCameraMotorista();
+            Assert.InRange(Quaternion.Angle(virada, bus.posicaoCamF1.localRotation), 0f, 0.1f);
+            bus.SalvaBancoPosicoes();
+            bus.scriptMobileControls = new GameObject("painel").AddComponent<CyveviaMobileControls>();   // the map's control panel
+            bus.posicaoCamF1.localRotation = Quaternion.identity;
+            bus.LoadBancoPosicoes();
+            Assert.InRange(Quaternion.Angle(virada, bus.posicaoCamF1.localRotation), 0f, 0.1f);
         }
     }
 }
