@@ -7,16 +7,16 @@ public class BusgirarCameraQdVira : MonoBehaviour {
     float degree, angle;
 
 	/// <summary>
-	/// Each frame with steering held adds or subtracts 30 degrees from the target, so the lean
-	/// grows while the wheel is held. Centred steering resets the target to 0.
+	/// Steering held to one side sets the target to 30 degrees toward that side.
+	/// Centred steering resets the target to 0.
 	/// </summary>
 	void Update () {
         if (scriptInput.steerInput > 0)
         {
-            degree += 30;
+            degree = 30;
         } else if (scriptInput.steerInput < 0)
         {
-            degree -= 30;
+            degree = -30;
         } else
         {
             degree = 0;

@@ -105,7 +105,7 @@ public class CyveviaUtils : MonoBehaviour
 
     public static float LowPassFloat(float input, float output, float sensibilidade)
     {
-        return (output + sensibilidade * (input - output)) * Time.deltaTime;
+        return output + sensibilidade * (input - output) * Time.deltaTime;
     }
 
     public static Vector3 lowPassFilter(Vector3 targetValue, ref Vector3 intermediateValueBuf, float factor, bool init)

@@ -17,8 +17,12 @@ public class LineRendererGPS : MonoBehaviour
 
     private void Awake()
     {
-        // Cria a linha	
-        this.linha = this.gameObject.AddComponent<LineRenderer>();
+        // Usa o LINE RENDERER do objeto, ou cria a linha	
+        this.linha = this.GetComponent<LineRenderer>();
+        if (this.linha == null)
+        {
+            this.linha = this.gameObject.AddComponent<LineRenderer>();
+        }
 
         // novas configurações Unity 5	
         this.linha.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;

@@ -28,7 +28,6 @@ public class MouseOrbitCSDemo : MonoBehaviour
             base.transform.eulerAngles = this.lastMouse;
             this.lastMouse = UnityEngine.Input.mousePosition;
         }
-        this.MoveCameraLivre(-1);
     }
 
     public void MoveCameraLivre(int tipoSentido)

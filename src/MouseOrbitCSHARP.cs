@@ -136,6 +136,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
         this.xAxisInt = 0f;
         this.yAxisInt = 0f;
         MouseOrbitCSHARP.CYVEVIA_SelCamera = MouseOrbitCSHARP.ZipoCamera.camExternaLivre;
+        this.lastMouse = UnityEngine.Input.mousePosition;
         this.AtivaCamF1(false);
         this.scriptCyveviaControlesBus.MostraEscondeVolante(true);
         this.scriptCyveviaMobileCtrls.SetFovExterno();
@@ -441,7 +442,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
         {
             this.rotacaoCamVolante = Mathf.Lerp(this.rotacaoCamVolante, 0f, Time.deltaTime * d);
         }
-        Quaternion localRotation = Quaternion.Euler(this.PosicaoCamF1.localRotation.x, this.rotacaoCamVolante, 0f);
+        Quaternion localRotation = Quaternion.Euler(this.PosicaoCamF1.localEulerAngles.x, this.rotacaoCamVolante, 0f);
         this.PosicaoCamF1.localRotation = localRotation;
         if (MEPCONTROL.apertandoTeclaModificadoraGeral())
         {

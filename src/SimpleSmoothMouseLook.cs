@@ -52,12 +52,12 @@ public class SimpleSmoothMouseLook : MonoBehaviour
 		if (clampInDegrees.x < 360)
 			_mouseAbsolute.x = Mathf.Clamp(_mouseAbsolute.x, -clampInDegrees.x * 0.5f, clampInDegrees.x * 0.5f);
 
-		var xRotation = Quaternion.AngleAxis(-_mouseAbsolute.y, targetOrientation * Vector3.right);
-		transform.localRotation = xRotation;
-
-		// Then clamp and apply the global y value.
+		// Clamp the y value before the pitch uses it.
 		if (clampInDegrees.y < 360)
 			_mouseAbsolute.y = Mathf.Clamp(_mouseAbsolute.y, -clampInDegrees.y * 0.5f, clampInDegrees.y * 0.5f);
+
+		var xRotation = Quaternion.AngleAxis(-_mouseAbsolute.y, targetOrientation * Vector3.right);
+		transform.localRotation = xRotation;
 
 		transform.localRotation *= targetOrientation;
 

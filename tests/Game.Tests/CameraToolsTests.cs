@@ -75,6 +75,10 @@ namespace Game.Tests
             MEPCONTROL.girarCamComOVolante = false;
             Host.Frames(50);
             Assert.InRange(orbit.PosicaoCamF1.localEulerAngles.y, 0f, 1f);
+            // The tilt up stays.
+            orbit.RotacionaPraCima();
+            Host.Frame();
+            Assert.Equal(5f, orbit.PosicaoCamF1.localEulerAngles.x, 2);
 
             orbit.CameraF2();
             Assert.Same(orbit.PosicaoCamF2, orbit.transform.parent);
@@ -160,19 +164,20 @@ namespace Game.Tests
             var inclina = Cena<BusgirarCameraQdVira>("Inclina", s => s.scriptInput = onibus.GetComponent<EVP.VehicleStandardInputCyvevia>());
             Host.Frames(20);
 
-            // MouseOrbitCSDemo moves in Update and again in LateUpdate; the stick turns it.
-            Assert.InRange(demo.transform.position.magnitude, 7f, 8f);
+            // MouseOrbitCSDemo moves once a frame; the stick turns it.
+            Assert.InRange(demo.transform.position.magnitude, 3.5f, 4f);
             Assert.Equal(40f, demo.transform.eulerAngles.y, 2);
             Assert.InRange(olhar.transform.eulerAngles.y, 90f, 130f);
             Assert.InRange(segue.transform.position.z, 30f, 47f);
             Assert.True(segue.transform.forward.z > 0.9f);
 
-            // BusgirarCameraQdVira leans 30 degrees more each frame the wheel is turned, and back when centred.
+            // BusgirarCameraQdVira leans toward 30 degrees while the wheel is turned, and back when centred.
             Assert.Equal(0f, inclina.transform.eulerAngles.z);
             Host.SetButton(CyveviaInputConstants.strKeyRightTurn, true);
-            Host.Frames(3);
+            Host.Frames(100);
+            Assert.InRange(inclina.transform.eulerAngles.z, 20f, 30f);
             Host.SetButton(CyveviaInputConstants.strKeyRightTurn, false);
-            Host.Frames(5);
+            Host.Frames(70);
             float roll = inclina.transform.eulerAngles.z;
             Host.Frames(50);
             Assert.True(roll > 3f && inclina.transform.eulerAngles.z < roll / 2);
@@ -186,8 +191,8 @@ namespace Game.Tests
             {
                 Filho(rota.transform, "p" + i).position = new Vector3(i * 10f, 0f, 0f);
             }
+            var linha = rota.AddComponent<LineRenderer>();
             rota.AddComponent<LineRendererGPS>();
-            var linha = rota.GetComponent<LineRenderer>();
             Host.Frames(101);
             Assert.Equal(3, linha.positionCount);
             Assert.Equal(new Vector3(20f, 0f, 0f), linha.GetPosition(2));
@@ -342,6 +347,15 @@ namespace Game.Tests
                 Assert.Equal("900150983cd24fb0d6963f7d28e17f72", CyveviaUtils.CalculateMD5FromStream(s));
             }
             Assert.Equal("a\\u00e7\\u00e3o", CyveviaUtils.EscapeToAscii("ação"));
+
+            // The low-pass output tracks its input frame by frame.
+            float saida = 0f;
+            Host.Frame();
+            for (int i = 0; i < 100; i++)
+            {
+                saida = CyveviaUtils.LowPassFloat(10f, saida, 5f);
+            }
+            Assert.InRange(saida, 9.9f, 10f);
         }
 
         [Fact]

@@ -70,6 +70,7 @@ namespace Battlehub.Utils
                 if (animation.T >= animation.Duration)
                 {
                     m_animations.Remove(animation);
+                    --i;
                 }
             }
         }
