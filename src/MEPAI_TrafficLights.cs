@@ -94,7 +94,7 @@ public class MEPAI_TrafficLights : MonoBehaviour
     void UpdateTrafficLights()
     {
         Phases[0].gameObject.active = temporizadorTotal < eachPhaseTimer[0];
-        Phases[1].gameObject.active = (temporizadorTotal < temporizadorTotal + eachPhaseTimer[1]) && (temporizadorTotal > eachPhaseTimer[0]);
+        Phases[1].gameObject.active = (temporizadorTotal < eachPhaseTimer[0] + eachPhaseTimer[1]) && (temporizadorTotal > eachPhaseTimer[0]);
         
     }
 }

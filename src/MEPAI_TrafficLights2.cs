@@ -74,5 +74,15 @@ public class MEPAI_TrafficLights2 : MonoBehaviour
             }
             catch { }
         }        
+
+        // Desliga os do ciclo atual
+        foreach (GameObject obj in lightSections[cicloAtual].objs.objsToDisable)
+        {
+            try
+            {
+                obj.SetActive(false);
+            }
+            catch { }
+        }
     }
 }

@@ -47,7 +47,7 @@ public class MEPAI_TrafficLightsV3_4fases : MonoBehaviour
     void AtivaSoOAtual(ref GameObject[] objs)
     {
         // Desliga Todos
-        foreach (GameObject objAtivar in objs)
+        foreach (GameObject objAtivar in tdsADesativar)
         {
             try
             {
@@ -71,12 +71,14 @@ public class MEPAI_TrafficLightsV3_4fases : MonoBehaviour
     private void OnEnable()
     {
         // Inicia a roitna que faz o controle dos sinais de transito...
-        StartCoroutine(UpdateTrafficLights());
+        rotinaSinais = StartCoroutine(UpdateTrafficLights());
     }
     private void OnDisable()
     {
-        StopCoroutine(UpdateTrafficLights());
+        StopCoroutine(rotinaSinais);
     }
+
+    Coroutine rotinaSinais;
 
     IEnumerator UpdateTrafficLights()
     {

@@ -21,14 +21,15 @@ public class PedsAndam : MonoBehaviour
 	{
 		transform.position = Vector3.Lerp (transform.position, destination, speed * Time.deltaTime);
 
-		anim.SetFloat (idAnimAnda, agent.speed);
+		anim.SetFloat (idAnimAnda, agent.velocity.magnitude);
 
 		if (Input.GetMouseButtonDown (0)) {
 			RaycastHit hit;
 			if (Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit)) {
 				agent.SetDestination (hit.point);
+				destination = hit.point;
+				transform.LookAt (hit.point);
 			}
-			transform.LookAt (hit.point);
 		}
 	}
 

@@ -46,7 +46,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 		}
 	}
 
-	private void onEnable()
+	private void OnEnable()
 	{
 		this.idAnimTipoAndaSorteada = UnityEngine.Random.Range(0, 4);
 		base.InvokeRepeating(MEPAI_Traffic_System_Controller.strMataPedestre, UnityEngine.Random.Range(7f, 15f), UnityEngine.Random.Range(7f, 15f));
@@ -81,7 +81,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 	private void AtivaDesativaRenderer(bool ehPraAtivar)
 	{
 		this.anim.enabled = ehPraAtivar;
-		for (int i = 0; i < this.rendererDaPessoa.Length - 1; i++)
+		for (int i = 0; i < this.rendererDaPessoa.Length; i++)
 		{
 			this.rendererDaPessoa[i].enabled = ehPraAtivar;
 		}

@@ -126,7 +126,7 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 	private void AtivaDesativaRenderer(bool ehPraAtivar)
 	{
 		this.anim.enabled = ehPraAtivar;
-		for (int i = 0; i < this.rendererDaPessoa.Length - 1; i++)
+		for (int i = 0; i < this.rendererDaPessoa.Length; i++)
 		{
 			this.rendererDaPessoa[i].enabled = ehPraAtivar;
 		}

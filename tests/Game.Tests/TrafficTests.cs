@@ -258,12 +258,14 @@ namespace Game.Tests
             Host.Frames(202);
             Assert.Equal("100", acesas());
 
-            GameObject[] fase = { new GameObject("verde"), new GameObject("vermelho") };
-            Put<MEPAI_TrafficLights>("semaforoVelho", s => { s.Phases = fase; s.eachPhaseTimer = new[] { 3, 2 }; });
+            GameObject[] fase = { new GameObject("verde"), new GameObject("vermelho"), new GameObject("amarelo") };
+            Put<MEPAI_TrafficLights>("semaforoVelho", s => { s.Phases = fase; s.eachPhaseTimer = new[] { 3, 2, 2 }; });
             Host.Frames(60);
-            Assert.Equal(new[] { true, false }, fase.Select(f => f.activeSelf));
+            Assert.Equal(new[] { true, false }, fase.Take(2).Select(f => f.activeSelf));
             Host.Frames(150);
-            Assert.Equal(new[] { false, true }, fase.Select(f => f.activeSelf));
+            Assert.Equal(new[] { false, true }, fase.Take(2).Select(f => f.activeSelf));
+            Host.Frames(100);   // the third phase: the second's 2 s are over
+            Assert.False(fase[1].activeSelf);
 
             // The four-phase script only waits through its times: it switches nothing.
             var quatro = new GameObject("quatroFases");
@@ -371,6 +373,12 @@ namespace Game.Tests
             Host.Frames(10);
             Assert.Equal(zb, b.transform.position.z);
             Assert.True(a.transform.position.z > zb);
+
+            // A stop passenger far from the camera (1000 m) goes within its check time (7 to 15 s).
+            var longe = UnityEngine.Object.Instantiate(passageiro, new Vector3(0, 0, 1000), Quaternion.identity).GetComponent<PedsCYVEVIASegueWayPoint>();
+            longe.ehPedNoPonto = true;
+            Host.Frames(760);
+            Assert.True(longe == null);
         }
 
         [Fact]
@@ -383,6 +391,15 @@ namespace Game.Tests
             Host.Frames(50);
             Assert.Equal(new Vector3(10, 0, 0), andam.destination);
             Assert.InRange(andam.transform.position.x, 0.5f, 10f);
+            // A click on the ground sends it there; its agent stands (no nav mesh here), so no walk plays.
+            new GameObject("chao").AddComponent<BoxCollider>().transform.position = new Vector3(-10, 0, 20);
+            Run("mouse chao");
+            Host.SetMouseButton(0, true);
+            Host.Frame();
+            Host.SetMouseButton(0, false);
+            Host.Frames(100);
+            Assert.True(andam.transform.position.x < 0f);
+            Assert.Equal(0f, andam.GetComponent<Animator>().GetFloat("Speed"));
 
             Host.RegisterResource("pedsAI/Model_M_Salesman", Modelo("Model_M_Salesman", "CYVEVIAPeds", typeof(Animator), typeof(Passageiros), typeof(PedsCYVEVIASegueWayPoint), typeof(Rigidbody)));
             var banco = Put<spawnMotorista>("bancoMotorista", s => { }).transform;
