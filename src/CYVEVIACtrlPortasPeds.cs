@@ -437,11 +437,11 @@ public class CYVEVIACtrlPortasPeds : MonoBehaviour
             }
             if (PortasEsquerdas[3].tahAberta)
             {
-                scriptControleBus.TocaSomPorta3Abrindo();
+                scriptControleBus.TocaSomPortaEsquerda3Abrindo();
             }
             else
             {
-                scriptControleBus.TocaSomPorta3Fechando();
+                scriptControleBus.TocaSomPortaEsquerda3Fechando();
             }
         }
         catch

@@ -27,7 +27,7 @@ public class CYVEVIALigaVentoinhaMotor : MonoBehaviour
     {
         if (scriptControlesBus.speedkmh >= 2)
         {
-            contadorTempoBusAndando += Time.deltaTime;
+            contadorTempoBusAndando = Mathf.Min(contadorTempoBusAndando + Time.deltaTime, tempoPraLigarAVentoinha);
         }
         else
         {

@@ -89,10 +89,10 @@ public class CyveviaChuvaVidrosJogadorUltra : MonoBehaviour
                 _currentTex = 1;
             }
 
-            if (textureName == null)
-                _mat.mainTexture = _texture[(int)_currentTex - 1];
+            if (string.IsNullOrEmpty(textureName))
+                _mat.mainTexture = _texture[Mathf.Max((int)_currentTex - 1, 0)];
             else
-                _mat.SetTexture(textureName, _texture[(int)_currentTex - 1]);
+                _mat.SetTexture(textureName, _texture[Mathf.Max((int)_currentTex - 1, 0)]);
         }
         catch { }
     }

@@ -40,7 +40,7 @@ public class CyveviaDotMatrix : MonoBehaviour
                     }
                     else if (scriptCtrlsBus.arCondicionadoTelaMostraVelocidade)
                     {
-                        numArAtual = 999;
+                        numArAtual = 1000 + scriptCtrlsBus.arCondicionadoNivelVentilador;
                     }
                     else
                     {

@@ -25,6 +25,7 @@ public class CyveviaEVP5AlteraForcaBusao2 : MonoBehaviour
         {
             defMaxDriveForce = scriptController.maxDriveForce;
             defMaxSpeedForward = scriptController.maxSpeedForward;
+            defForceCurveShape = scriptController.forceCurveShape;
 
             if (useAutomatedLimits)
             {

@@ -723,9 +723,10 @@ namespace Cyvevia
             posicaoCamF1.localPosition = Vector3.zero;
 
             Quaternion centralizeRot = Quaternion.identity;
-            // x and y come from saved quaternion components; the rest stay as in identity.
+            // x and y come from saved quaternion components; z stays 0 and w makes it unit again.
             centralizeRot.x = posicaoMotoristaRotX;
             centralizeRot.y = posicaoMotoristaRotY;
+            centralizeRot.w = Mathf.Sqrt(1f - posicaoMotoristaRotX * posicaoMotoristaRotX - posicaoMotoristaRotY * posicaoMotoristaRotY);
             containerCamF1.localRotation = centralizeRot;
             posicaoCamF1.localRotation = Quaternion.identity;
         }
@@ -838,6 +839,7 @@ namespace Cyvevia
                 Quaternion centralizeRot = Quaternion.identity;
                 centralizeRot.x = posicaoMotoristaRotX;
                 centralizeRot.y = posicaoMotoristaRotY;
+                centralizeRot.w = Mathf.Sqrt(1f - posicaoMotoristaRotX * posicaoMotoristaRotX - posicaoMotoristaRotY * posicaoMotoristaRotY);
                 containerCamF1.localRotation = centralizeRot;
             }
             catch { }

@@ -390,7 +390,7 @@ namespace Cyvevia
             try
             {
                 texObjLuzInterna1 = GameObject.Find("meshCompleto/model/lights_int_internal1");
-                texObjLuzInterna1T1 = GameObject.Find("meshCompletoT1/model/lights_int_internal1T");
+                texObjLuzInterna1T1 = GameObject.Find("meshCompletoT1/model/lights_int_internal1T1");
             }
             catch { }
 

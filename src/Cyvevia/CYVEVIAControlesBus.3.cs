@@ -324,9 +324,8 @@ namespace Cyvevia
                         }
                         try
                         {
-                                // "MUCSR" also contains "CSR", so this button is also taken by the
-                                // CSR check further down as texPaiParadaSolicitada, unless a later
-                                // CSR part in the scan replaces it.
+                                // "MUCSR" also contains "CSR"; the CSR check further down leaves
+                                // it out, so the button is not taken as texPaiParadaSolicitada.
                                 if (transform.name.Contains("MUCSR"))
                                 {
                                         this.multiBtLimparParadaSolicitada = transform.GetComponent<MeshRenderer>();
@@ -866,7 +865,7 @@ namespace Cyvevia
                         }
                         try
                         {
-                                if (transform.name.Contains("CSR"))
+                                if (transform.name.Contains("CSR") && !transform.name.Contains("MUCSR"))
                                 {
                                         this.texPaiParadaSolicitada = transform.gameObject;
                                 }

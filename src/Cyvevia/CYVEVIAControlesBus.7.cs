@@ -497,9 +497,9 @@ namespace Cyvevia
                 else
                 {
                     //Desliga todas as câmeras internas
-                    camEspEsq.SetActive(false);
-                    camEspDir.SetActive(false);
-                    camEspMeio.SetActive(false);
+                    try { camEspEsq.SetActive(false); } catch { }
+                    try { camEspDir.SetActive(false); } catch { }
+                    try { camEspMeio.SetActive(false); } catch { }
                     if (temCameraRe)
                     {
                         camEspRe.SetActive(false);

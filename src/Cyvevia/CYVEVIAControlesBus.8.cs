@@ -355,6 +355,7 @@ namespace Cyvevia
         {
             FPSDisplayNovo.temCtrlBus = false;
             FPSDisplayNovo.ctrlBus = null;
+            CancelInvoke("AtualizaEstadoVelocidade");
         }
         public void FazAnimacoes()
         {

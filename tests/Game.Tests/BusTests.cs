@@ -195,6 +195,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheTrailerInteriorLightAndThePanelStopRequestLampAreFoundBesideTheMultiplexButton()
+        {
+            // A model with the trailer's (T1) interior light 1, the panel stop-request lamp and the multiplex's clear-stop-request button.
+            CyveviaPrefs.SetInt("usarVPPAutomatico", 0);
+            var raizes = Player.BusScene.Roots("pbc");
+            var monta = raizes[raizes.Length - 1].Setup;
+            raizes[raizes.Length - 1].Setup = go =>
+            {
+                monta(go);
+                foreach (string p in new[] { "meshCompletoT1/model/lights_int_internal1T1", "meshCompleto/model/cp_lights_stop_request", "meshCompleto/model/MUCSR" })
+                    Player.BusScene.Filho(go, p).AddComponent<MeshRenderer>();
+            };
+            var bus = Player.Scenes.Build(raizes)[raizes.Length - 1].GetComponent<CYVEVIAControlesBus>();
+            Host.Frame();
+            Press("Internal Lights 1");
+            Assert.Equal(Color.white, GameObject.Find("meshCompletoT1/model/lights_int_internal1T1").GetComponent<MeshRenderer>().material.GetColor("_EmissionColor"));
+            bus.LigaParadaSolicitada(true);
+            Assert.Equal(Color.white, Luz("cp_lights_stop_request"));
+        }
+
+        [Fact]
         public void WipersStepTheirFramesAndTheGlassShowsRainUnlessWiped()
         {
             MEPCONTROL.TahChovendo = true;
@@ -414,6 +435,10 @@ namespace Game.Tests
             Assert.True(bus.temCameraRe);
             Host.Frame();
             Assert.False(bus.camEspEsq.activeSelf);
+            // A bus without a middle mirror camera runs its frames on with the outside camera.
+            bus.camEspMeio = null;
+            Host.Frame();
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
 
             MEPCONTROL.ehCameraInterna = true;
             Press("Automatic Reverse");

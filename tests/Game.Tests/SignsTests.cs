@@ -167,6 +167,9 @@ namespace Game.Tests
                 ctrl.arCondicionadoTelaMostraVelocidade = true;
                 Host.Frames(2);
                 Assert.Equal(Dots("u2"), ar.scriptMatrixAr.GetDisplayModel().ToString());
+                ctrl.arCondicionadoNivelVentilador = 1;
+                Host.Frames(2);
+                Assert.Equal(Dots("u1"), ar.scriptMatrixAr.GetDisplayModel().ToString());
 
                 ctrl.arCondicionadoLigado = false;
                 Host.Frame();
