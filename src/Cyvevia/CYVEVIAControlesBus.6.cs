@@ -434,7 +434,7 @@ namespace Cyvevia
         
         public void TocaValidador()
         {
-            if (!ASsomValidador.isPlaying)
+            if (ASsomValidador != null && !ASsomValidador.isPlaying)
                 TocaSom(ASsomValidador);
         }
         
@@ -447,7 +447,7 @@ namespace Cyvevia
 
         public void TocaCatraca()
         {
-            if (!ASsomCatraca.isPlaying)
+            if (ASsomCatraca != null && !ASsomCatraca.isPlaying)
             {
                 TocaSom(ASsomCatraca);
 
