@@ -5632,7 +5632,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         Quaternion localRotation = Quaternion.identity;
         localRotation.x = posicaoMotoristaRotX;
         localRotation.y = posicaoMotoristaRotY;
-        localRotation.w = Mathf.Sqrt(Mathf.Max(0f, 1f - localRotation.x * localRotation.x - localRotation.y * localRotation.y));
+        localRotation.w = CyveviaUtils.QuaternionW(localRotation.x, localRotation.y);
         posicaoCamF1.localRotation = localRotation;
     }
 
@@ -5740,7 +5740,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             // with z 0 and w rebuilt so that the quaternion stays unit length.
             localRotation.x = posicaoMotoristaRotX;
             localRotation.y = posicaoMotoristaRotY;
-            localRotation.w = Mathf.Sqrt(Mathf.Max(0f, 1f - localRotation.x * localRotation.x - localRotation.y * localRotation.y));
+            localRotation.w = CyveviaUtils.QuaternionW(localRotation.x, localRotation.y);
             posicaoCamF1.localRotation = localRotation;
         }
         catch

@@ -108,6 +108,12 @@ public class CyveviaUtils : MonoBehaviour
         return output + sensibilidade * (input - output) * Time.deltaTime;
     }
 
+    // The w of a unit quaternion whose z is 0, from its x and y (the seat view's saved components).
+    public static float QuaternionW(float x, float y)
+    {
+        return Mathf.Sqrt(Mathf.Max(0f, 1f - x * x - y * y));
+    }
+
     public static Vector3 lowPassFilter(Vector3 targetValue, ref Vector3 intermediateValueBuf, float factor, bool init)
     {
         if (init)

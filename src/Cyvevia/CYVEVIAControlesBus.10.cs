@@ -726,7 +726,7 @@ namespace Cyvevia
             // x and y come from saved quaternion components; z stays 0 and w makes it unit again.
             centralizeRot.x = posicaoMotoristaRotX;
             centralizeRot.y = posicaoMotoristaRotY;
-            centralizeRot.w = Mathf.Sqrt(1f - posicaoMotoristaRotX * posicaoMotoristaRotX - posicaoMotoristaRotY * posicaoMotoristaRotY);
+            centralizeRot.w = CyveviaUtils.QuaternionW(posicaoMotoristaRotX, posicaoMotoristaRotY);
             containerCamF1.localRotation = centralizeRot;
             posicaoCamF1.localRotation = Quaternion.identity;
         }
@@ -839,7 +839,7 @@ namespace Cyvevia
                 Quaternion centralizeRot = Quaternion.identity;
                 centralizeRot.x = posicaoMotoristaRotX;
                 centralizeRot.y = posicaoMotoristaRotY;
-                centralizeRot.w = Mathf.Sqrt(1f - posicaoMotoristaRotX * posicaoMotoristaRotX - posicaoMotoristaRotY * posicaoMotoristaRotY);
+                centralizeRot.w = CyveviaUtils.QuaternionW(posicaoMotoristaRotX, posicaoMotoristaRotY);
                 containerCamF1.localRotation = centralizeRot;
             }
             catch { }
