@@ -77,27 +77,27 @@ namespace Clu {
 			int i = children.childCount;
 			do {
 				for (int j = 0; j < children.childCount; j++) {
-					Transform transform = children.GetChild (j);
-					bool flag = false;
+					Transform item = children.GetChild (j);
+					bool joined = false;
 					for (int k = 0; k < clusters.Count; k++) {
 						Cluster cluster = clusters [k];
 						// The first cluster whose current centroid is close enough wins, and
 						// centroids shift as items join, so the result depends on child order.
-						if (Vector3.Distance (cluster.centroid, transform.position) <= maxDistanceBetweenItems) {
-							transform.parent = cluster.rootCluster;
-							cluster.children.Add (transform);
+						if (Vector3.Distance (cluster.centroid, item.position) <= maxDistanceBetweenItems) {
+							item.parent = cluster.rootCluster;
+							cluster.children.Add (item);
 							cluster.UpdateCentroid ();
-							flag = true;
+							joined = true;
 							break;
 						}
 					}
-					if (!flag) {
-						Cluster cluster2 = new Cluster ();
-						transform.parent = cluster2.rootCluster;
-						cluster2.children.Add (transform);
-						cluster2.rootCluster.parent = clustersParent;
-						cluster2.UpdateCentroid ();
-						clusters.Add (cluster2);
+					if (!joined) {
+						Cluster newCluster = new Cluster ();
+						item.parent = newCluster.rootCluster;
+						newCluster.children.Add (item);
+						newCluster.rootCluster.parent = clustersParent;
+						newCluster.UpdateCentroid ();
+						clusters.Add (newCluster);
 					}
 				}
 				i--;
@@ -105,20 +105,20 @@ namespace Clu {
 
 			if (combineClusterMeshes) {
 				for (int l = 0; l < clusters.Count; l++) {
-					Cluster cluster3 = clusters [l];
+					Cluster cluster = clusters [l];
 					// Each cluster gets its own merged mesh, and Combine hides the source
 					// renderers.
-					cluster3.rootCluster.gameObject.AddComponent<MeshCombiner> ().Combine ();
+					cluster.rootCluster.gameObject.AddComponent<MeshCombiner> ().Combine ();
 				}
 			}
 
 			//Set cluster rendering colors
 			if (debugColors) {
 				for (int m = 0; m < clusters.Count; m++) {
-					Cluster cluster4 = clusters [m];
-					Renderer[] componentsInChildren2 = cluster4.rootCluster.GetComponentsInChildren<Renderer> ();
-					if (componentsInChildren2 != null) {
-						foreach (Renderer renderer in componentsInChildren2) {
+					Cluster cluster = clusters [m];
+					Renderer[] renderers = cluster.rootCluster.GetComponentsInChildren<Renderer> ();
+					if (renderers != null) {
+						foreach (Renderer renderer in renderers) {
 							Color col = new Color (UnityEngine.Random.Range (0f, 1f), UnityEngine.Random.Range (0f, 1f), UnityEngine.Random.Range (0f, 1f), 1f);
 							// In play mode .material gives this renderer its own copy; in edit
 							// mode the shared material asset itself is changed.
@@ -154,10 +154,10 @@ namespace Clu {
 			//Reset cluster rendering colors
 			if (usedDebugColors) {
 				for (int m = 0; m < clusters.Count; m++) {
-					Cluster cluster4 = clusters [m];
-					Renderer[] componentsInChildren2 = cluster4.rootCluster.GetComponentsInChildren<Renderer> ();
-					if (componentsInChildren2 != null) {
-						foreach (Renderer renderer in componentsInChildren2) {
+					Cluster cluster = clusters [m];
+					Renderer[] renderers = cluster.rootCluster.GetComponentsInChildren<Renderer> ();
+					if (renderers != null) {
+						foreach (Renderer renderer in renderers) {
 							Color col = Color.white;
 							if (Application.isPlaying) {
 								renderer.material.color = col;
