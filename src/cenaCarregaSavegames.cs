@@ -8,35 +8,35 @@ public class cenaCarregaSavegames : MonoBehaviour
 	public void CarregaSavegame(int id)
 	{
 		// The slot id is the file name, for example id 3 reads savegames/3.txt.
-		string text = Application.persistentDataPath + "/savegames/" + id.ToString() + ".txt";
-		bool flag = false;
-		if (System.IO.File.Exists(text))
+		string arquivo = Application.persistentDataPath + "/savegames/" + id.ToString() + ".txt";
+		bool saveValido = false;
+		if (System.IO.File.Exists(arquivo))
 		{
-			Debug.LogError("Vamos carregar o savegame: " + text);
-			INIParser iNIParser = new INIParser();
-			iNIParser.Open(text);
+			Debug.LogError("Vamos carregar o savegame: " + arquivo);
+			INIParser ini = new INIParser();
+			ini.Open(arquivo);
 			// "zzz" comes back when the map key is absent. Such a save is refused and nothing is
 			// written to prefs.
-			string text2 = iNIParser.ReadValue("savegame", "mapa", "zzz");
-			if (text2.Equals("zzz"))
+			string mapa = ini.ReadValue("savegame", "mapa", "zzz");
+			if (mapa.Equals("zzz"))
 			{
-				Debug.LogError("Mapa inexistente no save: " + text);
+				Debug.LogError("Mapa inexistente no save: " + arquivo);
 			}
 			else
 			{
-				CyveviaPrefs.SetString("mapa",text2);
+				CyveviaPrefs.SetString("mapa",mapa);
 				CyveviaPrefs.SetInt("loadSaveGame",1);
                 CyveviaPrefs.SetString("arqSaveGame", id.ToString() + ".txt");
-				flag = true;
+				saveValido = true;
 			}
-			iNIParser.Close();
+			ini.Close();
 		}
 		else
 		{
-			Debug.LogError("Savegame inexistente: " + text);
+			Debug.LogError("Savegame inexistente: " + arquivo);
 		}
 		// The map loads only after the prefs are set and the parser is closed.
-		if(flag == true)
+		if(saveValido == true)
 		{
 			ProtonConstantes.CarregaMapaAgora();
 		}
