@@ -75,16 +75,16 @@ public class cenaEscolhaLinha : MonoBehaviour
 	{
 		// "Aricanduva" is used when no map has been saved.
 		this.nomeDoMapa = CyveviaPrefs.GetString("mapa", "Aricanduva");
-		List<string> list = new List<string>();
+		List<string> linhas = new List<string>();
 		// In this mode only "UBETA" gets routes; any other map leaves the dropdown empty.
 		if (MEPCONTROL.ehRodoviario)
 		{
             if (this.nomeDoMapa == "UBETA")
             {
-                list.Add("111");
-                list.Add("22");
-                list.Add("333");
-                list.Add("etc");
+                linhas.Add("111");
+                linhas.Add("22");
+                linhas.Add("333");
+                linhas.Add("etc");
             }
 		}
 		else 
@@ -93,78 +93,78 @@ public class cenaEscolhaLinha : MonoBehaviour
 			// used as image names under imgsLinhas/<map>/.
 			if (this.nomeDoMapa == "Aricanduva" || this.nomeDoMapa == "AricanduvaHD")
 			{
-				list.Add("101C-10 TP");
-				list.Add("101C-10 TS");
-				list.Add("1022-10 TP");
-				list.Add("1022-10 TS");
-				list.Add("407B-10 TP");
-				list.Add("407B-10 TS");
-				list.Add("407U-10 TP");
-				list.Add("407U-10 TS");
-				list.Add("123TRO TP");
-				list.Add("123TRO TS");
-				list.Add("767 TP");
-				list.Add("768 TP");
-				list.Add("2027-10 TP");
-				list.Add("2027-10 TS");
-				list.Add("407U-51 TP");
-				list.Add("407U-51 TS");
-				list.Add("127TRO TP");
-				list.Add("127TRO TS");
-				list.Add("880 TP");
-				list.Add("880 TS");
-				list.Add("3207-10 TP");
-                list.Add("3209-10 TP");
-				list.Add("4520-10 TP");
-				list.Add("4520-10 TS");
-				list.Add("5367-10 TP");
-				list.Add("5367-10 TS");
-                list.Add("515W-10 TP");
-                list.Add("575Y-10 TP");
-				list.Add("575Y-10 TS");
-				list.Add("7700-10 TP");
-				list.Add("7700-10 TS");
-				list.Add("7700-51 TP");
-				list.Add("7700-51 TS");
-                list.Add("129I-10 TP");
-                list.Add("129I-10 TS");
-                list.Add("3005-10 TP");
-                list.Add("3005-10 TS");
-				list.Add("Garagem 1");
+				linhas.Add("101C-10 TP");
+				linhas.Add("101C-10 TS");
+				linhas.Add("1022-10 TP");
+				linhas.Add("1022-10 TS");
+				linhas.Add("407B-10 TP");
+				linhas.Add("407B-10 TS");
+				linhas.Add("407U-10 TP");
+				linhas.Add("407U-10 TS");
+				linhas.Add("123TRO TP");
+				linhas.Add("123TRO TS");
+				linhas.Add("767 TP");
+				linhas.Add("768 TP");
+				linhas.Add("2027-10 TP");
+				linhas.Add("2027-10 TS");
+				linhas.Add("407U-51 TP");
+				linhas.Add("407U-51 TS");
+				linhas.Add("127TRO TP");
+				linhas.Add("127TRO TS");
+				linhas.Add("880 TP");
+				linhas.Add("880 TS");
+				linhas.Add("3207-10 TP");
+                linhas.Add("3209-10 TP");
+				linhas.Add("4520-10 TP");
+				linhas.Add("4520-10 TS");
+				linhas.Add("5367-10 TP");
+				linhas.Add("5367-10 TS");
+                linhas.Add("515W-10 TP");
+                linhas.Add("575Y-10 TP");
+				linhas.Add("575Y-10 TS");
+				linhas.Add("7700-10 TP");
+				linhas.Add("7700-10 TS");
+				linhas.Add("7700-51 TP");
+				linhas.Add("7700-51 TS");
+                linhas.Add("129I-10 TP");
+                linhas.Add("129I-10 TS");
+                linhas.Add("3005-10 TP");
+                linhas.Add("3005-10 TS");
+				linhas.Add("Garagem 1");
 			}
 			else if (this.nomeDoMapa == "Matagal")
 			{
-				list.Add("100-01");
-				list.Add("100-02");
+				linhas.Add("100-01");
+				linhas.Add("100-02");
 			}
 			else if (this.nomeDoMapa == "Longeee")
 			{
-				list.Add("1");
-				list.Add("2");
+				linhas.Add("1");
+				linhas.Add("2");
 			}
 			else if (this.nomeDoMapa == "Polo Industrial")
 			{
-				list.Add("1 TP");
-				list.Add("1 TS");
-				list.Add("2 TP");
-				list.Add("2 TS");
-				list.Add("3 TP");
-				list.Add("3 TS");
-				list.Add("4 TP");
-				list.Add("4 TS");
-				list.Add("5 TP");
-				list.Add("6 TP");
+				linhas.Add("1 TP");
+				linhas.Add("1 TS");
+				linhas.Add("2 TP");
+				linhas.Add("2 TS");
+				linhas.Add("3 TP");
+				linhas.Add("3 TS");
+				linhas.Add("4 TP");
+				linhas.Add("4 TS");
+				linhas.Add("5 TP");
+				linhas.Add("6 TP");
 			}
 			else
 			{
 				// Any unlisted map gets a single training entry. Having no tile case, it keeps the
 				// current tile value.
-				list.Add("TREINAMENTO");
+				linhas.Add("TREINAMENTO");
 			}
 		}
 
             this.listaEscolhaLinha.ClearOptions();
-            this.listaEscolhaLinha.AddOptions(list);
+            this.listaEscolhaLinha.AddOptions(linhas);
             // Makes the preview match the first option.
             this.listaLinhasTrocouAtualizaVisualizacao();
         }
@@ -205,14 +205,14 @@ public class cenaEscolhaLinha : MonoBehaviour
 		{
 			if (this.nomeDoMapa.Equals("Aricanduva"))
 			{
-				string a = this.nomeDoEntryPoint;
-				if (a != null)
+				string linha = this.nomeDoEntryPoint;
+				if (linha != null)
 				{
-					if (a == "111")
+					if (linha == "111")
 					{
 						this.nomeDoPrimeiroTile = "0x0";
 					}
-					else if (a == "222")
+					else if (linha == "222")
 					{
 						this.nomeDoPrimeiroTile = "0x0";
 					}
@@ -221,158 +221,158 @@ public class cenaEscolhaLinha : MonoBehaviour
 		}
 		else if (this.nomeDoMapa.Equals("Aricanduva") || this.nomeDoMapa == "AricanduvaHD")
 		{
-			string a2 = this.nomeDoEntryPoint;
-			if (a2 != null)
+			string linha = this.nomeDoEntryPoint;
+			if (linha != null)
 			{
-				if (a2 == "101C-10 TP")
+				if (linha == "101C-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "0x0";
 				}
-				else if (a2 == "101C-10 TS")
+				else if (linha == "101C-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "0x1";
 				}
-				else if (a2 == "1022-10 TP")
+				else if (linha == "1022-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-1x0";
 				}
-				else if (a2 == "1022-10 TS")
+				else if (linha == "1022-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "0x1";
 				}
-				else if (a2 == "Garagem 1")
+				else if (linha == "Garagem 1")
 				{
 					this.nomeDoPrimeiroTile = "-1x0";
 				}
-				else if (a2 == "407B-10 TP")
+				else if (linha == "407B-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "0x0";
 				}
-				else if (a2 == "407B-10 TS")
+				else if (linha == "407B-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "0x4";
 				}
-				else if (a2 == "407U-10 TP")
+				else if (linha == "407U-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-1x0";
 				}
-				else if (a2 == "407U-10 TS")
+				else if (linha == "407U-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "0x4";
 				}
-				else if (a2 == "767 TP")
+				else if (linha == "767 TP")
 				{
 					this.nomeDoPrimeiroTile = "-1x4";
 				}
-				else if (a2 == "768 TP")
+				else if (linha == "768 TP")
 				{
 					this.nomeDoPrimeiroTile = "-1x4";
 				}
-				else if (a2 == "123TRO TP")
+				else if (linha == "123TRO TP")
 				{
 					this.nomeDoPrimeiroTile = "-1x4";
 				}
-				else if (a2 == "123TRO TS")
+				else if (linha == "123TRO TS")
 				{
 					this.nomeDoPrimeiroTile = "-1x0";
 				}
-				else if (a2 == "2027-10 TP")
+				else if (linha == "2027-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "0x0";
 				}
-				else if (a2 == "2027-10 TS")
+				else if (linha == "2027-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "-4x0";
 				}
-				else if (a2 == "407U-51 TP")
+				else if (linha == "407U-51 TP")
 				{
 					this.nomeDoPrimeiroTile = "-4x0";
 				}
-				else if (a2 == "407U-51 TS")
+				else if (linha == "407U-51 TS")
 				{
 					this.nomeDoPrimeiroTile = "0x4";
 				}
-				else if (a2 == "127TRO TP")
+				else if (linha == "127TRO TP")
 				{
 					this.nomeDoPrimeiroTile = "-1x4";
 				}
-				else if (a2 == "127TRO TS")
+				else if (linha == "127TRO TS")
 				{
 					this.nomeDoPrimeiroTile = "-4x0";
 				}
-				else if (a2 == "880 TP")
+				else if (linha == "880 TP")
 				{
 					this.nomeDoPrimeiroTile = "-3x2";
 				}
-				else if (a2 == "880 TS")
+				else if (linha == "880 TS")
 				{
 					this.nomeDoPrimeiroTile = "-4x0";
 				}
-				else if (a2 == "3207-10 TP")
+				else if (linha == "3207-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-7x-6";
 				}
-				else if (a2 == "3209-10 TP")
+				else if (linha == "3209-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-7x-6";
 				}
-				else if (a2 == "4520-10 TP")
+				else if (linha == "4520-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-7x-6";
 				}
-				else if (a2 == "4520-10 TS")
+				else if (linha == "4520-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "-7x-2";
 				}
-				else if (a2 == "5367-10 TP")
+				else if (linha == "5367-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-6x-1";
 				}
-				else if (a2 == "5367-10 TS")
+				else if (linha == "5367-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "-7x-2";
 				}
-				else if (a2 == "515W-10 TP")
+				else if (linha == "515W-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-6x0";
 				}
-				else if (a2 == "575Y-10 TP")
+				else if (linha == "575Y-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-6x0";
 				}
-				else if (a2 == "575Y-10 TS")
+				else if (linha == "575Y-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "-1x0";
 				}
-				else if (a2 == "7700-10 TP")
+				else if (linha == "7700-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-7x-6";
 				}
-				else if (a2 == "7700-10 TS")
+				else if (linha == "7700-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "-4x0";
 				}
-				else if (a2 == "7700-51 TP")
+				else if (linha == "7700-51 TP")
 				{
 					this.nomeDoPrimeiroTile = "-7x-6";
 				}
-				else if (a2 == "7700-51 TS")
+				else if (linha == "7700-51 TS")
 				{
 					this.nomeDoPrimeiroTile = "0x4";
 				}
-				else if (a2 == "129I-10 TP")
+				else if (linha == "129I-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-2x0";
 				}
-				else if (a2 == "129I-10 TS")
+				else if (linha == "129I-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "-5x0";
 				}
-				else if (a2 == "3005-10 TP")
+				else if (linha == "3005-10 TP")
 				{
 					this.nomeDoPrimeiroTile = "-7x-6";
 				}
-				else if (a2 == "3005-10 TS")
+				else if (linha == "3005-10 TS")
 				{
 					this.nomeDoPrimeiroTile = "-5x-6";
 				}
@@ -380,14 +380,14 @@ public class cenaEscolhaLinha : MonoBehaviour
 		}
 		else if (this.nomeDoMapa.Equals("Matagal"))
 		{
-			string a3 = this.nomeDoEntryPoint;
-			if (a3 != null)
+			string linha = this.nomeDoEntryPoint;
+			if (linha != null)
 			{
-				if (a3 == "100-01")
+				if (linha == "100-01")
 				{
 					this.nomeDoPrimeiroTile = "0x0";
 				}
-				else if (a3 == "100-02")
+				else if (linha == "100-02")
 				{
 					this.nomeDoPrimeiroTile = "0x1";
 				}

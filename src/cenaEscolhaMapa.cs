@@ -36,29 +36,29 @@ public class cenaEscolhaMapa : MonoBehaviour
 
 		bool existsMapModPath = File.Exists(ProtonPaths.pastaMods + "/enablemapmod");
 
-		List<string> list = new List<string>();
+		List<string> mapas = new List<string>();
 		
 		// The road-coach and lite modes each offer a single map.
 		if (MEPCONTROL.ehRodoviario)
 		{
-			list.Add("MAPA DO RODOVIARIO");
+			mapas.Add("MAPA DO RODOVIARIO");
 		}
 		else if (MEPCONTROL.ehVersaoLite)
 		{
-			list.Add("Aricanduva");
+			mapas.Add("Aricanduva");
 		}
 		else
 		{
-			list.Add("Aricanduva");
-			list.Add("Polo Industrial");
-			list.Add("Longeee");
-			list.Add("Tests for mods");
-			list.Add("empty_test_bus_fps");
+			mapas.Add("Aricanduva");
+			mapas.Add("Polo Industrial");
+			mapas.Add("Longeee");
+			mapas.Add("Tests for mods");
+			mapas.Add("empty_test_bus_fps");
 		}
 
 
 		// AddOptions appends after any options already defined on the dropdown in the scene.
-		this.listaEscolhaMapa.AddOptions(list);
+		this.listaEscolhaMapa.AddOptions(mapas);
 		this.listaMapasAtualizaImagem();
 	}
 	
