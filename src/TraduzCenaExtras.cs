@@ -56,48 +56,48 @@ public class TraduzCenaExtras : MonoBehaviour
                 tgPreload.text = "Preload objects";
                 ativarColisao.text = "Enable collisions with cars";
 
-                List<string> dd1 = new List<string>();
+                List<string> opPassageiros = new List<string>();
 
-                dd1.Add("Old");
-                dd1.Add("PC (+ cyclists)");
-                dd1.Add("Low poly");
+                opPassageiros.Add("Old");
+                opPassageiros.Add("PC (+ cyclists)");
+                opPassageiros.Add("Low poly");
 
                 dropPassageiros.ClearOptions();
-                dropPassageiros.AddOptions(dd1);
-                List<string> dd1e = new List<string>();
+                dropPassageiros.AddOptions(opPassageiros);
+                List<string> opTrafego = new List<string>();
 
-                dd1e.Add("Simple");
-                dd1e.Add("Mid");
+                opTrafego.Add("Simple");
+                opTrafego.Add("Mid");
 
                 dropCarros.ClearOptions();
-                dropCarros.AddOptions(dd1e);
+                dropCarros.AddOptions(opTrafego);
                 dropOnibus.ClearOptions();
-                dropOnibus.AddOptions(dd1e);
-                List<string> dd2 = new List<string>();
+                dropOnibus.AddOptions(opTrafego);
+                List<string> opAmbiente = new List<string>();
 
-                dd2.Add("Simple sky with a picture");
-                dd2.Add("Day-night cycle for Gaming PCs");
-                dd2.Add("Day-night cycle for simpler PCs");
+                opAmbiente.Add("Simple sky with a picture");
+                opAmbiente.Add("Day-night cycle for Gaming PCs");
+                opAmbiente.Add("Day-night cycle for simpler PCs");
 
                 dropTipoAmbiente.ClearOptions();
-                dropTipoAmbiente.AddOptions(dd2);
-                List<string> dd4 = new List<string>();
+                dropTipoAmbiente.AddOptions(opAmbiente);
+                List<string> opLuzNoturna = new List<string>();
 
-                dd4.Add("Normal");
-                dd4.Add("Dark");
-                dd4.Add("Dynamic");
+                opLuzNoturna.Add("Normal");
+                opLuzNoturna.Add("Dark");
+                opLuzNoturna.Add("Dynamic");
 
                 dropLuzNoturnaSimples.ClearOptions();
-                dropLuzNoturnaSimples.AddOptions(dd4);
+                dropLuzNoturnaSimples.AddOptions(opLuzNoturna);
 
                 modoLuzNoturnaSimples.text = "Night lights mode";
-                List<string> dd3 = new List<string>();
+                List<string> opEfeitos = new List<string>();
 
-                dd3.Add("None");
-                dd3.Add("Sleek (mobile)");
+                opEfeitos.Add("None");
+                opEfeitos.Add("Sleek (mobile)");
 
                 dropEfeitos.ClearOptions();
-                dropEfeitos.AddOptions(dd3);
+                dropEfeitos.AddOptions(opEfeitos);
             }
             catch
             {
@@ -105,23 +105,23 @@ public class TraduzCenaExtras : MonoBehaviour
         }
         else
         {
-            List<string> dd3 = new List<string>();
+            List<string> opEfeitos = new List<string>();
 
-            dd3.Add("Nenhum");
-            dd3.Add("Sleek (mobile)");
+            opEfeitos.Add("Nenhum");
+            opEfeitos.Add("Sleek (mobile)");
 
             dropEfeitos.ClearOptions();
-            dropEfeitos.AddOptions(dd3);
+            dropEfeitos.AddOptions(opEfeitos);
 
-            List<string> dd1e = new List<string>();
+            List<string> opTrafego = new List<string>();
 
-            dd1e.Add("Simples");
-            dd1e.Add("Médio");
+            opTrafego.Add("Simples");
+            opTrafego.Add("Médio");
 
             dropCarros.ClearOptions();
-            dropCarros.AddOptions(dd1e);
+            dropCarros.AddOptions(opTrafego);
             dropOnibus.ClearOptions();
-            dropOnibus.AddOptions(dd1e);
+            dropOnibus.AddOptions(opTrafego);
         }
     }
 }
