@@ -46,7 +46,7 @@ public class GerenciaSaveGames : MonoBehaviour
 
         string arqPraSalvar = arqSavegames + nomeDoSave;
         Debug.Log("Vai salvar o savegame: " + arqPraSalvar);
-        INIParser i = new INIParser();
+        INIParser ini = new INIParser();
 
         // Antes de salvar o novo, deleta o antigo
         try
@@ -61,49 +61,49 @@ public class GerenciaSaveGames : MonoBehaviour
         {
         }
 
-        i.Open(arqPraSalvar);
+        ini.Open(arqPraSalvar);
         yield return new WaitForFixedUpdate();
         bool salvouOk = true;
         try
         {
             // Mapa
-            i.WriteValue(strSec, "mapa", CyveviaPrefs.GetString("mapa", "Aricanduva"));
+            ini.WriteValue(strSec, "mapa", CyveviaPrefs.GetString("mapa", "Aricanduva"));
 
             // Ponto de spawn
-            i.WriteValue(strSec, "entrypoint", CyveviaPrefs.GetString("entrypoint", "DEFAULT"));
+            ini.WriteValue(strSec, "entrypoint", CyveviaPrefs.GetString("entrypoint", "DEFAULT"));
 
             // Se eh skin baixada ou nativa
             bool useModBus = CyveviaPrefs.GetInt("usarModBus", 0) == 1;
-            i.WriteValue(strSec, "ehBusMod", useModBus);
+            ini.WriteValue(strSec, "ehBusMod", useModBus);
             if (useModBus)
             {
-                i.WriteValue(strSec, "onibusDaPasta", CyveviaPrefs.GetString("onibusDaPasta", "pbc"));
-                i.WriteValue(strSec, "skinDoMod", CyveviaPrefs.GetString("skinDoMod", "zzz"));
+                ini.WriteValue(strSec, "onibusDaPasta", CyveviaPrefs.GetString("onibusDaPasta", "pbc"));
+                ini.WriteValue(strSec, "skinDoMod", CyveviaPrefs.GetString("skinDoMod", "zzz"));
             }
             else
             {
                 bool useSkinEmbutida = CyveviaPrefs.GetInt("usarSkinEmbutida", 1) == 1;
-                i.WriteValue(strSec, "ehSkinNativa", useSkinEmbutida);
+                ini.WriteValue(strSec, "ehSkinNativa", useSkinEmbutida);
 
-                i.WriteValue(strSec, "bus", CyveviaPrefs.GetString("bus", "pbc"));
+                ini.WriteValue(strSec, "bus", CyveviaPrefs.GetString("bus", "pbc"));
                 if (useSkinEmbutida)
                 {
-                    i.WriteValue(strSec, "skin", CyveviaPrefs.GetString("skin", "branca"));
+                    ini.WriteValue(strSec, "skin", CyveviaPrefs.GetString("skin", "branca"));
                 }
                 else
                 {
-                    i.WriteValue(strSec, "skinDaPasta", CyveviaPrefs.GetString("skinDaPasta", "branca"));
+                    ini.WriteValue(strSec, "skinDaPasta", CyveviaPrefs.GetString("skinDaPasta", "branca"));
                 }
             }
 
             // Posicao & Rotacao
             Transform transPlayer = GameObject.FindWithTag("Player").transform;
-            i.WriteValue(strSec, "posBusX", transPlayer.position.x);
-            i.WriteValue(strSec, "posBusY", transPlayer.position.y);
-            i.WriteValue(strSec, "posBusZ", transPlayer.position.z);
-            i.WriteValue(strSec, "rotBusX", transPlayer.eulerAngles.x);
-            i.WriteValue(strSec, "rotBusY", transPlayer.eulerAngles.y);
-            i.WriteValue(strSec, "rotBusZ", transPlayer.eulerAngles.z);
+            ini.WriteValue(strSec, "posBusX", transPlayer.position.x);
+            ini.WriteValue(strSec, "posBusY", transPlayer.position.y);
+            ini.WriteValue(strSec, "posBusZ", transPlayer.position.z);
+            ini.WriteValue(strSec, "rotBusX", transPlayer.eulerAngles.x);
+            ini.WriteValue(strSec, "rotBusY", transPlayer.eulerAngles.y);
+            ini.WriteValue(strSec, "rotBusZ", transPlayer.eulerAngles.z);
 
             // Tiles
             if (ehMapaContinuo)
@@ -116,10 +116,10 @@ public class GerenciaSaveGames : MonoBehaviour
                     {
                         x++;
                         string entrada = "tile" + x.ToString();
-                        i.WriteValue(strSec, entrada, t.gameObject.name);
-                        i.WriteValue(strSec, entrada + "_posX", t.transform.position.x);
-                        i.WriteValue(strSec, entrada + "_posY", t.transform.position.y);
-                        i.WriteValue(strSec, entrada + "_posZ", t.transform.position.z);
+                        ini.WriteValue(strSec, entrada, t.gameObject.name);
+                        ini.WriteValue(strSec, entrada + "_posX", t.transform.position.x);
+                        ini.WriteValue(strSec, entrada + "_posY", t.transform.position.y);
+                        ini.WriteValue(strSec, entrada + "_posZ", t.transform.position.z);
                     }
                 }
             }
@@ -139,7 +139,7 @@ public class GerenciaSaveGames : MonoBehaviour
             }
         }
 
-        i.Close();
+        ini.Close();
 
         if (salvouOk)
         {
@@ -186,47 +186,47 @@ public class GerenciaSaveGames : MonoBehaviour
             yield break;
         }
 
-        INIParser i = new INIParser();
+        INIParser ini = new INIParser();
 
-        i.Open(arqSavegame);
+        ini.Open(arqSavegame);
 
         // Mapa
-        GerenciaTiles.nomeDoMapa = i.ReadValue(strSec, "mapa", "Aricanduva");
+        GerenciaTiles.nomeDoMapa = ini.ReadValue(strSec, "mapa", "Aricanduva");
         CyveviaPrefs.SetString("mapa", GerenciaTiles.nomeDoMapa);
 
         // Pra CYVEVIALoadConfigs.cs
         GerenciaTiles.loadSaveGame = true;
         CyveviaPrefs.SetInt("loadSaveGame", 1);
 
-        if (i.ReadValue(strSec, "ehBusMod", false))
+        if (ini.ReadValue(strSec, "ehBusMod", false))
         {
             CyveviaPrefs.SetInt("usarModBus", 1);
-            CyveviaPrefs.SetString("onibusDaPasta", i.ReadValue(strSec, "onibusDaPasta", "pbc"));
-            CyveviaPrefs.SetString("skinDoMod", i.ReadValue(strSec, "skinDoMod", "pbc"));
+            CyveviaPrefs.SetString("onibusDaPasta", ini.ReadValue(strSec, "onibusDaPasta", "pbc"));
+            CyveviaPrefs.SetString("skinDoMod", ini.ReadValue(strSec, "skinDoMod", "pbc"));
         }
         else
         {
             CyveviaPrefs.SetInt("usarModBus", 0);
-            CyveviaPrefs.SetString("bus", i.ReadValue(strSec, "bus", "pbc"));
-            if (i.ReadValue(strSec, "ehSkinNativa", true))
+            CyveviaPrefs.SetString("bus", ini.ReadValue(strSec, "bus", "pbc"));
+            if (ini.ReadValue(strSec, "ehSkinNativa", true))
             {
                 CyveviaPrefs.SetInt("usarSkinEmbutida", 1);
-                CyveviaPrefs.SetString("skin", i.ReadValue(strSec, "skin", "branca"));
+                CyveviaPrefs.SetString("skin", ini.ReadValue(strSec, "skin", "branca"));
             }
             else
             {
                 CyveviaPrefs.SetInt("usarSkinEmbutida", 0);
-                CyveviaPrefs.SetString("skinDaPasta", i.ReadValue(strSec, "skinDaPasta", "branca"));
+                CyveviaPrefs.SetString("skinDaPasta", ini.ReadValue(strSec, "skinDaPasta", "branca"));
             }
         }
 
-        CyveviaPrefs.SetString("entrypoint", i.ReadValue(strSec, "entrypoint", "DEFAULT"));
+        CyveviaPrefs.SetString("entrypoint", ini.ReadValue(strSec, "entrypoint", "DEFAULT"));
 
         transformEntryPointDinamico = new GameObject("posTemp")
         {
             transform = {
-            position = new Vector3((float)i.ReadValue(strSec, "posBusX", 0.0), ((float)i.ReadValue(strSec, "posBusY", 0.0)) + 0.5f, (float)i.ReadValue(strSec, "posBusZ", 0.0)),
-            eulerAngles = new Vector3((float)i.ReadValue(strSec, "rotBusX", 0.0), (float)i.ReadValue(strSec, "rotBusY", 0.0), (float)i.ReadValue(strSec, "rotBusZ", 0.0))
+            position = new Vector3((float)ini.ReadValue(strSec, "posBusX", 0.0), ((float)ini.ReadValue(strSec, "posBusY", 0.0)) + 0.5f, (float)ini.ReadValue(strSec, "posBusZ", 0.0)),
+            eulerAngles = new Vector3((float)ini.ReadValue(strSec, "rotBusX", 0.0), (float)ini.ReadValue(strSec, "rotBusY", 0.0), (float)ini.ReadValue(strSec, "rotBusZ", 0.0))
         } }.transform;
         CarregaBusNoInicio.entryPointPraPosicionar = transformEntryPointDinamico;
 
@@ -236,7 +236,7 @@ public class GerenciaSaveGames : MonoBehaviour
         while (podeTentarCarregarCena)
         {
             string entradaDoIni = "tile" + (contador += 1).ToString();
-            string cenaDoMomento = i.ReadValue(strSec, entradaDoIni, "zzz");
+            string cenaDoMomento = ini.ReadValue(strSec, entradaDoIni, "zzz");
             Debug.Log("Vai tentar carregar " + entradaDoIni + ": - " + cenaDoMomento);
             if (cenaDoMomento.Equals("zzz"))
             {
@@ -254,7 +254,7 @@ public class GerenciaSaveGames : MonoBehaviour
             if (objCenaCarregada)
             {
                 Debug.Log("Carregou ok " + cenaDoMomento);
-                objCenaCarregada.transform.position = new Vector3((float)i.ReadValue(strSec, entradaDoIni + "_posX", 0.0), (float)i.ReadValue(strSec, entradaDoIni + "_posY", 0.0), (float)i.ReadValue(strSec, entradaDoIni + "_posZ", 0.0));
+                objCenaCarregada.transform.position = new Vector3((float)ini.ReadValue(strSec, entradaDoIni + "_posX", 0.0), (float)ini.ReadValue(strSec, entradaDoIni + "_posY", 0.0), (float)ini.ReadValue(strSec, entradaDoIni + "_posZ", 0.0));
                 yield return new WaitForFixedUpdate();
                 objCenaCarregada.GetComponent<CYVEVIATile>().jaEncaixouOTile = true;
                 GerenciaTiles.textoStatusTiles = "Carregou: " + cenaDoMomento;
@@ -274,7 +274,7 @@ public class GerenciaSaveGames : MonoBehaviour
             GerenciaTiles.contadorCenasCarregando--;
         }
 
-        i.Close();
+        ini.Close();
         GerenciaTiles.jaCarregouCenaInicial = true;
         Xefier.Threading.Asynchronous.Async.Run(MEPCONTROL.AtualizaLuzesDaRua);
         DynamicGI.UpdateEnvironment();
