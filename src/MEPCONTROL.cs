@@ -591,7 +591,7 @@ public  class MEPCONTROL : MonoBehaviour {
         try
         {
             alternarHoraETemperatura = !alternarHoraETemperatura;
-            var pauseObjects = GameObject.FindGameObjectsWithTag("RelogiosDeRua");
+            var relogiosDeRua = GameObject.FindGameObjectsWithTag("RelogiosDeRua");
 
             TextCommand textCommandPraMostarRelogio = null;
             if (alternarHoraETemperatura)
@@ -606,9 +606,9 @@ public  class MEPCONTROL : MonoBehaviour {
                 textCommandPraMostarRelogio = new TextCommand(((int)MEPCONTROL.temperaturaExterna).ToString() + " C");
             }
 
-            for (int i = 0; i < pauseObjects.Length; i++)
+            for (int i = 0; i < relogiosDeRua.Length; i++)
             {
-                pauseObjects[i].GetComponent<DotMatrix>().GetController().AddCommand(textCommandPraMostarRelogio);
+                relogiosDeRua[i].GetComponent<DotMatrix>().GetController().AddCommand(textCommandPraMostarRelogio);
             }
         }
         catch
@@ -1128,20 +1128,20 @@ public  class MEPCONTROL : MonoBehaviour {
 	//------ LAMPADAS
 
 	public static void DestroiLampadasFakes(){
-		GameObject[] pauseObjects = GameObject.FindGameObjectsWithTag (strNightlights);
-		for (int i = 0; i < pauseObjects.Length; i += 1) {
+		GameObject[] lampadas = GameObject.FindGameObjectsWithTag (strNightlights);
+		for (int i = 0; i < lampadas.Length; i += 1) {
 			try{
-				Destroy(pauseObjects [i]);
+				Destroy(lampadas [i]);
 			}catch{
 			}
 		}
 	}
 
 	public static void DestroiLampadasReais(){
-		GameObject[] pauseObjects = GameObject.FindGameObjectsWithTag (strNightlightsRealLights);
-		for (int i = 0; i < pauseObjects.Length; i += 1) {
+		GameObject[] lampadas = GameObject.FindGameObjectsWithTag (strNightlightsRealLights);
+		for (int i = 0; i < lampadas.Length; i += 1) {
 			try{
-				Destroy(pauseObjects [i]);
+				Destroy(lampadas [i]);
 			}catch{
 			}
 		}
