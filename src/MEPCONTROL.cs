@@ -300,7 +300,7 @@ public  class MEPCONTROL : MonoBehaviour {
 	}
 
 	public  void DiaOuNoite() {
-		if (tipoAmbiente != 0) {
+		if (tipoAmbiente != TipoDataHoraClima.SimplesStaticSkybox) {
 			RenderSettings.ambientMode = UnityEngine.Rendering.AmbientMode.Skybox;
 			try {
 				Destroy (lampadaSol.gameObject);

@@ -64,8 +64,8 @@ public class cenaComprasAntes1 : MonoBehaviour
     private void Start()
     {
     
-        // -1 is SleepTimeout.NeverSleep, which keeps the screen on while messages rotate.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen on while messages rotate.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // The first call happens immediately, then it repeats every 5 seconds.
         this.InvokeRepeating("AtualizaImagem", 0, 5);
