@@ -644,7 +644,7 @@ public class CYVEVIACanvasStart : MonoBehaviour {
 
 		qtdeRuns++;
 
-		Screen.sleepTimeout =  (int) SleepTimeout.SystemSetting; // default
+		Screen.sleepTimeout =  SleepTimeout.SystemSetting; // default
 
 		mostrarConfigsAvancadas = CyveviaPrefs.GetInt ("mostrarConfigsAvancadas", 0) == 1;
 	

@@ -124,7 +124,7 @@ public class CYVEVIATile : MonoBehaviour
 
             objCenaCarregada.SetActive(true);
 
-            Async.Run(new System.Action(MEPCONTROL.AtualizaLuzesDaRua));
+            Async.Run(MEPCONTROL.AtualizaLuzesDaRua);
             DynamicGI.UpdateEnvironment();
 
             objCenaCarregada.GetComponent<CYVEVIATile>().jaEncaixouOTile = true;

@@ -179,7 +179,7 @@ public class CYVEVIATile_Trigger : MonoBehaviour
             objCenaCarregada.transform.position = posMover;
             GerenciaTiles.Loga("Posição da cena " + nomeDaCena + " encaixada: " + objCenaCarregada.transform.position.ToString());
 
-            Async.Run(new System.Action(MEPCONTROL.AtualizaLuzesDaRua));
+            Async.Run(MEPCONTROL.AtualizaLuzesDaRua);
             DynamicGI.UpdateEnvironment();
 
             objCenaCarregada.GetComponent<CYVEVIATile>().jaEncaixouOTile = true;

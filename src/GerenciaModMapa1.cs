@@ -13,7 +13,7 @@ public class GerenciaModMapa1 : MonoBehaviour
     {
         GameObject tileMae = new GameObject(nomeTile);
         Transform tileMaeTransform = tileMae.transform;
-        tileMaeTransform.transform.position = Vector3.zero;
+        tileMaeTransform.position = Vector3.zero;
 
         GameObject entryPoints = new GameObject("Entrypoints");
         entryPoints.transform.SetParent(tileMaeTransform);

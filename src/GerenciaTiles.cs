@@ -120,7 +120,7 @@ public class GerenciaTiles : MonoBehaviour
 
             jaCarregouCenaInicial = true;
 
-            Async.Run(new System.Action(MEPCONTROL.AtualizaLuzesDaRua));
+            Async.Run(MEPCONTROL.AtualizaLuzesDaRua);
 
             DynamicGI.UpdateEnvironment();
 

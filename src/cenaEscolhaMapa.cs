@@ -150,7 +150,7 @@ public class cenaEscolhaMapa : MonoBehaviour
 	/// </summary>
 	public void tgSkinsMapaAlterou()
 	{
-		(usarSkinsPersonalizadas as Selectable).interactable = (this.usarSkinsDoMapa.isOn);
+		usarSkinsPersonalizadas.interactable = (this.usarSkinsDoMapa.isOn);
 	}
 	
 	public void SalvaMapaEVaiProEntrypoint()

@@ -175,9 +175,7 @@ public class cenaOpcoesExtras : MonoBehaviour {
         dropLuzNoturnaSimples.value = CyveviaPrefs.GetInt("modoNoiteSimples", 0);
         dropLuzNoturnaSimples.interactable = (dropAmbiente.value == 0);
 
-        int usarEfeitos = CyveviaPrefs.GetInt("usarEfeitos", 0);
-
-        dropEfeitos.value = usarEfeitos;
+        dropEfeitos.value = CyveviaPrefs.GetInt("usarEfeitos", 0);
 
         // Same inversion when loading; the default 1 shows the toggle off.
         usarCorAmbienteDoCeu.isOn = (CyveviaPrefs.GetInt("graficosMaisSimples", 1) == 0);

@@ -43,7 +43,7 @@ public class load_det1 : MonoBehaviour
         while (aSync != null && !aSync.isDone)
             yield return null;
 
-        Async.Run(new System.Action(MEPCONTROL.AtualizaLuzesDaRua));
+        Async.Run(MEPCONTROL.AtualizaLuzesDaRua);
 
         DynamicGI.UpdateEnvironment();
 
