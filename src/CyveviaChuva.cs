@@ -22,9 +22,9 @@ public class CyveviaChuva : MonoBehaviour
             // is swallowed.
             if (MEPCONTROL.UsarEnviro())
             {
-                foreach (GameObject obj in somDesativarComEnviro)
+                foreach (GameObject som in somDesativarComEnviro)
                 {
-                    Destroy(obj);
+                    Destroy(som);
                 }
             }
         }

@@ -11,13 +11,13 @@ public class FlareLookAt : MonoBehaviour
     {
         GameObject maisPerto = null;
         float menorDistancia = Mathf.Infinity;
-        foreach (GameObject obj in GameObject.FindGameObjectsWithTag(tagJogador))
+        foreach (GameObject onibus in GameObject.FindGameObjectsWithTag(tagJogador))
         {
-            float distancia = (obj.transform.position - posicao).sqrMagnitude;
+            float distancia = (onibus.transform.position - posicao).sqrMagnitude;
             if (distancia < menorDistancia)
             {
                 menorDistancia = distancia;
-                maisPerto = obj;
+                maisPerto = onibus;
             }
         }
         return maisPerto;

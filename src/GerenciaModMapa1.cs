@@ -62,9 +62,9 @@ public class GerenciaModMapa1 : MonoBehaviour
     {
         List<string> lista3DS = new List<string>();
         DirectoryInfo dir = new DirectoryInfo(caminho);
-        foreach (var item in dir.Exists ? dir.GetFiles("*.3ds") : new FileInfo[0])
+        foreach (var arquivo in dir.Exists ? dir.GetFiles("*.3ds") : new FileInfo[0])
         {
-            lista3DS.Add(item.FullName);
+            lista3DS.Add(arquivo.FullName);
         }
 
         return lista3DS;

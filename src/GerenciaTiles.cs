@@ -65,9 +65,9 @@ public class GerenciaTiles : MonoBehaviour
     public static bool ChecaSeJaTemCenaNaLista(string nomeDaCena)
     {
         bool jaExiste = false;
-        foreach (var item in listaDeCenas)
+        foreach (var cena in listaDeCenas)
         {
-            if (item.ToString().Equals(nomeDaCena))
+            if (cena.Equals(nomeDaCena))
             {
                 jaExiste = true;
                 break;

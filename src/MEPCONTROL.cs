@@ -1171,8 +1171,8 @@ public  class MEPCONTROL : MonoBehaviour {
 			if (usarLuzesSemaforos) {
 				//objetos luzes verde e vermelho do semaforo:
 				//Gameobjects fVerde e fVermelho
-				GameObject[] s = (GameObject[])Resources.FindObjectsOfTypeAll (typeof(GameObject));
-				foreach (GameObject gm in s){
+				GameObject[] objetos = (GameObject[])Resources.FindObjectsOfTypeAll (typeof(GameObject));
+				foreach (GameObject gm in objetos){
 					try{
 						if (gm.name.Contains (MEPCONTROL.strSVermelho)) {
 							if (gm.GetComponent<Light> () == null) {

@@ -121,18 +121,18 @@ public class cenaComprasAntes1 : MonoBehaviour
     
     private void MostraMsgProSite()
     {
-        string s = "";
+        string msg = "";
         
         if (this.ehEng == true)
         {
-            s = "Please go to www.supportsite.example to support us!";
+            msg = "Please go to www.supportsite.example to support us!";
         }
         else
         {
-            s = "Por favor, acesse www.supportsite.example para ver as formas de apoio!";
+            msg = "Por favor, acesse www.supportsite.example para ver as formas de apoio!";
         }
         
-        EasyMessageBox.Show(s, null, null, null, false, null, "OK", () =>
+        EasyMessageBox.Show(msg, null, null, null, false, null, "OK", () =>
         {
             SceneManager.LoadScene(0);
             return;
