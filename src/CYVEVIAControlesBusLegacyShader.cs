@@ -1970,11 +1970,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somBuzina != null)
             {
-                GameObject gameObject = new GameObject();
-                gameObject.transform.parent = base.transform;
-                gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject.AddComponent<AudioSource>();
-                ASsomBuzina = gameObject.GetComponent<AudioSource>();
+                GameObject objsomBuzina = new GameObject();
+                objsomBuzina.transform.parent = base.transform;
+                objsomBuzina.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomBuzina.AddComponent<AudioSource>();
+                ASsomBuzina = objsomBuzina.GetComponent<AudioSource>();
                 ASsomBuzina.playOnAwake = false;
                 // The horn loops; TocaBuzina starts and stops it.
                 ASsomBuzina.loop = true;
@@ -1990,11 +1990,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somLigaBotaoDeMarcha != null)
             {
-                GameObject gameObject2 = new GameObject();
-                gameObject2.transform.parent = base.transform;
-                gameObject2.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject2.AddComponent<AudioSource>();
-                ASsomLigaBotaoDeMarcha = gameObject2.GetComponent<AudioSource>();
+                GameObject objsomLigaBotaoDeMarcha = new GameObject();
+                objsomLigaBotaoDeMarcha.transform.parent = base.transform;
+                objsomLigaBotaoDeMarcha.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomLigaBotaoDeMarcha.AddComponent<AudioSource>();
+                ASsomLigaBotaoDeMarcha = objsomLigaBotaoDeMarcha.GetComponent<AudioSource>();
                 ASsomLigaBotaoDeMarcha.playOnAwake = false;
                 ASsomLigaBotaoDeMarcha.clip = somLigaBotaoDeMarcha;
                 ASsomLigaBotaoDeMarcha.maxDistance = 10f;
@@ -2008,11 +2008,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somBotoesFaroisESetas != null)
             {
-                GameObject gameObject3 = new GameObject();
-                gameObject3.transform.parent = base.transform;
-                gameObject3.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject3.AddComponent<AudioSource>();
-                ASsomBotoesFaroisESetas = gameObject3.GetComponent<AudioSource>();
+                GameObject objsomBotoesFaroisESetas = new GameObject();
+                objsomBotoesFaroisESetas.transform.parent = base.transform;
+                objsomBotoesFaroisESetas.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomBotoesFaroisESetas.AddComponent<AudioSource>();
+                ASsomBotoesFaroisESetas = objsomBotoesFaroisESetas.GetComponent<AudioSource>();
                 ASsomBotoesFaroisESetas.playOnAwake = false;
                 ASsomBotoesFaroisESetas.clip = somBotoesFaroisESetas;
                 ASsomBotoesFaroisESetas.maxDistance = 10f;
@@ -2026,11 +2026,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somDeRe != null)
             {
-                GameObject gameObject4 = new GameObject();
-                gameObject4.transform.parent = base.transform;
-                gameObject4.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject4.AddComponent<AudioSource>();
-                ASsomDeRe = gameObject4.GetComponent<AudioSource>();
+                GameObject objsomDeRe = new GameObject();
+                objsomDeRe.transform.parent = base.transform;
+                objsomDeRe.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomDeRe.AddComponent<AudioSource>();
+                ASsomDeRe = objsomDeRe.GetComponent<AudioSource>();
                 ASsomDeRe.playOnAwake = false;
                 ASsomDeRe.clip = somDeRe;
                 ASsomDeRe.maxDistance = 10f;
@@ -2044,11 +2044,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somLigandoEletrica != null)
             {
-                GameObject gameObject5 = new GameObject();
-                gameObject5.transform.parent = base.transform;
-                gameObject5.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject5.AddComponent<AudioSource>();
-                ASsomLigandoEletrica = gameObject5.GetComponent<AudioSource>();
+                GameObject objsomLigandoEletrica = new GameObject();
+                objsomLigandoEletrica.transform.parent = base.transform;
+                objsomLigandoEletrica.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomLigandoEletrica.AddComponent<AudioSource>();
+                ASsomLigandoEletrica = objsomLigandoEletrica.GetComponent<AudioSource>();
                 ASsomLigandoEletrica.playOnAwake = false;
                 // The electrics-on sound plays at 0.1 volume.
                 ASsomLigandoEletrica.volume = 0.1f;
@@ -2064,11 +2064,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somDesligandoEletrica != null)
             {
-                GameObject gameObject6 = new GameObject();
-                gameObject6.transform.parent = base.transform;
-                gameObject6.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject6.AddComponent<AudioSource>();
-                ASsomDesligandoEletrica = gameObject6.GetComponent<AudioSource>();
+                GameObject objsomDesligandoEletrica = new GameObject();
+                objsomDesligandoEletrica.transform.parent = base.transform;
+                objsomDesligandoEletrica.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomDesligandoEletrica.AddComponent<AudioSource>();
+                ASsomDesligandoEletrica = objsomDesligandoEletrica.GetComponent<AudioSource>();
                 ASsomDesligandoEletrica.playOnAwake = false;
                 ASsomDesligandoEletrica.clip = somDesligandoEletrica;
                 ASsomDesligandoEletrica.maxDistance = 10f;
@@ -2076,11 +2076,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             if (somLigandoMotor != null)
             {
-                GameObject gameObject7 = new GameObject();
-                gameObject7.transform.parent = base.transform;
-                gameObject7.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject7.AddComponent<AudioSource>();
-                ASsomLigandoMotor = gameObject7.GetComponent<AudioSource>();
+                GameObject objsomLigandoMotor = new GameObject();
+                objsomLigandoMotor.transform.parent = base.transform;
+                objsomLigandoMotor.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomLigandoMotor.AddComponent<AudioSource>();
+                ASsomLigandoMotor = objsomLigandoMotor.GetComponent<AudioSource>();
                 ASsomLigandoMotor.playOnAwake = false;
                 ASsomLigandoMotor.clip = somLigandoMotor;
                 ASsomLigandoMotor.maxDistance = 10f;
@@ -2094,11 +2094,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somDesligandoMotor != null)
             {
-                GameObject gameObject8 = new GameObject();
-                gameObject8.transform.parent = base.transform;
-                gameObject8.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject8.AddComponent<AudioSource>();
-                ASsomDesligandoMotor = gameObject8.GetComponent<AudioSource>();
+                GameObject objsomDesligandoMotor = new GameObject();
+                objsomDesligandoMotor.transform.parent = base.transform;
+                objsomDesligandoMotor.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomDesligandoMotor.AddComponent<AudioSource>();
+                ASsomDesligandoMotor = objsomDesligandoMotor.GetComponent<AudioSource>();
                 ASsomDesligandoMotor.playOnAwake = false;
                 ASsomDesligandoMotor.clip = somDesligandoMotor;
                 ASsomDesligandoMotor.maxDistance = 10f;
@@ -2112,11 +2112,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somMotorIdle != null)
             {
-                GameObject gameObject9 = new GameObject();
-                gameObject9.transform.parent = base.transform;
-                gameObject9.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject9.AddComponent<AudioSource>();
-                ASsomMotorIdle = gameObject9.GetComponent<AudioSource>();
+                GameObject objsomMotorIdle = new GameObject();
+                objsomMotorIdle.transform.parent = base.transform;
+                objsomMotorIdle.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomMotorIdle.AddComponent<AudioSource>();
+                ASsomMotorIdle = objsomMotorIdle.GetComponent<AudioSource>();
                 ASsomMotorIdle.playOnAwake = false;
                 ASsomMotorIdle.clip = somMotorIdle;
                 ASsomMotorIdle.maxDistance = 10f;
@@ -2130,11 +2130,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somLigaBotaoGenerico != null)
             {
-                GameObject gameObject10 = new GameObject();
-                gameObject10.transform.parent = base.transform;
-                gameObject10.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject10.AddComponent<AudioSource>();
-                ASsomLigaBotaoGenerico = gameObject10.GetComponent<AudioSource>();
+                GameObject objsomLigaBotaoGenerico = new GameObject();
+                objsomLigaBotaoGenerico.transform.parent = base.transform;
+                objsomLigaBotaoGenerico.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomLigaBotaoGenerico.AddComponent<AudioSource>();
+                ASsomLigaBotaoGenerico = objsomLigaBotaoGenerico.GetComponent<AudioSource>();
                 ASsomLigaBotaoGenerico.playOnAwake = false;
                 ASsomLigaBotaoGenerico.clip = somLigaBotaoGenerico;
                 ASsomLigaBotaoGenerico.maxDistance = 10f;
@@ -2148,11 +2148,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somDesligaBotaoGenerico != null)
             {
-                GameObject gameObject11 = new GameObject();
-                gameObject11.transform.parent = base.transform;
-                gameObject11.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject11.AddComponent<AudioSource>();
-                ASsomDesligaBotaoGenerico = gameObject11.GetComponent<AudioSource>();
+                GameObject objsomDesligaBotaoGenerico = new GameObject();
+                objsomDesligaBotaoGenerico.transform.parent = base.transform;
+                objsomDesligaBotaoGenerico.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomDesligaBotaoGenerico.AddComponent<AudioSource>();
+                ASsomDesligaBotaoGenerico = objsomDesligaBotaoGenerico.GetComponent<AudioSource>();
                 ASsomDesligaBotaoGenerico.playOnAwake = false;
                 ASsomDesligaBotaoGenerico.clip = somDesligaBotaoGenerico;
                 ASsomDesligaBotaoGenerico.maxDistance = 10f;
@@ -2166,11 +2166,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somFreioDeMaoLigando != null)
             {
-                GameObject gameObject12 = new GameObject();
-                gameObject12.transform.parent = base.transform;
-                gameObject12.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject12.AddComponent<AudioSource>();
-                ASsomFreioDeMaoLigando = gameObject12.GetComponent<AudioSource>();
+                GameObject objsomFreioDeMaoLigando = new GameObject();
+                objsomFreioDeMaoLigando.transform.parent = base.transform;
+                objsomFreioDeMaoLigando.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomFreioDeMaoLigando.AddComponent<AudioSource>();
+                ASsomFreioDeMaoLigando = objsomFreioDeMaoLigando.GetComponent<AudioSource>();
                 ASsomFreioDeMaoLigando.playOnAwake = false;
                 ASsomFreioDeMaoLigando.clip = somFreioDeMaoLigando;
                 ASsomFreioDeMaoLigando.maxDistance = 10f;
@@ -2184,11 +2184,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somFreioDeMaoDesLigando != null)
             {
-                GameObject gameObject13 = new GameObject();
-                gameObject13.transform.parent = base.transform;
-                gameObject13.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject13.AddComponent<AudioSource>();
-                ASsomFreioDeMaoDesLigando = gameObject13.GetComponent<AudioSource>();
+                GameObject objsomFreioDeMaoDesLigando = new GameObject();
+                objsomFreioDeMaoDesLigando.transform.parent = base.transform;
+                objsomFreioDeMaoDesLigando.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomFreioDeMaoDesLigando.AddComponent<AudioSource>();
+                ASsomFreioDeMaoDesLigando = objsomFreioDeMaoDesLigando.GetComponent<AudioSource>();
                 ASsomFreioDeMaoDesLigando.playOnAwake = false;
                 ASsomFreioDeMaoDesLigando.clip = somFreioDeMaoDesLigando;
                 ASsomFreioDeMaoDesLigando.maxDistance = 10f;
@@ -2202,11 +2202,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somBeepGenerico != null)
             {
-                GameObject gameObject14 = new GameObject();
-                gameObject14.transform.parent = base.transform;
-                gameObject14.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject14.AddComponent<AudioSource>();
-                ASsomBeepGenerico = gameObject14.GetComponent<AudioSource>();
+                GameObject objsomBeepGenerico = new GameObject();
+                objsomBeepGenerico.transform.parent = base.transform;
+                objsomBeepGenerico.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomBeepGenerico.AddComponent<AudioSource>();
+                ASsomBeepGenerico = objsomBeepGenerico.GetComponent<AudioSource>();
                 ASsomBeepGenerico.playOnAwake = false;
                 ASsomBeepGenerico.clip = somBeepGenerico;
                 ASsomBeepGenerico.maxDistance = 10f;
@@ -2224,19 +2224,19 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somCatraca[0] != null)
                 {
-                    GameObject gameObject15 = new GameObject();
-                    gameObject15.transform.parent = base.transform;
+                    GameObject objsomCatraca = new GameObject();
+                    objsomCatraca.transform.parent = base.transform;
                     if ((bool)posCatraca)
                     {
-                        gameObject15.transform.localPosition = posCatraca.localPosition;
+                        objsomCatraca.transform.localPosition = posCatraca.localPosition;
                     }
                     else
                     {
-                        gameObject15.transform.localPosition = new Vector3(0f, 0f, 0f);
+                        objsomCatraca.transform.localPosition = new Vector3(0f, 0f, 0f);
                     }
 
-                    gameObject15.AddComponent<AudioSource>();
-                    ASsomCatraca = gameObject15.GetComponent<AudioSource>();
+                    objsomCatraca.AddComponent<AudioSource>();
+                    ASsomCatraca = objsomCatraca.GetComponent<AudioSource>();
                     ASsomCatraca.playOnAwake = false;
                     // Only the first turnstile clip is used; TocaSom varies its pitch on each play
                     // instead.
@@ -2255,19 +2255,19 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somValidador != null)
                 {
-                    GameObject gameObject16 = new GameObject();
-                    gameObject16.transform.parent = base.transform;
+                    GameObject objsomValidador = new GameObject();
+                    objsomValidador.transform.parent = base.transform;
                     if ((bool)posCatraca)
                     {
-                        gameObject16.transform.localPosition = posCatraca.localPosition;
+                        objsomValidador.transform.localPosition = posCatraca.localPosition;
                     }
                     else
                     {
-                        gameObject16.transform.localPosition = new Vector3(0f, 0f, 0f);
+                        objsomValidador.transform.localPosition = new Vector3(0f, 0f, 0f);
                     }
 
-                    gameObject16.AddComponent<AudioSource>();
-                    ASsomValidador = gameObject16.GetComponent<AudioSource>();
+                    objsomValidador.AddComponent<AudioSource>();
+                    ASsomValidador = objsomValidador.GetComponent<AudioSource>();
                     ASsomValidador.playOnAwake = false;
                     ASsomValidador.clip = somValidador;
                     ASsomValidador.maxDistance = 5f;
@@ -2290,11 +2290,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somDasSetas != null)
             {
-                GameObject gameObject17 = new GameObject();
-                gameObject17.transform.parent = base.transform;
-                gameObject17.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject17.AddComponent<AudioSource>();
-                ASsomDasSetas = gameObject17.GetComponent<AudioSource>();
+                GameObject objsomDasSetas = new GameObject();
+                objsomDasSetas.transform.parent = base.transform;
+                objsomDasSetas.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomDasSetas.AddComponent<AudioSource>();
+                ASsomDasSetas = objsomDasSetas.GetComponent<AudioSource>();
                 ASsomDasSetas.playOnAwake = false;
                 ASsomDasSetas.clip = somDasSetas;
                 ASsomDasSetas.maxDistance = 10f;
@@ -2308,11 +2308,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta1Abre != null)
             {
-                GameObject gameObject18 = new GameObject();
-                gameObject18.transform.parent = base.transform;
-                gameObject18.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject18.AddComponent<AudioSource>();
-                ASsomPorta1Abre = gameObject18.GetComponent<AudioSource>();
+                GameObject objsomPorta1Abre = new GameObject();
+                objsomPorta1Abre.transform.parent = base.transform;
+                objsomPorta1Abre.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta1Abre.AddComponent<AudioSource>();
+                ASsomPorta1Abre = objsomPorta1Abre.GetComponent<AudioSource>();
                 ASsomPorta1Abre.playOnAwake = false;
                 ASsomPorta1Abre.clip = somPorta1Abre;
                 ASsomPorta1Abre.maxDistance = 5f;
@@ -2328,11 +2328,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta1Fecha != null)
             {
-                GameObject gameObject19 = new GameObject();
-                gameObject19.transform.parent = base.transform;
-                gameObject19.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject19.AddComponent<AudioSource>();
-                ASsomPorta1Fecha = gameObject19.GetComponent<AudioSource>();
+                GameObject objsomPorta1Fecha = new GameObject();
+                objsomPorta1Fecha.transform.parent = base.transform;
+                objsomPorta1Fecha.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta1Fecha.AddComponent<AudioSource>();
+                ASsomPorta1Fecha = objsomPorta1Fecha.GetComponent<AudioSource>();
                 ASsomPorta1Fecha.playOnAwake = false;
                 ASsomPorta1Fecha.clip = somPorta1Fecha;
                 ASsomPorta1Fecha.maxDistance = 5f;
@@ -2348,11 +2348,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta2Abre != null)
             {
-                GameObject gameObject20 = new GameObject();
-                gameObject20.transform.parent = base.transform;
-                gameObject20.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject20.AddComponent<AudioSource>();
-                ASsomPorta2Abre = gameObject20.GetComponent<AudioSource>();
+                GameObject objsomPorta2Abre = new GameObject();
+                objsomPorta2Abre.transform.parent = base.transform;
+                objsomPorta2Abre.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta2Abre.AddComponent<AudioSource>();
+                ASsomPorta2Abre = objsomPorta2Abre.GetComponent<AudioSource>();
                 ASsomPorta2Abre.playOnAwake = false;
                 ASsomPorta2Abre.clip = somPorta2Abre;
                 ASsomPorta2Abre.maxDistance = 5f;
@@ -2368,11 +2368,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta2Fecha != null)
             {
-                GameObject gameObject21 = new GameObject();
-                gameObject21.transform.parent = base.transform;
-                gameObject21.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject21.AddComponent<AudioSource>();
-                ASsomPorta2Fecha = gameObject21.GetComponent<AudioSource>();
+                GameObject objsomPorta2Fecha = new GameObject();
+                objsomPorta2Fecha.transform.parent = base.transform;
+                objsomPorta2Fecha.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta2Fecha.AddComponent<AudioSource>();
+                ASsomPorta2Fecha = objsomPorta2Fecha.GetComponent<AudioSource>();
                 ASsomPorta2Fecha.playOnAwake = false;
                 ASsomPorta2Fecha.clip = somPorta2Fecha;
                 ASsomPorta2Fecha.maxDistance = 5f;
@@ -2388,11 +2388,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta3Abre != null)
             {
-                GameObject gameObject22 = new GameObject();
-                gameObject22.transform.parent = base.transform;
-                gameObject22.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject22.AddComponent<AudioSource>();
-                ASsomPorta3Abre = gameObject22.GetComponent<AudioSource>();
+                GameObject objsomPorta3Abre = new GameObject();
+                objsomPorta3Abre.transform.parent = base.transform;
+                objsomPorta3Abre.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta3Abre.AddComponent<AudioSource>();
+                ASsomPorta3Abre = objsomPorta3Abre.GetComponent<AudioSource>();
                 ASsomPorta3Abre.playOnAwake = false;
                 ASsomPorta3Abre.clip = somPorta3Abre;
                 ASsomPorta3Abre.maxDistance = 5f;
@@ -2408,11 +2408,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta3Fecha != null)
             {
-                GameObject gameObject23 = new GameObject();
-                gameObject23.transform.parent = base.transform;
-                gameObject23.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject23.AddComponent<AudioSource>();
-                ASsomPorta3Fecha = gameObject23.GetComponent<AudioSource>();
+                GameObject objsomPorta3Fecha = new GameObject();
+                objsomPorta3Fecha.transform.parent = base.transform;
+                objsomPorta3Fecha.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta3Fecha.AddComponent<AudioSource>();
+                ASsomPorta3Fecha = objsomPorta3Fecha.GetComponent<AudioSource>();
                 ASsomPorta3Fecha.playOnAwake = false;
                 ASsomPorta3Fecha.clip = somPorta3Fecha;
                 ASsomPorta3Fecha.maxDistance = 5f;
@@ -2430,11 +2430,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somCampainha != null)
                 {
-                    GameObject gameObject24 = new GameObject();
-                    gameObject24.transform.parent = base.transform;
-                    gameObject24.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    gameObject24.AddComponent<AudioSource>();
-                    ASsomCampainha = gameObject24.GetComponent<AudioSource>();
+                    GameObject objsomCampainha = new GameObject();
+                    objsomCampainha.transform.parent = base.transform;
+                    objsomCampainha.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    objsomCampainha.AddComponent<AudioSource>();
+                    ASsomCampainha = objsomCampainha.GetComponent<AudioSource>();
                     ASsomCampainha.playOnAwake = false;
                     ASsomCampainha.clip = somCampainha;
                     ASsomCampainha.maxDistance = 5f;
@@ -2457,11 +2457,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somFreioPisada != null)
                 {
-                    GameObject gameObject25 = new GameObject();
-                    gameObject25.transform.parent = base.transform;
-                    gameObject25.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    gameObject25.AddComponent<AudioSource>();
-                    ASsomFreioPisada = gameObject25.GetComponent<AudioSource>();
+                    GameObject objsomFreioPisada = new GameObject();
+                    objsomFreioPisada.transform.parent = base.transform;
+                    objsomFreioPisada.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    objsomFreioPisada.AddComponent<AudioSource>();
+                    ASsomFreioPisada = objsomFreioPisada.GetComponent<AudioSource>();
                     ASsomFreioPisada.playOnAwake = false;
                     ASsomFreioPisada.clip = somFreioPisada;
                     ASsomFreioPisada.maxDistance = 5f;
@@ -2478,11 +2478,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somFreioRaspando != null)
             {
-                GameObject gameObject26 = new GameObject();
-                gameObject26.transform.parent = base.transform;
-                gameObject26.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject26.AddComponent<AudioSource>();
-                ASsomFreioRaspando = gameObject26.GetComponent<AudioSource>();
+                GameObject objsomFreioRaspando = new GameObject();
+                objsomFreioRaspando.transform.parent = base.transform;
+                objsomFreioRaspando.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomFreioRaspando.AddComponent<AudioSource>();
+                ASsomFreioRaspando = objsomFreioRaspando.GetComponent<AudioSource>();
                 ASsomFreioRaspando.playOnAwake = false;
                 ASsomFreioRaspando.clip = somFreioRaspando;
                 ASsomFreioRaspando.loop = true;
@@ -2502,11 +2502,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somBarulhosCarroceria1 != null)
                 {
-                    GameObject gameObject27 = new GameObject();
-                    gameObject27.transform.parent = base.transform;
-                    gameObject27.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    gameObject27.AddComponent<AudioSource>();
-                    ASsomBarulhosCarroceria1 = gameObject27.GetComponent<AudioSource>();
+                    GameObject objsomBarulhosCarroceria1 = new GameObject();
+                    objsomBarulhosCarroceria1.transform.parent = base.transform;
+                    objsomBarulhosCarroceria1.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    objsomBarulhosCarroceria1.AddComponent<AudioSource>();
+                    ASsomBarulhosCarroceria1 = objsomBarulhosCarroceria1.GetComponent<AudioSource>();
                     ASsomBarulhosCarroceria1.playOnAwake = false;
                     ASsomBarulhosCarroceria1.clip = somBarulhosCarroceria1;
                     ASsomBarulhosCarroceria1.loop = true;
@@ -2530,11 +2530,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somBarulhosCarroceria2 != null)
                 {
-                    GameObject gameObject28 = new GameObject();
-                    gameObject28.transform.parent = base.transform;
-                    gameObject28.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    gameObject28.AddComponent<AudioSource>();
-                    ASsomBarulhosCarroceria2 = gameObject28.GetComponent<AudioSource>();
+                    GameObject objsomBarulhosCarroceria2 = new GameObject();
+                    objsomBarulhosCarroceria2.transform.parent = base.transform;
+                    objsomBarulhosCarroceria2.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    objsomBarulhosCarroceria2.AddComponent<AudioSource>();
+                    ASsomBarulhosCarroceria2 = objsomBarulhosCarroceria2.GetComponent<AudioSource>();
                     ASsomBarulhosCarroceria2.playOnAwake = false;
                     ASsomBarulhosCarroceria2.clip = somBarulhosCarroceria2;
                     ASsomBarulhosCarroceria2.loop = true;
@@ -2554,11 +2554,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somPassageirosConversando != null)
                 {
-                    GameObject gameObject29 = new GameObject();
-                    gameObject29.transform.parent = base.transform;
-                    gameObject29.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    gameObject29.AddComponent<AudioSource>();
-                    ASsomPassageirosConversando = gameObject29.GetComponent<AudioSource>();
+                    GameObject objsomPassageirosConversando = new GameObject();
+                    objsomPassageirosConversando.transform.parent = base.transform;
+                    objsomPassageirosConversando.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    objsomPassageirosConversando.AddComponent<AudioSource>();
+                    ASsomPassageirosConversando = objsomPassageirosConversando.GetComponent<AudioSource>();
                     ASsomPassageirosConversando.playOnAwake = false;
                     ASsomPassageirosConversando.clip = somPassageirosConversando;
                     ASsomPassageirosConversando.loop = true;
@@ -2583,11 +2583,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somBotoesFaroisESetas != null && ASsomBotoesFaroisESetas == null)
             {
-                GameObject gameObject30 = new GameObject();
-                gameObject30.transform.parent = base.transform;
-                gameObject30.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject30.AddComponent<AudioSource>();
-                ASsomBotoesFaroisESetas = gameObject30.GetComponent<AudioSource>();
+                GameObject objsomBotoesFaroisESetas = new GameObject();
+                objsomBotoesFaroisESetas.transform.parent = base.transform;
+                objsomBotoesFaroisESetas.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomBotoesFaroisESetas.AddComponent<AudioSource>();
+                ASsomBotoesFaroisESetas = objsomBotoesFaroisESetas.GetComponent<AudioSource>();
                 ASsomBotoesFaroisESetas.playOnAwake = false;
                 ASsomBotoesFaroisESetas.clip = somBotoesFaroisESetas;
                 ASsomBotoesFaroisESetas.maxDistance = 10f;
@@ -2601,12 +2601,12 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somArCondicionado1 != null)
             {
-                GameObject gameObject31 = new GameObject();
-                gameObject31.transform.parent = base.transform;
+                GameObject objsomArCondicionado1 = new GameObject();
+                objsomArCondicionado1.transform.parent = base.transform;
                 // The air-conditioning sources sit 1.5 units above the bus origin.
-                gameObject31.transform.localPosition = new Vector3(0f, 1.5f, 0f);
-                gameObject31.AddComponent<AudioSource>();
-                ASsomArCondicionado1 = gameObject31.GetComponent<AudioSource>();
+                objsomArCondicionado1.transform.localPosition = new Vector3(0f, 1.5f, 0f);
+                objsomArCondicionado1.AddComponent<AudioSource>();
+                ASsomArCondicionado1 = objsomArCondicionado1.GetComponent<AudioSource>();
                 ASsomArCondicionado1.playOnAwake = false;
                 ASsomArCondicionado1.clip = somArCondicionado1;
                 ASsomArCondicionado1.loop = true;
@@ -2625,11 +2625,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somArCondicionado2 != null)
             {
-                GameObject gameObject32 = new GameObject();
-                gameObject32.transform.parent = base.transform;
-                gameObject32.transform.localPosition = new Vector3(0f, 1.5f, 0f);
-                gameObject32.AddComponent<AudioSource>();
-                ASsomArCondicionado2 = gameObject32.GetComponent<AudioSource>();
+                GameObject objsomArCondicionado2 = new GameObject();
+                objsomArCondicionado2.transform.parent = base.transform;
+                objsomArCondicionado2.transform.localPosition = new Vector3(0f, 1.5f, 0f);
+                objsomArCondicionado2.AddComponent<AudioSource>();
+                ASsomArCondicionado2 = objsomArCondicionado2.GetComponent<AudioSource>();
                 ASsomArCondicionado2.playOnAwake = false;
                 ASsomArCondicionado2.clip = somArCondicionado2;
                 ASsomArCondicionado2.loop = true;
