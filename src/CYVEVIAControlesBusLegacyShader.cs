@@ -1594,10 +1594,10 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             // Moves the object named fumacaEscapamento, found anywhere in the scene, to the
             // exhaust marker.
-            GameObject gameObject = GameObject.Find("meshCompleto/model/pos_exhaust");
-            if ((bool)gameObject)
+            GameObject oParticulaEsc = GameObject.Find("meshCompleto/model/pos_exhaust");
+            if (oParticulaEsc)
             {
-                GameObject.Find("fumacaEscapamento").transform.position = gameObject.transform.position;
+                GameObject.Find("fumacaEscapamento").transform.position = oParticulaEsc.transform.position;
             }
         }
         catch
@@ -1616,16 +1616,16 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     private void ConfiguraPecasComNomesNovos()
     {
         Transform[] componentsInChildren = base.transform.GetComponentsInChildren<Transform>();
-        foreach (Transform transform in componentsInChildren)
+        foreach (Transform peca in componentsInChildren)
         {
             try
             {
-                if (transform.name.Contains("ASTH"))
+                if (peca.name.Contains("ASTH"))
                 {
                     // Sets both the object and its transform, since transformVolante is otherwise
                     // taken from pecaVolante only in AtualizaVariaveisDosObjetos.
-                    pecaVolante = transform.gameObject;
-                    transformVolante = transform;
+                    pecaVolante = peca.gameObject;
+                    transformVolante = peca;
                 }
             }
             catch
@@ -1634,9 +1634,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CLP"))
+                if (peca.name.Contains("CLP"))
                 {
-                    texPainelAceso = transform.gameObject;
+                    texPainelAceso = peca.gameObject;
                 }
             }
             catch
@@ -1645,9 +1645,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CBC"))
+                if (peca.name.Contains("CBC"))
                 {
-                    texPaiSetas = transform.gameObject;
+                    texPaiSetas = peca.gameObject;
                 }
             }
             catch
@@ -1656,9 +1656,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CBR"))
+                if (peca.name.Contains("CBR"))
                 {
-                    texPaiSetasD = transform.gameObject;
+                    texPaiSetasD = peca.gameObject;
                 }
             }
             catch
@@ -1667,9 +1667,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CBL"))
+                if (peca.name.Contains("CBL"))
                 {
-                    texPaiSetasE = transform.gameObject;
+                    texPaiSetasE = peca.gameObject;
                 }
             }
             catch
@@ -1678,9 +1678,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CBA"))
+                if (peca.name.Contains("CBA"))
                 {
-                    texPaiBateria = transform.gameObject;
+                    texPaiBateria = peca.gameObject;
                 }
             }
             catch
@@ -1689,9 +1689,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CHK"))
+                if (peca.name.Contains("CHK"))
                 {
-                    texPaiFreioMaoLuz = transform.gameObject;
+                    texPaiFreioMaoLuz = peca.gameObject;
                 }
             }
             catch
@@ -1700,9 +1700,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CLB"))
+                if (peca.name.Contains("CLB"))
                 {
-                    texPaiFarolBaixo = transform.gameObject;
+                    texPaiFarolBaixo = peca.gameObject;
                 }
             }
             catch
@@ -1711,9 +1711,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CHB"))
+                if (peca.name.Contains("CHB"))
                 {
-                    texPaiFarolAlto = transform.gameObject;
+                    texPaiFarolAlto = peca.gameObject;
                 }
             }
             catch
@@ -1722,9 +1722,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CSR"))
+                if (peca.name.Contains("CSR"))
                 {
-                    texPaiParadaSolicitada = transform.gameObject;
+                    texPaiParadaSolicitada = peca.gameObject;
                 }
             }
             catch
@@ -1733,9 +1733,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LEC"))
+                if (peca.name.Contains("LEC"))
                 {
-                    texLanternasAcesas = transform.gameObject;
+                    texLanternasAcesas = peca.gameObject;
                 }
             }
             catch
@@ -1744,9 +1744,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LIC"))
+                if (peca.name.Contains("LIC"))
                 {
-                    texObjetosAcesosBusaoLigado = transform.gameObject;
+                    texObjetosAcesosBusaoLigado = peca.gameObject;
                 }
             }
             catch
@@ -1755,9 +1755,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LEH"))
+                if (peca.name.Contains("LEH"))
                 {
-                    texObjLuzFarolAlto = transform.gameObject;
+                    texObjLuzFarolAlto = peca.gameObject;
                 }
             }
             catch
@@ -1766,9 +1766,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LEL"))
+                if (peca.name.Contains("LEL"))
                 {
-                    texObjLuzFarolBaixo = transform.gameObject;
+                    texObjLuzFarolBaixo = peca.gameObject;
                 }
             }
             catch
@@ -1777,9 +1777,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LRB"))
+                if (peca.name.Contains("LRB"))
                 {
-                    texObjSetasD = transform.gameObject;
+                    texObjSetasD = peca.gameObject;
                 }
             }
             catch
@@ -1788,9 +1788,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LLB"))
+                if (peca.name.Contains("LLB"))
                 {
-                    texObjSetasE = transform.gameObject;
+                    texObjSetasE = peca.gameObject;
                 }
             }
             catch
@@ -1799,9 +1799,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LRE"))
+                if (peca.name.Contains("LRE"))
                 {
-                    texObjSetasRe = transform.gameObject;
+                    texObjSetasRe = peca.gameObject;
                 }
             }
             catch
@@ -1810,9 +1810,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LBR"))
+                if (peca.name.Contains("LBR"))
                 {
-                    texObjSetasFreio = transform.gameObject;
+                    texObjSetasFreio = peca.gameObject;
                 }
             }
             catch
@@ -1821,9 +1821,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LB2"))
+                if (peca.name.Contains("LB2"))
                 {
-                    texObjSetasFreio2 = transform.gameObject;
+                    texObjSetasFreio2 = peca.gameObject;
                 }
             }
             catch
@@ -1832,9 +1832,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LI1"))
+                if (peca.name.Contains("LI1"))
                 {
-                    texObjLuzInterna1 = transform.gameObject;
+                    texObjLuzInterna1 = peca.gameObject;
                 }
             }
             catch
@@ -1843,9 +1843,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LI2"))
+                if (peca.name.Contains("LI2"))
                 {
-                    texObjLuzInterna2 = transform.gameObject;
+                    texObjLuzInterna2 = peca.gameObject;
                 }
             }
             catch
@@ -1854,9 +1854,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LI3"))
+                if (peca.name.Contains("LI3"))
                 {
-                    texObjLuzInterna3 = transform.gameObject;
+                    texObjLuzInterna3 = peca.gameObject;
                 }
             }
             catch
@@ -1865,9 +1865,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LSR"))
+                if (peca.name.Contains("LSR"))
                 {
-                    texObjParadaSolicitada = transform.gameObject;
+                    texObjParadaSolicitada = peca.gameObject;
                 }
             }
             catch
@@ -1965,7 +1965,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// </summary>
     private void CriaOsAudioSources()
     {
-        bool flag;
+        bool usarSomBatecao;
         try
         {
             if (somBuzina != null)
@@ -2495,8 +2495,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
         }
 
-        flag = CyveviaPrefs.GetInt("somBatecao", 1) == 1;
-        if (flag)
+        usarSomBatecao = CyveviaPrefs.GetInt("somBatecao", 1) == 1;
+        if (usarSomBatecao)
         {
             try
             {
@@ -2524,7 +2524,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             somBarulhosCarroceria1 = null;
         }
 
-        if (flag)
+        if (usarSomBatecao)
         {
             try
             {
@@ -3132,16 +3132,16 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         // The mirrors' far clip follows the view-distance preference. The default of 300 gives
         // 210, or 150 with otimizarEspelhos. Only the left and right cameras get this limit.
-        float @float = CyveviaPrefs.GetFloat("distanciaVisivel", 300f);
-        float num = @float * 0.7f;
+        float distanciaVisivel = CyveviaPrefs.GetFloat("distanciaVisivel", 300f);
+        float distRenderEspelhos = distanciaVisivel * 0.7f;
         if (CyveviaPrefs.GetInt("otimizarEspelhos", 0) == 1)
         {
-            num = @float * 0.5f;
+            distRenderEspelhos = distanciaVisivel * 0.5f;
         }
 
         try
         {
-            camEspEsq.GetComponent<Camera>().farClipPlane = num;
+            camEspEsq.GetComponent<Camera>().farClipPlane = distRenderEspelhos;
         }
         catch
         {
@@ -3149,7 +3149,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            camEspDir.GetComponent<Camera>().farClipPlane = num;
+            camEspDir.GetComponent<Camera>().farClipPlane = distRenderEspelhos;
         }
         catch
         {
@@ -3272,16 +3272,15 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
             }
 
-            // Non-mod VPP buses get their gearbox type from ehCambioManual. flag2 is false, so a
-            // manual gearbox gets the TorqueConverter clutch.
+            // Non-mod VPP buses get their gearbox type from ehCambioManual. semiAutomaticManual is
+            // false, so a manual gearbox gets the TorqueConverter clutch.
             if (!ehMod)
             {
-                bool flag = ehCambioManual;
-                bool flag2 = false;
-                if (flag)
+                bool semiAutomaticManual = false;
+                if (ehCambioManual)
                 {
                     scriptDirigivelVP.gearbox.type = VehiclePhysics.Gearbox.Type.Manual;
-                    if (flag2)
+                    if (semiAutomaticManual)
                     {
                         scriptDirigivelVP.clutch.type = VehiclePhysics.Engine.ClutchType.DiskFriction;
                     }
@@ -3354,10 +3353,10 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             // so the view no longer sways with the bus.
             if (CyveviaPrefs.GetInt("cabecaMove", 1) == 0)
             {
-                HingeJoint component = posicaoCamF1.parent.gameObject.GetComponent<HingeJoint>();
-                Rigidbody component2 = posicaoCamF1.parent.gameObject.GetComponent<Rigidbody>();
-                Object.Destroy(component);
-                Object.Destroy(component2);
+                HingeJoint juntaCabeca = posicaoCamF1.parent.gameObject.GetComponent<HingeJoint>();
+                Rigidbody corpoCabeca = posicaoCamF1.parent.gameObject.GetComponent<Rigidbody>();
+                Object.Destroy(juntaCabeca);
+                Object.Destroy(corpoCabeca);
             }
         }
         catch
@@ -4338,8 +4337,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 // frame outside that band resets the count to 0.
                 veSeTahDevagar = speedkmh >= 7f && speedkmh <= 30f;
                 contadorTahDevagar = ((!veSeTahDevagar) ? 0f : (contadorTahDevagar + Time.deltaTime));
-                float num = 15f;
-                if (contadorTahDevagar > num)
+                float tempoTahDevagarParaFalar = 15f;
+                if (contadorTahDevagar > tempoTahDevagarParaFalar)
                 {
                     // The ray starts at the bus origin and checks 30 units straight ahead. It runs
                     // only after the 15 s threshold, not every frame. A hit on a collider tagged
@@ -4374,7 +4373,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 }
                 else
                 {
-                    tahDevagar = contadorTahDevagar >= num;
+                    tahDevagar = contadorTahDevagar >= tempoTahDevagarParaFalar;
                 }
 
                 // 70 km/h and above counts as too fast for the passenger logic.
@@ -4424,9 +4423,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         // Odometer: the distance moved since the last frame is added to both the trip and the
         // stored total. Code that teleports the bus must call AcertaUltimaPosicao right after the
         // move, or the jump is counted as driven distance.
-        float num2 = Vector3.Distance(base.transform.position, ultimaPosicao);
-        distPercorrida += num2;
-        distPercorridaTotal += num2;
+        float distAteUltimaPosicao = Vector3.Distance(base.transform.position, ultimaPosicao);
+        distPercorrida += distAteUltimaPosicao;
+        distPercorridaTotal += distAteUltimaPosicao;
         AcertaUltimaPosicao();
     }
 
@@ -4500,7 +4499,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// </summary>
     private void ProcessaLimpadores()
     {
-        bool flag = true;
+        bool ehLimpadorDuplo = true;
         if (tiktakLimpador)
         {
             contadorTmepoLimpador += Time.deltaTime;
@@ -4509,7 +4508,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 tiktakLimpador = false;
             }
 
-            if (flag)
+            if (ehLimpadorDuplo)
             {
                 targetRotBracoLimpadorEsquerdoExt = Quaternion.Euler(rotacaoXpadrao, grausGirarBracoExtEsq, rotacaoZpadrao);
             }
@@ -4528,7 +4527,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             tiktakLimpador = true;
         }
 
-        if (flag)
+        if (ehLimpadorDuplo)
         {
             targetRotBracoLimpadorEsquerdoExt = Quaternion.Euler(rotacaoXpadrao, rotacaoYpadrao, rotacaoZpadrao);
         }
@@ -4849,14 +4848,14 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 if (motorLigado)
                 {
                     fumacaEscapamento.gameObject.SetActive(value: true);
-                    float num = busAcelerador * 3f;
-                    if (num < 0.3f)
+                    float eraPercent = busAcelerador * 3f;
+                    if (eraPercent < 0.3f)
                     {
-                        num = 0.3f;
+                        eraPercent = 0.3f;
                     }
 
-                    num *= 30f;
-                    fumacaEscapamento.emissionRate = num;
+                    eraPercent *= 30f;
+                    fumacaEscapamento.emissionRate = eraPercent;
                 }
                 else
                 {
@@ -4971,19 +4970,19 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             }
         }
 
-        float num = 1f;
+        float qualVolumeEhOGSomDoArCondicionado = 1f;
         if (ehPraTocarArCondicionado1)
         {
             // An open door raises the air-conditioning volume: level 1 plays at 0.3 closed or 0.5
             // open, level 2 at 0.6 or 0.8. With both flags false nothing is touched here;
             // ClicouArCondicionado stops the sources.
-            num = ((!temPortaAberta) ? 0.3f : 0.5f);
-            ProcessContinuousAudio(ASsomArCondicionado1, 1f, 1f, 1f, 0f, num);
+            qualVolumeEhOGSomDoArCondicionado = ((!temPortaAberta) ? 0.3f : 0.5f);
+            ProcessContinuousAudio(ASsomArCondicionado1, 1f, 1f, 1f, 0f, qualVolumeEhOGSomDoArCondicionado);
         }
         else if (ehPraTocarArCondicionado2)
         {
-            num = ((!temPortaAberta) ? 0.6f : 0.8f);
-            ProcessContinuousAudio(ASsomArCondicionado2, 1f, 1f, 1f, 0f, num);
+            qualVolumeEhOGSomDoArCondicionado = ((!temPortaAberta) ? 0.6f : 0.8f);
+            ProcessContinuousAudio(ASsomArCondicionado2, 1f, 1f, 1f, 0f, qualVolumeEhOGSomDoArCondicionado);
         }
     }
 
@@ -5534,8 +5533,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// </summary>
     private void ProcessVolume(AudioSource audio, float volume, float changeRateUp, float changeRateDown)
     {
-        float num = ((volume > audio.volume) ? changeRateUp : changeRateDown);
-        audio.volume = Mathf.Lerp(audio.volume, volume, Time.deltaTime * num);
+        float rate = ((volume > audio.volume) ? changeRateUp : changeRateDown);
+        audio.volume = Mathf.Lerp(audio.volume, volume, Time.deltaTime * rate);
     }
 
     /// <summary>
@@ -5564,15 +5563,15 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (speed < minSpeed)
             {
-                float num = Mathf.InverseLerp(cutoutSpeed, minSpeed, speed);
-                audio.pitch = Mathf.Lerp(cutoutPitch, minPitch, num);
-                audio.volume = Mathf.Lerp(0f, minVolume, num);
+                float factor = Mathf.InverseLerp(cutoutSpeed, minSpeed, speed);
+                audio.pitch = Mathf.Lerp(cutoutPitch, minPitch, factor);
+                audio.volume = Mathf.Lerp(0f, minVolume, factor);
             }
             else
             {
-                float num2 = Mathf.InverseLerp(minSpeed, maxSpeed, speed);
-                audio.pitch = Mathf.Lerp(minPitch, maxPitch, num2);
-                audio.volume = Mathf.Lerp(minVolume, maxVolume, num2);
+                float factor = Mathf.InverseLerp(minSpeed, maxSpeed, speed);
+                audio.pitch = Mathf.Lerp(minPitch, maxPitch, factor);
+                audio.volume = Mathf.Lerp(minVolume, maxVolume, factor);
             }
 
             if (!audio.isPlaying)
@@ -5586,19 +5585,19 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
     public void SetBancoGiroHoriozntal(int sentido)
     {
-        float num = 0f;
+        float spinSpeed = 0f;
         if (sentido > 0)
         {
-            num = -0.5f;
+            spinSpeed = -0.5f;
         }
         else
         {
-            num = 0.5f;
+            spinSpeed = 0.5f;
         }
 
         // Each call turns the view 0.5 degrees about its own Y axis. A positive sentido turns by
         // -0.5; zero or a negative value turns by +0.5.
-        posicaoCamF1.Rotate(new Vector3(0f, num, 0f), Space.Self);
+        posicaoCamF1.Rotate(new Vector3(0f, spinSpeed, 0f), Space.Self);
         // Stores the quaternion's y component, not an angle;
         // CentralizaPosicaoRotacaoCameraMotorista and LoadBancoPosicoes rebuild the rotation from
         // these components.
@@ -5607,18 +5606,18 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
     public void SetBancoGiroVertical(int sentido)
     {
-        float num = 0f;
+        float spinSpeed = 0f;
         if (sentido > 0)
         {
-            num = -0.5f;
+            spinSpeed = -0.5f;
         }
         else
         {
-            num = 0.5f;
+            spinSpeed = 0.5f;
         }
 
         // Same 0.5 degree step as the horizontal turn, about the local X axis.
-        posicaoCamF1.Rotate(new Vector3(num, 0f, 0f), Space.Self);
+        posicaoCamF1.Rotate(new Vector3(spinSpeed, 0f, 0f), Space.Self);
         posicaoMotoristaRotX = posicaoCamF1.localRotation.x;
     }
 
