@@ -2226,7 +2226,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 {
                     GameObject objsomCatraca = new GameObject();
                     objsomCatraca.transform.parent = base.transform;
-                    if ((bool)posCatraca)
+                    if (posCatraca)
                     {
                         objsomCatraca.transform.localPosition = posCatraca.localPosition;
                     }
@@ -2257,7 +2257,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 {
                     GameObject objsomValidador = new GameObject();
                     objsomValidador.transform.parent = base.transform;
-                    if ((bool)posCatraca)
+                    if (posCatraca)
                     {
                         objsomValidador.transform.localPosition = posCatraca.localPosition;
                     }
@@ -4272,16 +4272,16 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             // The VPP data values are scaled integers. Get(1, 0) is divided by 1000 and treated as
             // metres per second: a raw 15000 gives 15 m/s, which the next line turns into 54 km/h.
             // Inputs read from Get(0, n) use a scale of 10000, so a raw 5000 is 0.5.
-            speedAbsoluta = Mathf.Abs((float)vpBase.data.Get(1, 0) / 1000f);
+            speedAbsoluta = Mathf.Abs(vpBase.data.Get(1, 0) / 1000f);
             speedkmh = Mathf.Abs(speedAbsoluta * 3.6f);
-            busRPM = (float)vpBase.data.Get(1, 1) / 1000f;
+            busRPM = vpBase.data.Get(1, 1) / 1000f;
             // The VPP path uses a fixed full scale of 4000. A busRPM of 2000 gives rpmFactor 0.5
             // and puts the needle on the mid marker.
             busMaxRPM = 4000f;
-            busSteer = (float)vpBase.data.Get(0, 0) / 10000f;
-            busAcelerador = (float)vpBase.data.Get(0, 1) / 10000f;
-            busFreio = (float)vpBase.data.Get(0, 2) / 10000f;
-            busFreioDeMao = (float)vpBase.data.Get(0, 3) / 10000f;
+            busSteer = vpBase.data.Get(0, 0) / 10000f;
+            busAcelerador = vpBase.data.Get(0, 1) / 10000f;
+            busFreio = vpBase.data.Get(0, 2) / 10000f;
+            busFreioDeMao = vpBase.data.Get(0, 3) / 10000f;
             busMarchaAutomatica = vpBase.data.Get(0, 6);
             busMarchaManual = vpBase.data.Get(0, 5);
             // The previous frame's engine state is kept so a sound plays only on a change. Off to
@@ -4843,7 +4843,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     {
         try
         {
-            if (usarParticulas && (bool)fumacaEscapamento)
+            if (usarParticulas && fumacaEscapamento)
             {
                 if (motorLigado)
                 {
@@ -4871,7 +4871,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
     private void ProcessaSom()
     {
-        if ((bool)somFreioRaspando)
+        if (somFreioRaspando)
         {
             if (busAcelerador > 0f)
             {
@@ -4915,7 +4915,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             }
         }
 
-        if ((bool)somBarulhosCarroceria1)
+        if (somBarulhosCarroceria1)
         {
             // speedkmhMax (120 by default) is the speed at which this volume reaches its 0.5 cap.
             somBarulhosCarroceria1Volume = Mathf.Clamp01(speedkmh / speedkmhMax) * 0.5f;
@@ -4955,7 +4955,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             }
         }
 
-        if ((bool)somPassageirosConversando)
+        if (somPassageirosConversando)
         {
             if (qtdePassageirosNoBusao >= 7)
             {
@@ -5641,7 +5641,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         // Each step moves 0.05 units along local X. The stored value is updated in the same
         // expression and then read back from the transform, so the stored and applied values stay
         // equal.
-        localPosition.x = posicaoMotoristaPosX += (float)sentido * 0.05f;
+        localPosition.x = posicaoMotoristaPosX += sentido * 0.05f;
         posicaoCamF1.localPosition = localPosition;
         posicaoMotoristaPosX = posicaoCamF1.localPosition.x;
     }
@@ -5664,7 +5664,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     public void SetBancoFrenteTras(int sentido)
     {
         Vector3 localPosition = posicaoCamF1.localPosition;
-        localPosition.z = posicaoMotoristaPosZ += (float)sentido * 0.05f;
+        localPosition.z = posicaoMotoristaPosZ += sentido * 0.05f;
         posicaoCamF1.localPosition = localPosition;
         posicaoMotoristaPosZ = posicaoCamF1.localPosition.z;
     }
@@ -5672,7 +5672,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     public void SetBancoCimaBaixo(int sentido)
     {
         Vector3 localPosition = posicaoCamF1.localPosition;
-        localPosition.y = posicaoMotoristaPosY += (float)sentido * 0.05f;
+        localPosition.y = posicaoMotoristaPosY += sentido * 0.05f;
         posicaoCamF1.localPosition = localPosition;
         posicaoMotoristaPosY = posicaoCamF1.localPosition.y;
     }
