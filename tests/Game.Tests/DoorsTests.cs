@@ -8,7 +8,7 @@ namespace Game.Tests
     /// <summary>
     /// Doors and passengers on a bus built as its scene would have it: the bus root (the bus and its
     /// door controller), three right doors, seats, the turnstile, and stop passengers beside it.
-    /// The bus's own frame work (issue 7) is switched off: its methods are called as plain calls.
+    /// The bus's own frame work is switched off: its methods are called as plain calls.
     /// </summary>
     public class DoorsTests : GameTest
     {
