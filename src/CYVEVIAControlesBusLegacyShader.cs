@@ -1306,7 +1306,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         try
         {
             // The meshF1 model's mid and max needle markers are hidden.
-            GameObject.Find("meshF1/model/cp_pnt_speed_middle").SetActive(value: false);
+            GameObject.Find("meshF1/model/cp_pnt_speed_middle").SetActive(false);
         }
         catch
         {
@@ -1314,7 +1314,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/cp_pnt_speed_max").SetActive(value: false);
+            GameObject.Find("meshF1/model/cp_pnt_speed_max").SetActive(false);
         }
         catch
         {
@@ -1322,7 +1322,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/cp_pnt_rpm_middle").SetActive(value: false);
+            GameObject.Find("meshF1/model/cp_pnt_rpm_middle").SetActive(false);
         }
         catch
         {
@@ -1330,7 +1330,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/cp_pnt_rpm_max").SetActive(value: false);
+            GameObject.Find("meshF1/model/cp_pnt_rpm_max").SetActive(false);
         }
         catch
         {
@@ -1544,7 +1544,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         try
         {
             // The meshF1 model's wheels are hidden.
-            GameObject.Find("meshF1/model/wheel_fl").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_fl").SetActive(false);
         }
         catch
         {
@@ -1552,7 +1552,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/wheel_fr").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_fr").SetActive(false);
         }
         catch
         {
@@ -1560,7 +1560,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/wheel_rl").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_rl").SetActive(false);
         }
         catch
         {
@@ -1568,7 +1568,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/wheel_rr").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_rr").SetActive(false);
         }
         catch
         {
@@ -1576,7 +1576,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/wheel_rl2").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_rl2").SetActive(false);
         }
         catch
         {
@@ -1584,7 +1584,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/wheel_rr2").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_rr2").SetActive(false);
         }
         catch
         {
@@ -2782,7 +2782,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            objluzSetaDireita.SetActive(value: false);
+            objluzSetaDireita.SetActive(false);
         }
         catch
         {
@@ -2790,7 +2790,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            objluzSetaDireitaF1.SetActive(value: false);
+            objluzSetaDireitaF1.SetActive(false);
         }
         catch
         {
@@ -2818,7 +2818,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         ProcessaMaterialIluminado(MAtexObjSetasEF1, acende: false, tiposTexturasAcesas.lanternas);
         try
         {
-            objluzSetaEsquerda.SetActive(value: false);
+            objluzSetaEsquerda.SetActive(false);
         }
         catch
         {
@@ -2826,7 +2826,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            objluzSetaEsquerdaF1.SetActive(value: false);
+            objluzSetaEsquerdaF1.SetActive(false);
         }
         catch
         {
@@ -2850,8 +2850,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         ProcessaMaterialIluminado(MAtexObjSetasDF1, acende: false, tiposTexturasAcesas.lanternas);
         try
         {
-            objluzSetaDireita.SetActive(value: false);
-            objluzSetaEsquerda.SetActive(value: false);
+            objluzSetaDireita.SetActive(false);
+            objluzSetaEsquerda.SetActive(false);
         }
         catch
         {
@@ -2859,8 +2859,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            objluzSetaDireitaF1.SetActive(value: false);
-            objluzSetaEsquerdaF1.SetActive(value: false);
+            objluzSetaDireitaF1.SetActive(false);
+            objluzSetaEsquerdaF1.SetActive(false);
         }
         catch
         {
@@ -4193,7 +4193,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 }
                 else
                 {
-                    camEspEsq.SetActive(value: false);
+                    camEspEsq.SetActive(false);
                 }
             }
 
@@ -4206,7 +4206,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 }
                 else
                 {
-                    camEspDir.SetActive(value: false);
+                    camEspDir.SetActive(false);
                 }
             }
 
@@ -4222,15 +4222,15 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             }
             else
             {
-                camEspMeio.SetActive(value: false);
+                camEspMeio.SetActive(false);
             }
         }
         else
         {
             // Outside the interior camera every mirror camera is off.
-            camEspEsq.SetActive(value: false);
-            camEspDir.SetActive(value: false);
-            camEspMeio.SetActive(value: false);
+            camEspEsq.SetActive(false);
+            camEspDir.SetActive(false);
+            camEspMeio.SetActive(false);
         }
     }
 
@@ -4561,7 +4561,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 try
                 {
-                    objluzFreio.SetActive(value: true);
+                    objluzFreio.SetActive(true);
                 }
                 catch
                 {
@@ -4578,7 +4578,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 try
                 {
-                    objluzFreio.SetActive(value: false);
+                    objluzFreio.SetActive(false);
                 }
                 catch
                 {
@@ -4707,8 +4707,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             try
             {
-                objluzSetaDireita.SetActive(value: false);
-                objluzSetaEsquerda.SetActive(value: false);
+                objluzSetaDireita.SetActive(false);
+                objluzSetaEsquerda.SetActive(false);
             }
             catch
             {
@@ -4716,8 +4716,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                objluzSetaDireitaF1.SetActive(value: false);
-                objluzSetaEsquerdaF1.SetActive(value: false);
+                objluzSetaDireitaF1.SetActive(false);
+                objluzSetaEsquerdaF1.SetActive(false);
             }
             catch
             {
@@ -4742,8 +4742,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         // last branch clears both.
         if (setaEsquerdaAtivada)
         {
-            trgSetaEsquerda.SetActive(value: true);
-            trgSetaDireita.SetActive(value: false);
+            trgSetaEsquerda.SetActive(true);
+            trgSetaDireita.SetActive(false);
             ProcessaMaterialIluminado(MAtexObjSetasE, luzPiscando, tiposTexturasAcesas.lanternas);
             ProcessaMaterialIluminado(MAtexObjSetasET1, luzPiscando, tiposTexturasAcesas.lanternas);
             ProcessaMaterialIluminado(MAtexPaiSetasE, luzPiscando, tiposTexturasAcesas.painel);
@@ -4769,8 +4769,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         }
         else if (setaDireitaAtivada)
         {
-            trgSetaEsquerda.SetActive(value: false);
-            trgSetaDireita.SetActive(value: true);
+            trgSetaEsquerda.SetActive(false);
+            trgSetaDireita.SetActive(true);
             ProcessaMaterialIluminado(MAtexObjSetasD, luzPiscando, tiposTexturasAcesas.lanternas);
             ProcessaMaterialIluminado(MAtexObjSetasDT1, luzPiscando, tiposTexturasAcesas.lanternas);
             ProcessaMaterialIluminado(MAtexPaiSetasD, luzPiscando, tiposTexturasAcesas.painel);
@@ -4810,8 +4810,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             ProcessaMaterialIluminado(MAtexPaiSetasF1, acende: false, tiposTexturasAcesas.painel);
             try
             {
-                objluzSetaDireita.SetActive(value: false);
-                objluzSetaEsquerda.SetActive(value: false);
+                objluzSetaDireita.SetActive(false);
+                objluzSetaEsquerda.SetActive(false);
             }
             catch
             {
@@ -4819,8 +4819,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                objluzSetaDireitaF1.SetActive(value: false);
-                objluzSetaEsquerdaF1.SetActive(value: false);
+                objluzSetaDireitaF1.SetActive(false);
+                objluzSetaEsquerdaF1.SetActive(false);
             }
             catch
             {
@@ -4830,8 +4830,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         }
         else
         {
-            trgSetaEsquerda.SetActive(value: false);
-            trgSetaDireita.SetActive(value: false);
+            trgSetaEsquerda.SetActive(false);
+            trgSetaDireita.SetActive(false);
         }
     }
 
@@ -4847,7 +4847,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (motorLigado)
                 {
-                    fumacaEscapamento.gameObject.SetActive(value: true);
+                    fumacaEscapamento.gameObject.SetActive(true);
                     float eraPercent = busAcelerador * 3f;
                     if (eraPercent < 0.3f)
                     {
@@ -4859,7 +4859,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 }
                 else
                 {
-                    fumacaEscapamento.gameObject.SetActive(value: false);
+                    fumacaEscapamento.gameObject.SetActive(false);
                     fumacaEscapamento.emissionRate = 0f;
                 }
             }
