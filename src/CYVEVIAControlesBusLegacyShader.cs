@@ -1306,7 +1306,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         try
         {
             // The meshF1 model's mid and max needle markers are hidden.
-            GameObject.Find("meshF1/model/cp_pnt_speed_middle").SetActive(value: false);
+            GameObject.Find("meshF1/model/cp_pnt_speed_middle").SetActive(false);
         }
         catch
         {
@@ -1314,7 +1314,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/cp_pnt_speed_max").SetActive(value: false);
+            GameObject.Find("meshF1/model/cp_pnt_speed_max").SetActive(false);
         }
         catch
         {
@@ -1322,7 +1322,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/cp_pnt_rpm_middle").SetActive(value: false);
+            GameObject.Find("meshF1/model/cp_pnt_rpm_middle").SetActive(false);
         }
         catch
         {
@@ -1330,7 +1330,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/cp_pnt_rpm_max").SetActive(value: false);
+            GameObject.Find("meshF1/model/cp_pnt_rpm_max").SetActive(false);
         }
         catch
         {
@@ -1544,7 +1544,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         try
         {
             // The meshF1 model's wheels are hidden.
-            GameObject.Find("meshF1/model/wheel_fl").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_fl").SetActive(false);
         }
         catch
         {
@@ -1552,7 +1552,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/wheel_fr").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_fr").SetActive(false);
         }
         catch
         {
@@ -1560,7 +1560,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/wheel_rl").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_rl").SetActive(false);
         }
         catch
         {
@@ -1568,7 +1568,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/wheel_rr").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_rr").SetActive(false);
         }
         catch
         {
@@ -1576,7 +1576,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/wheel_rl2").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_rl2").SetActive(false);
         }
         catch
         {
@@ -1584,7 +1584,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            GameObject.Find("meshF1/model/wheel_rr2").SetActive(value: false);
+            GameObject.Find("meshF1/model/wheel_rr2").SetActive(false);
         }
         catch
         {
@@ -1594,10 +1594,10 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             // Moves the object named fumacaEscapamento, found anywhere in the scene, to the
             // exhaust marker.
-            GameObject gameObject = GameObject.Find("meshCompleto/model/pos_exhaust");
-            if ((bool)gameObject)
+            GameObject oParticulaEsc = GameObject.Find("meshCompleto/model/pos_exhaust");
+            if (oParticulaEsc)
             {
-                GameObject.Find("fumacaEscapamento").transform.position = gameObject.transform.position;
+                GameObject.Find("fumacaEscapamento").transform.position = oParticulaEsc.transform.position;
             }
         }
         catch
@@ -1616,16 +1616,16 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     private void ConfiguraPecasComNomesNovos()
     {
         Transform[] componentsInChildren = base.transform.GetComponentsInChildren<Transform>();
-        foreach (Transform transform in componentsInChildren)
+        foreach (Transform peca in componentsInChildren)
         {
             try
             {
-                if (transform.name.Contains("ASTH"))
+                if (peca.name.Contains("ASTH"))
                 {
                     // Sets both the object and its transform, since transformVolante is otherwise
                     // taken from pecaVolante only in AtualizaVariaveisDosObjetos.
-                    pecaVolante = transform.gameObject;
-                    transformVolante = transform;
+                    pecaVolante = peca.gameObject;
+                    transformVolante = peca;
                 }
             }
             catch
@@ -1634,9 +1634,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CLP"))
+                if (peca.name.Contains("CLP"))
                 {
-                    texPainelAceso = transform.gameObject;
+                    texPainelAceso = peca.gameObject;
                 }
             }
             catch
@@ -1645,9 +1645,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CBC"))
+                if (peca.name.Contains("CBC"))
                 {
-                    texPaiSetas = transform.gameObject;
+                    texPaiSetas = peca.gameObject;
                 }
             }
             catch
@@ -1656,9 +1656,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CBR"))
+                if (peca.name.Contains("CBR"))
                 {
-                    texPaiSetasD = transform.gameObject;
+                    texPaiSetasD = peca.gameObject;
                 }
             }
             catch
@@ -1667,9 +1667,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CBL"))
+                if (peca.name.Contains("CBL"))
                 {
-                    texPaiSetasE = transform.gameObject;
+                    texPaiSetasE = peca.gameObject;
                 }
             }
             catch
@@ -1678,9 +1678,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CBA"))
+                if (peca.name.Contains("CBA"))
                 {
-                    texPaiBateria = transform.gameObject;
+                    texPaiBateria = peca.gameObject;
                 }
             }
             catch
@@ -1689,9 +1689,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CHK"))
+                if (peca.name.Contains("CHK"))
                 {
-                    texPaiFreioMaoLuz = transform.gameObject;
+                    texPaiFreioMaoLuz = peca.gameObject;
                 }
             }
             catch
@@ -1700,9 +1700,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CLB"))
+                if (peca.name.Contains("CLB"))
                 {
-                    texPaiFarolBaixo = transform.gameObject;
+                    texPaiFarolBaixo = peca.gameObject;
                 }
             }
             catch
@@ -1711,9 +1711,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CHB"))
+                if (peca.name.Contains("CHB"))
                 {
-                    texPaiFarolAlto = transform.gameObject;
+                    texPaiFarolAlto = peca.gameObject;
                 }
             }
             catch
@@ -1722,9 +1722,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("CSR"))
+                if (peca.name.Contains("CSR"))
                 {
-                    texPaiParadaSolicitada = transform.gameObject;
+                    texPaiParadaSolicitada = peca.gameObject;
                 }
             }
             catch
@@ -1733,9 +1733,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LEC"))
+                if (peca.name.Contains("LEC"))
                 {
-                    texLanternasAcesas = transform.gameObject;
+                    texLanternasAcesas = peca.gameObject;
                 }
             }
             catch
@@ -1744,9 +1744,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LIC"))
+                if (peca.name.Contains("LIC"))
                 {
-                    texObjetosAcesosBusaoLigado = transform.gameObject;
+                    texObjetosAcesosBusaoLigado = peca.gameObject;
                 }
             }
             catch
@@ -1755,9 +1755,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LEH"))
+                if (peca.name.Contains("LEH"))
                 {
-                    texObjLuzFarolAlto = transform.gameObject;
+                    texObjLuzFarolAlto = peca.gameObject;
                 }
             }
             catch
@@ -1766,9 +1766,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LEL"))
+                if (peca.name.Contains("LEL"))
                 {
-                    texObjLuzFarolBaixo = transform.gameObject;
+                    texObjLuzFarolBaixo = peca.gameObject;
                 }
             }
             catch
@@ -1777,9 +1777,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LRB"))
+                if (peca.name.Contains("LRB"))
                 {
-                    texObjSetasD = transform.gameObject;
+                    texObjSetasD = peca.gameObject;
                 }
             }
             catch
@@ -1788,9 +1788,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LLB"))
+                if (peca.name.Contains("LLB"))
                 {
-                    texObjSetasE = transform.gameObject;
+                    texObjSetasE = peca.gameObject;
                 }
             }
             catch
@@ -1799,9 +1799,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LRE"))
+                if (peca.name.Contains("LRE"))
                 {
-                    texObjSetasRe = transform.gameObject;
+                    texObjSetasRe = peca.gameObject;
                 }
             }
             catch
@@ -1810,9 +1810,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LBR"))
+                if (peca.name.Contains("LBR"))
                 {
-                    texObjSetasFreio = transform.gameObject;
+                    texObjSetasFreio = peca.gameObject;
                 }
             }
             catch
@@ -1821,9 +1821,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LB2"))
+                if (peca.name.Contains("LB2"))
                 {
-                    texObjSetasFreio2 = transform.gameObject;
+                    texObjSetasFreio2 = peca.gameObject;
                 }
             }
             catch
@@ -1832,9 +1832,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LI1"))
+                if (peca.name.Contains("LI1"))
                 {
-                    texObjLuzInterna1 = transform.gameObject;
+                    texObjLuzInterna1 = peca.gameObject;
                 }
             }
             catch
@@ -1843,9 +1843,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LI2"))
+                if (peca.name.Contains("LI2"))
                 {
-                    texObjLuzInterna2 = transform.gameObject;
+                    texObjLuzInterna2 = peca.gameObject;
                 }
             }
             catch
@@ -1854,9 +1854,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LI3"))
+                if (peca.name.Contains("LI3"))
                 {
-                    texObjLuzInterna3 = transform.gameObject;
+                    texObjLuzInterna3 = peca.gameObject;
                 }
             }
             catch
@@ -1865,9 +1865,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                if (transform.name.Contains("LSR"))
+                if (peca.name.Contains("LSR"))
                 {
-                    texObjParadaSolicitada = transform.gameObject;
+                    texObjParadaSolicitada = peca.gameObject;
                 }
             }
             catch
@@ -1965,16 +1965,16 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// </summary>
     private void CriaOsAudioSources()
     {
-        bool flag;
+        bool usarSomBatecao;
         try
         {
             if (somBuzina != null)
             {
-                GameObject gameObject = new GameObject();
-                gameObject.transform.parent = base.transform;
-                gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject.AddComponent<AudioSource>();
-                ASsomBuzina = gameObject.GetComponent<AudioSource>();
+                GameObject objsomBuzina = new GameObject();
+                objsomBuzina.transform.parent = base.transform;
+                objsomBuzina.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomBuzina.AddComponent<AudioSource>();
+                ASsomBuzina = objsomBuzina.GetComponent<AudioSource>();
                 ASsomBuzina.playOnAwake = false;
                 // The horn loops; TocaBuzina starts and stops it.
                 ASsomBuzina.loop = true;
@@ -1990,11 +1990,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somLigaBotaoDeMarcha != null)
             {
-                GameObject gameObject2 = new GameObject();
-                gameObject2.transform.parent = base.transform;
-                gameObject2.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject2.AddComponent<AudioSource>();
-                ASsomLigaBotaoDeMarcha = gameObject2.GetComponent<AudioSource>();
+                GameObject objsomLigaBotaoDeMarcha = new GameObject();
+                objsomLigaBotaoDeMarcha.transform.parent = base.transform;
+                objsomLigaBotaoDeMarcha.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomLigaBotaoDeMarcha.AddComponent<AudioSource>();
+                ASsomLigaBotaoDeMarcha = objsomLigaBotaoDeMarcha.GetComponent<AudioSource>();
                 ASsomLigaBotaoDeMarcha.playOnAwake = false;
                 ASsomLigaBotaoDeMarcha.clip = somLigaBotaoDeMarcha;
                 ASsomLigaBotaoDeMarcha.maxDistance = 10f;
@@ -2008,11 +2008,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somBotoesFaroisESetas != null)
             {
-                GameObject gameObject3 = new GameObject();
-                gameObject3.transform.parent = base.transform;
-                gameObject3.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject3.AddComponent<AudioSource>();
-                ASsomBotoesFaroisESetas = gameObject3.GetComponent<AudioSource>();
+                GameObject objsomBotoesFaroisESetas = new GameObject();
+                objsomBotoesFaroisESetas.transform.parent = base.transform;
+                objsomBotoesFaroisESetas.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomBotoesFaroisESetas.AddComponent<AudioSource>();
+                ASsomBotoesFaroisESetas = objsomBotoesFaroisESetas.GetComponent<AudioSource>();
                 ASsomBotoesFaroisESetas.playOnAwake = false;
                 ASsomBotoesFaroisESetas.clip = somBotoesFaroisESetas;
                 ASsomBotoesFaroisESetas.maxDistance = 10f;
@@ -2026,11 +2026,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somDeRe != null)
             {
-                GameObject gameObject4 = new GameObject();
-                gameObject4.transform.parent = base.transform;
-                gameObject4.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject4.AddComponent<AudioSource>();
-                ASsomDeRe = gameObject4.GetComponent<AudioSource>();
+                GameObject objsomDeRe = new GameObject();
+                objsomDeRe.transform.parent = base.transform;
+                objsomDeRe.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomDeRe.AddComponent<AudioSource>();
+                ASsomDeRe = objsomDeRe.GetComponent<AudioSource>();
                 ASsomDeRe.playOnAwake = false;
                 ASsomDeRe.clip = somDeRe;
                 ASsomDeRe.maxDistance = 10f;
@@ -2044,11 +2044,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somLigandoEletrica != null)
             {
-                GameObject gameObject5 = new GameObject();
-                gameObject5.transform.parent = base.transform;
-                gameObject5.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject5.AddComponent<AudioSource>();
-                ASsomLigandoEletrica = gameObject5.GetComponent<AudioSource>();
+                GameObject objsomLigandoEletrica = new GameObject();
+                objsomLigandoEletrica.transform.parent = base.transform;
+                objsomLigandoEletrica.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomLigandoEletrica.AddComponent<AudioSource>();
+                ASsomLigandoEletrica = objsomLigandoEletrica.GetComponent<AudioSource>();
                 ASsomLigandoEletrica.playOnAwake = false;
                 // The electrics-on sound plays at 0.1 volume.
                 ASsomLigandoEletrica.volume = 0.1f;
@@ -2064,11 +2064,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somDesligandoEletrica != null)
             {
-                GameObject gameObject6 = new GameObject();
-                gameObject6.transform.parent = base.transform;
-                gameObject6.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject6.AddComponent<AudioSource>();
-                ASsomDesligandoEletrica = gameObject6.GetComponent<AudioSource>();
+                GameObject objsomDesligandoEletrica = new GameObject();
+                objsomDesligandoEletrica.transform.parent = base.transform;
+                objsomDesligandoEletrica.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomDesligandoEletrica.AddComponent<AudioSource>();
+                ASsomDesligandoEletrica = objsomDesligandoEletrica.GetComponent<AudioSource>();
                 ASsomDesligandoEletrica.playOnAwake = false;
                 ASsomDesligandoEletrica.clip = somDesligandoEletrica;
                 ASsomDesligandoEletrica.maxDistance = 10f;
@@ -2076,11 +2076,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             if (somLigandoMotor != null)
             {
-                GameObject gameObject7 = new GameObject();
-                gameObject7.transform.parent = base.transform;
-                gameObject7.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject7.AddComponent<AudioSource>();
-                ASsomLigandoMotor = gameObject7.GetComponent<AudioSource>();
+                GameObject objsomLigandoMotor = new GameObject();
+                objsomLigandoMotor.transform.parent = base.transform;
+                objsomLigandoMotor.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomLigandoMotor.AddComponent<AudioSource>();
+                ASsomLigandoMotor = objsomLigandoMotor.GetComponent<AudioSource>();
                 ASsomLigandoMotor.playOnAwake = false;
                 ASsomLigandoMotor.clip = somLigandoMotor;
                 ASsomLigandoMotor.maxDistance = 10f;
@@ -2094,11 +2094,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somDesligandoMotor != null)
             {
-                GameObject gameObject8 = new GameObject();
-                gameObject8.transform.parent = base.transform;
-                gameObject8.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject8.AddComponent<AudioSource>();
-                ASsomDesligandoMotor = gameObject8.GetComponent<AudioSource>();
+                GameObject objsomDesligandoMotor = new GameObject();
+                objsomDesligandoMotor.transform.parent = base.transform;
+                objsomDesligandoMotor.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomDesligandoMotor.AddComponent<AudioSource>();
+                ASsomDesligandoMotor = objsomDesligandoMotor.GetComponent<AudioSource>();
                 ASsomDesligandoMotor.playOnAwake = false;
                 ASsomDesligandoMotor.clip = somDesligandoMotor;
                 ASsomDesligandoMotor.maxDistance = 10f;
@@ -2112,11 +2112,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somMotorIdle != null)
             {
-                GameObject gameObject9 = new GameObject();
-                gameObject9.transform.parent = base.transform;
-                gameObject9.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject9.AddComponent<AudioSource>();
-                ASsomMotorIdle = gameObject9.GetComponent<AudioSource>();
+                GameObject objsomMotorIdle = new GameObject();
+                objsomMotorIdle.transform.parent = base.transform;
+                objsomMotorIdle.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomMotorIdle.AddComponent<AudioSource>();
+                ASsomMotorIdle = objsomMotorIdle.GetComponent<AudioSource>();
                 ASsomMotorIdle.playOnAwake = false;
                 ASsomMotorIdle.clip = somMotorIdle;
                 ASsomMotorIdle.maxDistance = 10f;
@@ -2130,11 +2130,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somLigaBotaoGenerico != null)
             {
-                GameObject gameObject10 = new GameObject();
-                gameObject10.transform.parent = base.transform;
-                gameObject10.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject10.AddComponent<AudioSource>();
-                ASsomLigaBotaoGenerico = gameObject10.GetComponent<AudioSource>();
+                GameObject objsomLigaBotaoGenerico = new GameObject();
+                objsomLigaBotaoGenerico.transform.parent = base.transform;
+                objsomLigaBotaoGenerico.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomLigaBotaoGenerico.AddComponent<AudioSource>();
+                ASsomLigaBotaoGenerico = objsomLigaBotaoGenerico.GetComponent<AudioSource>();
                 ASsomLigaBotaoGenerico.playOnAwake = false;
                 ASsomLigaBotaoGenerico.clip = somLigaBotaoGenerico;
                 ASsomLigaBotaoGenerico.maxDistance = 10f;
@@ -2148,11 +2148,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somDesligaBotaoGenerico != null)
             {
-                GameObject gameObject11 = new GameObject();
-                gameObject11.transform.parent = base.transform;
-                gameObject11.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject11.AddComponent<AudioSource>();
-                ASsomDesligaBotaoGenerico = gameObject11.GetComponent<AudioSource>();
+                GameObject objsomDesligaBotaoGenerico = new GameObject();
+                objsomDesligaBotaoGenerico.transform.parent = base.transform;
+                objsomDesligaBotaoGenerico.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomDesligaBotaoGenerico.AddComponent<AudioSource>();
+                ASsomDesligaBotaoGenerico = objsomDesligaBotaoGenerico.GetComponent<AudioSource>();
                 ASsomDesligaBotaoGenerico.playOnAwake = false;
                 ASsomDesligaBotaoGenerico.clip = somDesligaBotaoGenerico;
                 ASsomDesligaBotaoGenerico.maxDistance = 10f;
@@ -2166,11 +2166,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somFreioDeMaoLigando != null)
             {
-                GameObject gameObject12 = new GameObject();
-                gameObject12.transform.parent = base.transform;
-                gameObject12.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject12.AddComponent<AudioSource>();
-                ASsomFreioDeMaoLigando = gameObject12.GetComponent<AudioSource>();
+                GameObject objsomFreioDeMaoLigando = new GameObject();
+                objsomFreioDeMaoLigando.transform.parent = base.transform;
+                objsomFreioDeMaoLigando.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomFreioDeMaoLigando.AddComponent<AudioSource>();
+                ASsomFreioDeMaoLigando = objsomFreioDeMaoLigando.GetComponent<AudioSource>();
                 ASsomFreioDeMaoLigando.playOnAwake = false;
                 ASsomFreioDeMaoLigando.clip = somFreioDeMaoLigando;
                 ASsomFreioDeMaoLigando.maxDistance = 10f;
@@ -2184,11 +2184,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somFreioDeMaoDesLigando != null)
             {
-                GameObject gameObject13 = new GameObject();
-                gameObject13.transform.parent = base.transform;
-                gameObject13.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject13.AddComponent<AudioSource>();
-                ASsomFreioDeMaoDesLigando = gameObject13.GetComponent<AudioSource>();
+                GameObject objsomFreioDeMaoDesLigando = new GameObject();
+                objsomFreioDeMaoDesLigando.transform.parent = base.transform;
+                objsomFreioDeMaoDesLigando.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomFreioDeMaoDesLigando.AddComponent<AudioSource>();
+                ASsomFreioDeMaoDesLigando = objsomFreioDeMaoDesLigando.GetComponent<AudioSource>();
                 ASsomFreioDeMaoDesLigando.playOnAwake = false;
                 ASsomFreioDeMaoDesLigando.clip = somFreioDeMaoDesLigando;
                 ASsomFreioDeMaoDesLigando.maxDistance = 10f;
@@ -2202,11 +2202,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somBeepGenerico != null)
             {
-                GameObject gameObject14 = new GameObject();
-                gameObject14.transform.parent = base.transform;
-                gameObject14.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject14.AddComponent<AudioSource>();
-                ASsomBeepGenerico = gameObject14.GetComponent<AudioSource>();
+                GameObject objsomBeepGenerico = new GameObject();
+                objsomBeepGenerico.transform.parent = base.transform;
+                objsomBeepGenerico.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomBeepGenerico.AddComponent<AudioSource>();
+                ASsomBeepGenerico = objsomBeepGenerico.GetComponent<AudioSource>();
                 ASsomBeepGenerico.playOnAwake = false;
                 ASsomBeepGenerico.clip = somBeepGenerico;
                 ASsomBeepGenerico.maxDistance = 10f;
@@ -2224,19 +2224,19 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somCatraca[0] != null)
                 {
-                    GameObject gameObject15 = new GameObject();
-                    gameObject15.transform.parent = base.transform;
-                    if ((bool)posCatraca)
+                    GameObject objsomCatraca = new GameObject();
+                    objsomCatraca.transform.parent = base.transform;
+                    if (posCatraca)
                     {
-                        gameObject15.transform.localPosition = posCatraca.localPosition;
+                        objsomCatraca.transform.localPosition = posCatraca.localPosition;
                     }
                     else
                     {
-                        gameObject15.transform.localPosition = new Vector3(0f, 0f, 0f);
+                        objsomCatraca.transform.localPosition = new Vector3(0f, 0f, 0f);
                     }
 
-                    gameObject15.AddComponent<AudioSource>();
-                    ASsomCatraca = gameObject15.GetComponent<AudioSource>();
+                    objsomCatraca.AddComponent<AudioSource>();
+                    ASsomCatraca = objsomCatraca.GetComponent<AudioSource>();
                     ASsomCatraca.playOnAwake = false;
                     // Only the first turnstile clip is used; TocaSom varies its pitch on each play
                     // instead.
@@ -2255,19 +2255,19 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somValidador != null)
                 {
-                    GameObject gameObject16 = new GameObject();
-                    gameObject16.transform.parent = base.transform;
-                    if ((bool)posCatraca)
+                    GameObject objsomValidador = new GameObject();
+                    objsomValidador.transform.parent = base.transform;
+                    if (posCatraca)
                     {
-                        gameObject16.transform.localPosition = posCatraca.localPosition;
+                        objsomValidador.transform.localPosition = posCatraca.localPosition;
                     }
                     else
                     {
-                        gameObject16.transform.localPosition = new Vector3(0f, 0f, 0f);
+                        objsomValidador.transform.localPosition = new Vector3(0f, 0f, 0f);
                     }
 
-                    gameObject16.AddComponent<AudioSource>();
-                    ASsomValidador = gameObject16.GetComponent<AudioSource>();
+                    objsomValidador.AddComponent<AudioSource>();
+                    ASsomValidador = objsomValidador.GetComponent<AudioSource>();
                     ASsomValidador.playOnAwake = false;
                     ASsomValidador.clip = somValidador;
                     ASsomValidador.maxDistance = 5f;
@@ -2290,11 +2290,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somDasSetas != null)
             {
-                GameObject gameObject17 = new GameObject();
-                gameObject17.transform.parent = base.transform;
-                gameObject17.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject17.AddComponent<AudioSource>();
-                ASsomDasSetas = gameObject17.GetComponent<AudioSource>();
+                GameObject objsomDasSetas = new GameObject();
+                objsomDasSetas.transform.parent = base.transform;
+                objsomDasSetas.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomDasSetas.AddComponent<AudioSource>();
+                ASsomDasSetas = objsomDasSetas.GetComponent<AudioSource>();
                 ASsomDasSetas.playOnAwake = false;
                 ASsomDasSetas.clip = somDasSetas;
                 ASsomDasSetas.maxDistance = 10f;
@@ -2308,11 +2308,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta1Abre != null)
             {
-                GameObject gameObject18 = new GameObject();
-                gameObject18.transform.parent = base.transform;
-                gameObject18.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject18.AddComponent<AudioSource>();
-                ASsomPorta1Abre = gameObject18.GetComponent<AudioSource>();
+                GameObject objsomPorta1Abre = new GameObject();
+                objsomPorta1Abre.transform.parent = base.transform;
+                objsomPorta1Abre.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta1Abre.AddComponent<AudioSource>();
+                ASsomPorta1Abre = objsomPorta1Abre.GetComponent<AudioSource>();
                 ASsomPorta1Abre.playOnAwake = false;
                 ASsomPorta1Abre.clip = somPorta1Abre;
                 ASsomPorta1Abre.maxDistance = 5f;
@@ -2328,11 +2328,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta1Fecha != null)
             {
-                GameObject gameObject19 = new GameObject();
-                gameObject19.transform.parent = base.transform;
-                gameObject19.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject19.AddComponent<AudioSource>();
-                ASsomPorta1Fecha = gameObject19.GetComponent<AudioSource>();
+                GameObject objsomPorta1Fecha = new GameObject();
+                objsomPorta1Fecha.transform.parent = base.transform;
+                objsomPorta1Fecha.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta1Fecha.AddComponent<AudioSource>();
+                ASsomPorta1Fecha = objsomPorta1Fecha.GetComponent<AudioSource>();
                 ASsomPorta1Fecha.playOnAwake = false;
                 ASsomPorta1Fecha.clip = somPorta1Fecha;
                 ASsomPorta1Fecha.maxDistance = 5f;
@@ -2348,11 +2348,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta2Abre != null)
             {
-                GameObject gameObject20 = new GameObject();
-                gameObject20.transform.parent = base.transform;
-                gameObject20.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject20.AddComponent<AudioSource>();
-                ASsomPorta2Abre = gameObject20.GetComponent<AudioSource>();
+                GameObject objsomPorta2Abre = new GameObject();
+                objsomPorta2Abre.transform.parent = base.transform;
+                objsomPorta2Abre.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta2Abre.AddComponent<AudioSource>();
+                ASsomPorta2Abre = objsomPorta2Abre.GetComponent<AudioSource>();
                 ASsomPorta2Abre.playOnAwake = false;
                 ASsomPorta2Abre.clip = somPorta2Abre;
                 ASsomPorta2Abre.maxDistance = 5f;
@@ -2368,11 +2368,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta2Fecha != null)
             {
-                GameObject gameObject21 = new GameObject();
-                gameObject21.transform.parent = base.transform;
-                gameObject21.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject21.AddComponent<AudioSource>();
-                ASsomPorta2Fecha = gameObject21.GetComponent<AudioSource>();
+                GameObject objsomPorta2Fecha = new GameObject();
+                objsomPorta2Fecha.transform.parent = base.transform;
+                objsomPorta2Fecha.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta2Fecha.AddComponent<AudioSource>();
+                ASsomPorta2Fecha = objsomPorta2Fecha.GetComponent<AudioSource>();
                 ASsomPorta2Fecha.playOnAwake = false;
                 ASsomPorta2Fecha.clip = somPorta2Fecha;
                 ASsomPorta2Fecha.maxDistance = 5f;
@@ -2388,11 +2388,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta3Abre != null)
             {
-                GameObject gameObject22 = new GameObject();
-                gameObject22.transform.parent = base.transform;
-                gameObject22.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject22.AddComponent<AudioSource>();
-                ASsomPorta3Abre = gameObject22.GetComponent<AudioSource>();
+                GameObject objsomPorta3Abre = new GameObject();
+                objsomPorta3Abre.transform.parent = base.transform;
+                objsomPorta3Abre.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta3Abre.AddComponent<AudioSource>();
+                ASsomPorta3Abre = objsomPorta3Abre.GetComponent<AudioSource>();
                 ASsomPorta3Abre.playOnAwake = false;
                 ASsomPorta3Abre.clip = somPorta3Abre;
                 ASsomPorta3Abre.maxDistance = 5f;
@@ -2408,11 +2408,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somPorta3Fecha != null)
             {
-                GameObject gameObject23 = new GameObject();
-                gameObject23.transform.parent = base.transform;
-                gameObject23.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject23.AddComponent<AudioSource>();
-                ASsomPorta3Fecha = gameObject23.GetComponent<AudioSource>();
+                GameObject objsomPorta3Fecha = new GameObject();
+                objsomPorta3Fecha.transform.parent = base.transform;
+                objsomPorta3Fecha.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomPorta3Fecha.AddComponent<AudioSource>();
+                ASsomPorta3Fecha = objsomPorta3Fecha.GetComponent<AudioSource>();
                 ASsomPorta3Fecha.playOnAwake = false;
                 ASsomPorta3Fecha.clip = somPorta3Fecha;
                 ASsomPorta3Fecha.maxDistance = 5f;
@@ -2430,11 +2430,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somCampainha != null)
                 {
-                    GameObject gameObject24 = new GameObject();
-                    gameObject24.transform.parent = base.transform;
-                    gameObject24.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    gameObject24.AddComponent<AudioSource>();
-                    ASsomCampainha = gameObject24.GetComponent<AudioSource>();
+                    GameObject objsomCampainha = new GameObject();
+                    objsomCampainha.transform.parent = base.transform;
+                    objsomCampainha.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    objsomCampainha.AddComponent<AudioSource>();
+                    ASsomCampainha = objsomCampainha.GetComponent<AudioSource>();
                     ASsomCampainha.playOnAwake = false;
                     ASsomCampainha.clip = somCampainha;
                     ASsomCampainha.maxDistance = 5f;
@@ -2457,11 +2457,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somFreioPisada != null)
                 {
-                    GameObject gameObject25 = new GameObject();
-                    gameObject25.transform.parent = base.transform;
-                    gameObject25.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    gameObject25.AddComponent<AudioSource>();
-                    ASsomFreioPisada = gameObject25.GetComponent<AudioSource>();
+                    GameObject objsomFreioPisada = new GameObject();
+                    objsomFreioPisada.transform.parent = base.transform;
+                    objsomFreioPisada.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    objsomFreioPisada.AddComponent<AudioSource>();
+                    ASsomFreioPisada = objsomFreioPisada.GetComponent<AudioSource>();
                     ASsomFreioPisada.playOnAwake = false;
                     ASsomFreioPisada.clip = somFreioPisada;
                     ASsomFreioPisada.maxDistance = 5f;
@@ -2478,11 +2478,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somFreioRaspando != null)
             {
-                GameObject gameObject26 = new GameObject();
-                gameObject26.transform.parent = base.transform;
-                gameObject26.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject26.AddComponent<AudioSource>();
-                ASsomFreioRaspando = gameObject26.GetComponent<AudioSource>();
+                GameObject objsomFreioRaspando = new GameObject();
+                objsomFreioRaspando.transform.parent = base.transform;
+                objsomFreioRaspando.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomFreioRaspando.AddComponent<AudioSource>();
+                ASsomFreioRaspando = objsomFreioRaspando.GetComponent<AudioSource>();
                 ASsomFreioRaspando.playOnAwake = false;
                 ASsomFreioRaspando.clip = somFreioRaspando;
                 ASsomFreioRaspando.loop = true;
@@ -2495,18 +2495,18 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
         }
 
-        flag = CyveviaPrefs.GetInt("somBatecao", 1) == 1;
-        if (flag)
+        usarSomBatecao = CyveviaPrefs.GetInt("somBatecao", 1) == 1;
+        if (usarSomBatecao)
         {
             try
             {
                 if (somBarulhosCarroceria1 != null)
                 {
-                    GameObject gameObject27 = new GameObject();
-                    gameObject27.transform.parent = base.transform;
-                    gameObject27.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    gameObject27.AddComponent<AudioSource>();
-                    ASsomBarulhosCarroceria1 = gameObject27.GetComponent<AudioSource>();
+                    GameObject objsomBarulhosCarroceria1 = new GameObject();
+                    objsomBarulhosCarroceria1.transform.parent = base.transform;
+                    objsomBarulhosCarroceria1.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    objsomBarulhosCarroceria1.AddComponent<AudioSource>();
+                    ASsomBarulhosCarroceria1 = objsomBarulhosCarroceria1.GetComponent<AudioSource>();
                     ASsomBarulhosCarroceria1.playOnAwake = false;
                     ASsomBarulhosCarroceria1.clip = somBarulhosCarroceria1;
                     ASsomBarulhosCarroceria1.loop = true;
@@ -2524,17 +2524,17 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             somBarulhosCarroceria1 = null;
         }
 
-        if (flag)
+        if (usarSomBatecao)
         {
             try
             {
                 if (somBarulhosCarroceria2 != null)
                 {
-                    GameObject gameObject28 = new GameObject();
-                    gameObject28.transform.parent = base.transform;
-                    gameObject28.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    gameObject28.AddComponent<AudioSource>();
-                    ASsomBarulhosCarroceria2 = gameObject28.GetComponent<AudioSource>();
+                    GameObject objsomBarulhosCarroceria2 = new GameObject();
+                    objsomBarulhosCarroceria2.transform.parent = base.transform;
+                    objsomBarulhosCarroceria2.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    objsomBarulhosCarroceria2.AddComponent<AudioSource>();
+                    ASsomBarulhosCarroceria2 = objsomBarulhosCarroceria2.GetComponent<AudioSource>();
                     ASsomBarulhosCarroceria2.playOnAwake = false;
                     ASsomBarulhosCarroceria2.clip = somBarulhosCarroceria2;
                     ASsomBarulhosCarroceria2.loop = true;
@@ -2554,11 +2554,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 if (somPassageirosConversando != null)
                 {
-                    GameObject gameObject29 = new GameObject();
-                    gameObject29.transform.parent = base.transform;
-                    gameObject29.transform.localPosition = new Vector3(0f, 0f, 0f);
-                    gameObject29.AddComponent<AudioSource>();
-                    ASsomPassageirosConversando = gameObject29.GetComponent<AudioSource>();
+                    GameObject objsomPassageirosConversando = new GameObject();
+                    objsomPassageirosConversando.transform.parent = base.transform;
+                    objsomPassageirosConversando.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    objsomPassageirosConversando.AddComponent<AudioSource>();
+                    ASsomPassageirosConversando = objsomPassageirosConversando.GetComponent<AudioSource>();
                     ASsomPassageirosConversando.playOnAwake = false;
                     ASsomPassageirosConversando.clip = somPassageirosConversando;
                     ASsomPassageirosConversando.loop = true;
@@ -2583,11 +2583,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somBotoesFaroisESetas != null && ASsomBotoesFaroisESetas == null)
             {
-                GameObject gameObject30 = new GameObject();
-                gameObject30.transform.parent = base.transform;
-                gameObject30.transform.localPosition = new Vector3(0f, 0f, 0f);
-                gameObject30.AddComponent<AudioSource>();
-                ASsomBotoesFaroisESetas = gameObject30.GetComponent<AudioSource>();
+                GameObject objsomBotoesFaroisESetas = new GameObject();
+                objsomBotoesFaroisESetas.transform.parent = base.transform;
+                objsomBotoesFaroisESetas.transform.localPosition = new Vector3(0f, 0f, 0f);
+                objsomBotoesFaroisESetas.AddComponent<AudioSource>();
+                ASsomBotoesFaroisESetas = objsomBotoesFaroisESetas.GetComponent<AudioSource>();
                 ASsomBotoesFaroisESetas.playOnAwake = false;
                 ASsomBotoesFaroisESetas.clip = somBotoesFaroisESetas;
                 ASsomBotoesFaroisESetas.maxDistance = 10f;
@@ -2601,12 +2601,12 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somArCondicionado1 != null)
             {
-                GameObject gameObject31 = new GameObject();
-                gameObject31.transform.parent = base.transform;
+                GameObject objsomArCondicionado1 = new GameObject();
+                objsomArCondicionado1.transform.parent = base.transform;
                 // The air-conditioning sources sit 1.5 units above the bus origin.
-                gameObject31.transform.localPosition = new Vector3(0f, 1.5f, 0f);
-                gameObject31.AddComponent<AudioSource>();
-                ASsomArCondicionado1 = gameObject31.GetComponent<AudioSource>();
+                objsomArCondicionado1.transform.localPosition = new Vector3(0f, 1.5f, 0f);
+                objsomArCondicionado1.AddComponent<AudioSource>();
+                ASsomArCondicionado1 = objsomArCondicionado1.GetComponent<AudioSource>();
                 ASsomArCondicionado1.playOnAwake = false;
                 ASsomArCondicionado1.clip = somArCondicionado1;
                 ASsomArCondicionado1.loop = true;
@@ -2625,11 +2625,11 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (somArCondicionado2 != null)
             {
-                GameObject gameObject32 = new GameObject();
-                gameObject32.transform.parent = base.transform;
-                gameObject32.transform.localPosition = new Vector3(0f, 1.5f, 0f);
-                gameObject32.AddComponent<AudioSource>();
-                ASsomArCondicionado2 = gameObject32.GetComponent<AudioSource>();
+                GameObject objsomArCondicionado2 = new GameObject();
+                objsomArCondicionado2.transform.parent = base.transform;
+                objsomArCondicionado2.transform.localPosition = new Vector3(0f, 1.5f, 0f);
+                objsomArCondicionado2.AddComponent<AudioSource>();
+                ASsomArCondicionado2 = objsomArCondicionado2.GetComponent<AudioSource>();
                 ASsomArCondicionado2.playOnAwake = false;
                 ASsomArCondicionado2.clip = somArCondicionado2;
                 ASsomArCondicionado2.loop = true;
@@ -2782,7 +2782,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            objluzSetaDireita.SetActive(value: false);
+            objluzSetaDireita.SetActive(false);
         }
         catch
         {
@@ -2790,7 +2790,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            objluzSetaDireitaF1.SetActive(value: false);
+            objluzSetaDireitaF1.SetActive(false);
         }
         catch
         {
@@ -2818,7 +2818,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         ProcessaMaterialIluminado(MAtexObjSetasEF1, acende: false, tiposTexturasAcesas.lanternas);
         try
         {
-            objluzSetaEsquerda.SetActive(value: false);
+            objluzSetaEsquerda.SetActive(false);
         }
         catch
         {
@@ -2826,7 +2826,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            objluzSetaEsquerdaF1.SetActive(value: false);
+            objluzSetaEsquerdaF1.SetActive(false);
         }
         catch
         {
@@ -2850,8 +2850,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         ProcessaMaterialIluminado(MAtexObjSetasDF1, acende: false, tiposTexturasAcesas.lanternas);
         try
         {
-            objluzSetaDireita.SetActive(value: false);
-            objluzSetaEsquerda.SetActive(value: false);
+            objluzSetaDireita.SetActive(false);
+            objluzSetaEsquerda.SetActive(false);
         }
         catch
         {
@@ -2859,8 +2859,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            objluzSetaDireitaF1.SetActive(value: false);
-            objluzSetaEsquerdaF1.SetActive(value: false);
+            objluzSetaDireitaF1.SetActive(false);
+            objluzSetaEsquerdaF1.SetActive(false);
         }
         catch
         {
@@ -3132,16 +3132,16 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         // The mirrors' far clip follows the view-distance preference. The default of 300 gives
         // 210, or 150 with otimizarEspelhos. Only the left and right cameras get this limit.
-        float @float = CyveviaPrefs.GetFloat("distanciaVisivel", 300f);
-        float num = @float * 0.7f;
+        float distanciaVisivel = CyveviaPrefs.GetFloat("distanciaVisivel", 300f);
+        float distRenderEspelhos = distanciaVisivel * 0.7f;
         if (CyveviaPrefs.GetInt("otimizarEspelhos", 0) == 1)
         {
-            num = @float * 0.5f;
+            distRenderEspelhos = distanciaVisivel * 0.5f;
         }
 
         try
         {
-            camEspEsq.GetComponent<Camera>().farClipPlane = num;
+            camEspEsq.GetComponent<Camera>().farClipPlane = distRenderEspelhos;
         }
         catch
         {
@@ -3149,7 +3149,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
         try
         {
-            camEspDir.GetComponent<Camera>().farClipPlane = num;
+            camEspDir.GetComponent<Camera>().farClipPlane = distRenderEspelhos;
         }
         catch
         {
@@ -3272,16 +3272,15 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
             }
 
-            // Non-mod VPP buses get their gearbox type from ehCambioManual. flag2 is false, so a
-            // manual gearbox gets the TorqueConverter clutch.
+            // Non-mod VPP buses get their gearbox type from ehCambioManual. semiAutomaticManual is
+            // false, so a manual gearbox gets the TorqueConverter clutch.
             if (!ehMod)
             {
-                bool flag = ehCambioManual;
-                bool flag2 = false;
-                if (flag)
+                bool semiAutomaticManual = false;
+                if (ehCambioManual)
                 {
                     scriptDirigivelVP.gearbox.type = VehiclePhysics.Gearbox.Type.Manual;
-                    if (flag2)
+                    if (semiAutomaticManual)
                     {
                         scriptDirigivelVP.clutch.type = VehiclePhysics.Engine.ClutchType.DiskFriction;
                     }
@@ -3354,10 +3353,10 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             // so the view no longer sways with the bus.
             if (CyveviaPrefs.GetInt("cabecaMove", 1) == 0)
             {
-                HingeJoint component = posicaoCamF1.parent.gameObject.GetComponent<HingeJoint>();
-                Rigidbody component2 = posicaoCamF1.parent.gameObject.GetComponent<Rigidbody>();
-                Object.Destroy(component);
-                Object.Destroy(component2);
+                HingeJoint juntaCabeca = posicaoCamF1.parent.gameObject.GetComponent<HingeJoint>();
+                Rigidbody corpoCabeca = posicaoCamF1.parent.gameObject.GetComponent<Rigidbody>();
+                Object.Destroy(juntaCabeca);
+                Object.Destroy(corpoCabeca);
             }
         }
         catch
@@ -4194,7 +4193,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 }
                 else
                 {
-                    camEspEsq.SetActive(value: false);
+                    camEspEsq.SetActive(false);
                 }
             }
 
@@ -4207,7 +4206,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 }
                 else
                 {
-                    camEspDir.SetActive(value: false);
+                    camEspDir.SetActive(false);
                 }
             }
 
@@ -4223,15 +4222,15 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             }
             else
             {
-                camEspMeio.SetActive(value: false);
+                camEspMeio.SetActive(false);
             }
         }
         else
         {
             // Outside the interior camera every mirror camera is off.
-            camEspEsq.SetActive(value: false);
-            camEspDir.SetActive(value: false);
-            camEspMeio.SetActive(value: false);
+            camEspEsq.SetActive(false);
+            camEspDir.SetActive(false);
+            camEspMeio.SetActive(false);
         }
     }
 
@@ -4273,16 +4272,16 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             // The VPP data values are scaled integers. Get(1, 0) is divided by 1000 and treated as
             // metres per second: a raw 15000 gives 15 m/s, which the next line turns into 54 km/h.
             // Inputs read from Get(0, n) use a scale of 10000, so a raw 5000 is 0.5.
-            speedAbsoluta = Mathf.Abs((float)vpBase.data.Get(1, 0) / 1000f);
+            speedAbsoluta = Mathf.Abs(vpBase.data.Get(1, 0) / 1000f);
             speedkmh = Mathf.Abs(speedAbsoluta * 3.6f);
-            busRPM = (float)vpBase.data.Get(1, 1) / 1000f;
+            busRPM = vpBase.data.Get(1, 1) / 1000f;
             // The VPP path uses a fixed full scale of 4000. A busRPM of 2000 gives rpmFactor 0.5
             // and puts the needle on the mid marker.
             busMaxRPM = 4000f;
-            busSteer = (float)vpBase.data.Get(0, 0) / 10000f;
-            busAcelerador = (float)vpBase.data.Get(0, 1) / 10000f;
-            busFreio = (float)vpBase.data.Get(0, 2) / 10000f;
-            busFreioDeMao = (float)vpBase.data.Get(0, 3) / 10000f;
+            busSteer = vpBase.data.Get(0, 0) / 10000f;
+            busAcelerador = vpBase.data.Get(0, 1) / 10000f;
+            busFreio = vpBase.data.Get(0, 2) / 10000f;
+            busFreioDeMao = vpBase.data.Get(0, 3) / 10000f;
             busMarchaAutomatica = vpBase.data.Get(0, 6);
             busMarchaManual = vpBase.data.Get(0, 5);
             // The previous frame's engine state is kept so a sound plays only on a change. Off to
@@ -4338,8 +4337,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 // frame outside that band resets the count to 0.
                 veSeTahDevagar = speedkmh >= 7f && speedkmh <= 30f;
                 contadorTahDevagar = ((!veSeTahDevagar) ? 0f : (contadorTahDevagar + Time.deltaTime));
-                float num = 15f;
-                if (contadorTahDevagar > num)
+                float tempoTahDevagarParaFalar = 15f;
+                if (contadorTahDevagar > tempoTahDevagarParaFalar)
                 {
                     // The ray starts at the bus origin and checks 30 units straight ahead. It runs
                     // only after the 15 s threshold, not every frame. A hit on a collider tagged
@@ -4374,7 +4373,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 }
                 else
                 {
-                    tahDevagar = contadorTahDevagar >= num;
+                    tahDevagar = contadorTahDevagar >= tempoTahDevagarParaFalar;
                 }
 
                 // 70 km/h and above counts as too fast for the passenger logic.
@@ -4424,9 +4423,9 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         // Odometer: the distance moved since the last frame is added to both the trip and the
         // stored total. Code that teleports the bus must call AcertaUltimaPosicao right after the
         // move, or the jump is counted as driven distance.
-        float num2 = Vector3.Distance(base.transform.position, ultimaPosicao);
-        distPercorrida += num2;
-        distPercorridaTotal += num2;
+        float distAteUltimaPosicao = Vector3.Distance(base.transform.position, ultimaPosicao);
+        distPercorrida += distAteUltimaPosicao;
+        distPercorridaTotal += distAteUltimaPosicao;
         AcertaUltimaPosicao();
     }
 
@@ -4500,7 +4499,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// </summary>
     private void ProcessaLimpadores()
     {
-        bool flag = true;
+        bool ehLimpadorDuplo = true;
         if (tiktakLimpador)
         {
             contadorTmepoLimpador += Time.deltaTime;
@@ -4509,7 +4508,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 tiktakLimpador = false;
             }
 
-            if (flag)
+            if (ehLimpadorDuplo)
             {
                 targetRotBracoLimpadorEsquerdoExt = Quaternion.Euler(rotacaoXpadrao, grausGirarBracoExtEsq, rotacaoZpadrao);
             }
@@ -4528,7 +4527,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             tiktakLimpador = true;
         }
 
-        if (flag)
+        if (ehLimpadorDuplo)
         {
             targetRotBracoLimpadorEsquerdoExt = Quaternion.Euler(rotacaoXpadrao, rotacaoYpadrao, rotacaoZpadrao);
         }
@@ -4562,7 +4561,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 try
                 {
-                    objluzFreio.SetActive(value: true);
+                    objluzFreio.SetActive(true);
                 }
                 catch
                 {
@@ -4579,7 +4578,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             {
                 try
                 {
-                    objluzFreio.SetActive(value: false);
+                    objluzFreio.SetActive(false);
                 }
                 catch
                 {
@@ -4708,8 +4707,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             try
             {
-                objluzSetaDireita.SetActive(value: false);
-                objluzSetaEsquerda.SetActive(value: false);
+                objluzSetaDireita.SetActive(false);
+                objluzSetaEsquerda.SetActive(false);
             }
             catch
             {
@@ -4717,8 +4716,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                objluzSetaDireitaF1.SetActive(value: false);
-                objluzSetaEsquerdaF1.SetActive(value: false);
+                objluzSetaDireitaF1.SetActive(false);
+                objluzSetaEsquerdaF1.SetActive(false);
             }
             catch
             {
@@ -4743,8 +4742,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         // last branch clears both.
         if (setaEsquerdaAtivada)
         {
-            trgSetaEsquerda.SetActive(value: true);
-            trgSetaDireita.SetActive(value: false);
+            trgSetaEsquerda.SetActive(true);
+            trgSetaDireita.SetActive(false);
             ProcessaMaterialIluminado(MAtexObjSetasE, luzPiscando, tiposTexturasAcesas.lanternas);
             ProcessaMaterialIluminado(MAtexObjSetasET1, luzPiscando, tiposTexturasAcesas.lanternas);
             ProcessaMaterialIluminado(MAtexPaiSetasE, luzPiscando, tiposTexturasAcesas.painel);
@@ -4770,8 +4769,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         }
         else if (setaDireitaAtivada)
         {
-            trgSetaEsquerda.SetActive(value: false);
-            trgSetaDireita.SetActive(value: true);
+            trgSetaEsquerda.SetActive(false);
+            trgSetaDireita.SetActive(true);
             ProcessaMaterialIluminado(MAtexObjSetasD, luzPiscando, tiposTexturasAcesas.lanternas);
             ProcessaMaterialIluminado(MAtexObjSetasDT1, luzPiscando, tiposTexturasAcesas.lanternas);
             ProcessaMaterialIluminado(MAtexPaiSetasD, luzPiscando, tiposTexturasAcesas.painel);
@@ -4811,8 +4810,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             ProcessaMaterialIluminado(MAtexPaiSetasF1, acende: false, tiposTexturasAcesas.painel);
             try
             {
-                objluzSetaDireita.SetActive(value: false);
-                objluzSetaEsquerda.SetActive(value: false);
+                objluzSetaDireita.SetActive(false);
+                objluzSetaEsquerda.SetActive(false);
             }
             catch
             {
@@ -4820,8 +4819,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             try
             {
-                objluzSetaDireitaF1.SetActive(value: false);
-                objluzSetaEsquerdaF1.SetActive(value: false);
+                objluzSetaDireitaF1.SetActive(false);
+                objluzSetaEsquerdaF1.SetActive(false);
             }
             catch
             {
@@ -4831,8 +4830,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         }
         else
         {
-            trgSetaEsquerda.SetActive(value: false);
-            trgSetaDireita.SetActive(value: false);
+            trgSetaEsquerda.SetActive(false);
+            trgSetaDireita.SetActive(false);
         }
     }
 
@@ -4844,23 +4843,23 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     {
         try
         {
-            if (usarParticulas && (bool)fumacaEscapamento)
+            if (usarParticulas && fumacaEscapamento)
             {
                 if (motorLigado)
                 {
-                    fumacaEscapamento.gameObject.SetActive(value: true);
-                    float num = busAcelerador * 3f;
-                    if (num < 0.3f)
+                    fumacaEscapamento.gameObject.SetActive(true);
+                    float eraPercent = busAcelerador * 3f;
+                    if (eraPercent < 0.3f)
                     {
-                        num = 0.3f;
+                        eraPercent = 0.3f;
                     }
 
-                    num *= 30f;
-                    fumacaEscapamento.emissionRate = num;
+                    eraPercent *= 30f;
+                    fumacaEscapamento.emissionRate = eraPercent;
                 }
                 else
                 {
-                    fumacaEscapamento.gameObject.SetActive(value: false);
+                    fumacaEscapamento.gameObject.SetActive(false);
                     fumacaEscapamento.emissionRate = 0f;
                 }
             }
@@ -4872,7 +4871,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
     private void ProcessaSom()
     {
-        if ((bool)somFreioRaspando)
+        if (somFreioRaspando)
         {
             if (busAcelerador > 0f)
             {
@@ -4916,7 +4915,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             }
         }
 
-        if ((bool)somBarulhosCarroceria1)
+        if (somBarulhosCarroceria1)
         {
             // speedkmhMax (120 by default) is the speed at which this volume reaches its 0.5 cap.
             somBarulhosCarroceria1Volume = Mathf.Clamp01(speedkmh / speedkmhMax) * 0.5f;
@@ -4956,7 +4955,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             }
         }
 
-        if ((bool)somPassageirosConversando)
+        if (somPassageirosConversando)
         {
             if (qtdePassageirosNoBusao >= 7)
             {
@@ -4971,19 +4970,19 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             }
         }
 
-        float num = 1f;
+        float qualVolumeEhOGSomDoArCondicionado = 1f;
         if (ehPraTocarArCondicionado1)
         {
             // An open door raises the air-conditioning volume: level 1 plays at 0.3 closed or 0.5
             // open, level 2 at 0.6 or 0.8. With both flags false nothing is touched here;
             // ClicouArCondicionado stops the sources.
-            num = ((!temPortaAberta) ? 0.3f : 0.5f);
-            ProcessContinuousAudio(ASsomArCondicionado1, 1f, 1f, 1f, 0f, num);
+            qualVolumeEhOGSomDoArCondicionado = ((!temPortaAberta) ? 0.3f : 0.5f);
+            ProcessContinuousAudio(ASsomArCondicionado1, 1f, 1f, 1f, 0f, qualVolumeEhOGSomDoArCondicionado);
         }
         else if (ehPraTocarArCondicionado2)
         {
-            num = ((!temPortaAberta) ? 0.6f : 0.8f);
-            ProcessContinuousAudio(ASsomArCondicionado2, 1f, 1f, 1f, 0f, num);
+            qualVolumeEhOGSomDoArCondicionado = ((!temPortaAberta) ? 0.6f : 0.8f);
+            ProcessContinuousAudio(ASsomArCondicionado2, 1f, 1f, 1f, 0f, qualVolumeEhOGSomDoArCondicionado);
         }
     }
 
@@ -5534,8 +5533,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// </summary>
     private void ProcessVolume(AudioSource audio, float volume, float changeRateUp, float changeRateDown)
     {
-        float num = ((volume > audio.volume) ? changeRateUp : changeRateDown);
-        audio.volume = Mathf.Lerp(audio.volume, volume, Time.deltaTime * num);
+        float rate = ((volume > audio.volume) ? changeRateUp : changeRateDown);
+        audio.volume = Mathf.Lerp(audio.volume, volume, Time.deltaTime * rate);
     }
 
     /// <summary>
@@ -5564,15 +5563,15 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         {
             if (speed < minSpeed)
             {
-                float num = Mathf.InverseLerp(cutoutSpeed, minSpeed, speed);
-                audio.pitch = Mathf.Lerp(cutoutPitch, minPitch, num);
-                audio.volume = Mathf.Lerp(0f, minVolume, num);
+                float factor = Mathf.InverseLerp(cutoutSpeed, minSpeed, speed);
+                audio.pitch = Mathf.Lerp(cutoutPitch, minPitch, factor);
+                audio.volume = Mathf.Lerp(0f, minVolume, factor);
             }
             else
             {
-                float num2 = Mathf.InverseLerp(minSpeed, maxSpeed, speed);
-                audio.pitch = Mathf.Lerp(minPitch, maxPitch, num2);
-                audio.volume = Mathf.Lerp(minVolume, maxVolume, num2);
+                float factor = Mathf.InverseLerp(minSpeed, maxSpeed, speed);
+                audio.pitch = Mathf.Lerp(minPitch, maxPitch, factor);
+                audio.volume = Mathf.Lerp(minVolume, maxVolume, factor);
             }
 
             if (!audio.isPlaying)
@@ -5586,19 +5585,19 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
     public void SetBancoGiroHoriozntal(int sentido)
     {
-        float num = 0f;
+        float spinSpeed = 0f;
         if (sentido > 0)
         {
-            num = -0.5f;
+            spinSpeed = -0.5f;
         }
         else
         {
-            num = 0.5f;
+            spinSpeed = 0.5f;
         }
 
         // Each call turns the view 0.5 degrees about its own Y axis. A positive sentido turns by
         // -0.5; zero or a negative value turns by +0.5.
-        posicaoCamF1.Rotate(new Vector3(0f, num, 0f), Space.Self);
+        posicaoCamF1.Rotate(new Vector3(0f, spinSpeed, 0f), Space.Self);
         // Stores the quaternion's y component, not an angle;
         // CentralizaPosicaoRotacaoCameraMotorista and LoadBancoPosicoes rebuild the rotation from
         // these components.
@@ -5607,18 +5606,18 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
     public void SetBancoGiroVertical(int sentido)
     {
-        float num = 0f;
+        float spinSpeed = 0f;
         if (sentido > 0)
         {
-            num = -0.5f;
+            spinSpeed = -0.5f;
         }
         else
         {
-            num = 0.5f;
+            spinSpeed = 0.5f;
         }
 
         // Same 0.5 degree step as the horizontal turn, about the local X axis.
-        posicaoCamF1.Rotate(new Vector3(num, 0f, 0f), Space.Self);
+        posicaoCamF1.Rotate(new Vector3(spinSpeed, 0f, 0f), Space.Self);
         posicaoMotoristaRotX = posicaoCamF1.localRotation.x;
     }
 
@@ -5642,7 +5641,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         // Each step moves 0.05 units along local X. The stored value is updated in the same
         // expression and then read back from the transform, so the stored and applied values stay
         // equal.
-        localPosition.x = posicaoMotoristaPosX += (float)sentido * 0.05f;
+        localPosition.x = posicaoMotoristaPosX += sentido * 0.05f;
         posicaoCamF1.localPosition = localPosition;
         posicaoMotoristaPosX = posicaoCamF1.localPosition.x;
     }
@@ -5665,7 +5664,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     public void SetBancoFrenteTras(int sentido)
     {
         Vector3 localPosition = posicaoCamF1.localPosition;
-        localPosition.z = posicaoMotoristaPosZ += (float)sentido * 0.05f;
+        localPosition.z = posicaoMotoristaPosZ += sentido * 0.05f;
         posicaoCamF1.localPosition = localPosition;
         posicaoMotoristaPosZ = posicaoCamF1.localPosition.z;
     }
@@ -5673,7 +5672,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     public void SetBancoCimaBaixo(int sentido)
     {
         Vector3 localPosition = posicaoCamF1.localPosition;
-        localPosition.y = posicaoMotoristaPosY += (float)sentido * 0.05f;
+        localPosition.y = posicaoMotoristaPosY += sentido * 0.05f;
         posicaoCamF1.localPosition = localPosition;
         posicaoMotoristaPosY = posicaoCamF1.localPosition.y;
     }
