@@ -4,6 +4,6 @@ public class NaoApagaTela : MonoBehaviour
 {
 	private void Awake()
 	{
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 }
