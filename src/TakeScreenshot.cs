@@ -11,14 +11,14 @@ public class TakeScreenshot : MonoBehaviour
 		// screenshots are never overwritten.
 		if (Input.GetKeyDown("f9"))
 		{
-			string text;
+			string fileName;
 			do
 			{
 				this.screenshotCount++;
-				text = "screenshot" + this.screenshotCount + ".png";
+				fileName = "screenshot" + this.screenshotCount + ".png";
 			}
-			while (File.Exists(text));
-			ScreenCapture.CaptureScreenshot(text);
+			while (File.Exists(fileName));
+			ScreenCapture.CaptureScreenshot(fileName);
 		}
 	}
 }
