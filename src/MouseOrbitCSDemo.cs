@@ -32,59 +32,58 @@ public class MouseOrbitCSDemo : MonoBehaviour
 
     public void MoveCameraLivre(int tipoSentido)
     {
-        Vector3 a = Vector3.zero;
-        int num = tipoSentido;
-        if (num != -1)
+        Vector3 movimento = Vector3.zero;
+        if (tipoSentido != -1)
         {
-            switch (num)
+            switch (tipoSentido)
             {
                 case 2:
-                    a += new Vector3(0f, 0f, -1f);
+                    movimento += new Vector3(0f, 0f, -1f);
                     break;
                 case 4:
-                    a += new Vector3(-1f, 0f, 0f);
+                    movimento += new Vector3(-1f, 0f, 0f);
                     break;
                 case 6:
-                    a += new Vector3(1f, 0f, 0f);
+                    movimento += new Vector3(1f, 0f, 0f);
                     break;
                 case 8:
-                    a += new Vector3(0f, 0f, 1f);
+                    movimento += new Vector3(0f, 0f, 1f);
                     break;
             }
         }
         else
         {
-            a = this.GetBaseInput();
+            movimento = this.GetBaseInput();
         }
         if (MEPCONTROL.apertandoShift)
         {
             this.totalRun += Time.deltaTime;
-            a = a * this.totalRun * this.shiftAdd;
-            a.x = Mathf.Clamp(a.x, -this.maxShift, this.maxShift);
-            a.y = Mathf.Clamp(a.y, -this.maxShift, this.maxShift);
-            a.z = Mathf.Clamp(a.z, -this.maxShift, this.maxShift);
+            movimento = movimento * this.totalRun * this.shiftAdd;
+            movimento.x = Mathf.Clamp(movimento.x, -this.maxShift, this.maxShift);
+            movimento.y = Mathf.Clamp(movimento.y, -this.maxShift, this.maxShift);
+            movimento.z = Mathf.Clamp(movimento.z, -this.maxShift, this.maxShift);
         }
         else if (MEPCONTROL.apertandoCtrl)
         {
             this.totalRun += Time.deltaTime;
-            a = a * this.totalRun * this.ctrlAdd;
-            a.x = Mathf.Clamp(a.x, -this.maxShift, this.maxShift);
-            a.y = Mathf.Clamp(a.y, -this.maxShift, this.maxShift);
-            a.z = Mathf.Clamp(a.z, -this.maxShift, this.maxShift);
+            movimento = movimento * this.totalRun * this.ctrlAdd;
+            movimento.x = Mathf.Clamp(movimento.x, -this.maxShift, this.maxShift);
+            movimento.y = Mathf.Clamp(movimento.y, -this.maxShift, this.maxShift);
+            movimento.z = Mathf.Clamp(movimento.z, -this.maxShift, this.maxShift);
         }
         else
         {
             this.totalRun = Mathf.Clamp(this.totalRun * 0.5f, 1f, 1000f);
-            a = a * this.mainSpeed;
+            movimento = movimento * this.mainSpeed;
         }
-        a = a * Time.deltaTime;
+        movimento = movimento * Time.deltaTime;
         Vector3 position = base.transform.position;
         if (!Input.GetKey(KeyCode.Space))
         {
-            base.transform.Translate(a);
+            base.transform.Translate(movimento);
             return;
         }
-        base.transform.Translate(a);
+        base.transform.Translate(movimento);
         position.x = base.transform.position.x;
         position.z = base.transform.position.z;
         base.transform.position = position;

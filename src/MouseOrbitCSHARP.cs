@@ -410,29 +410,28 @@ public class MouseOrbitCSHARP : MonoBehaviour
             this.yAxis = 1f;
         }
         this.rotationVector.y = this.Target.transform.eulerAngles.y + this.xAxis;
-        float y = this.rotationVector.y;
-        float b = this.Target.transform.position.y + this.yAxis;
-        float y2 = base.transform.eulerAngles.y;
-        float y3 = base.transform.position.y;
-        y2 = Mathf.LerpAngle(y2, y, 3f);
-        y3 = Mathf.Lerp(y3, b, 2f);
-        Quaternion rotation = Quaternion.Euler(0f, y2, 0f);
+        float alturaAlvo = this.Target.transform.position.y + this.yAxis;
+        float anguloY = base.transform.eulerAngles.y;
+        float alturaY = base.transform.position.y;
+        anguloY = Mathf.LerpAngle(anguloY, this.rotationVector.y, 3f);
+        alturaY = Mathf.Lerp(alturaY, alturaAlvo, 2f);
+        Quaternion rotation = Quaternion.Euler(0f, anguloY, 0f);
         base.transform.position = this.Target.transform.position;
         base.transform.position -= rotation * Vector3.forward * this.valorDistanciaDaCameraExternaMobile;
-        base.transform.position = new Vector3(base.transform.position.x, y3, base.transform.position.z);
+        base.transform.position = new Vector3(base.transform.position.x, alturaY, base.transform.position.z);
         base.transform.LookAt(this.Target.transform);
     }
 
     private void ProcessaGiroCameraIntMobile()
     {
-        float d = 5f;
+        float velocidadeGiro = 5f;
         if (forcarRotacaoCamVolanteEsq)
         {
-            this.rotacaoCamVolante = Mathf.Lerp(this.rotacaoCamVolante, -55f, Time.deltaTime * d);
+            this.rotacaoCamVolante = Mathf.Lerp(this.rotacaoCamVolante, -55f, Time.deltaTime * velocidadeGiro);
         }
         else if (forcarRotacaoCamVolanteDir)
         {
-            this.rotacaoCamVolante = Mathf.Lerp(this.rotacaoCamVolante, 55f, Time.deltaTime * d);
+            this.rotacaoCamVolante = Mathf.Lerp(this.rotacaoCamVolante, 55f, Time.deltaTime * velocidadeGiro);
         }
         else if (MEPCONTROL.girarCamComOVolante && !forcarCameraCentralizada)
         {
@@ -440,7 +439,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
         }
         else
         {
-            this.rotacaoCamVolante = Mathf.Lerp(this.rotacaoCamVolante, 0f, Time.deltaTime * d);
+            this.rotacaoCamVolante = Mathf.Lerp(this.rotacaoCamVolante, 0f, Time.deltaTime * velocidadeGiro);
         }
         Quaternion localRotation = Quaternion.Euler(this.PosicaoCamF1.localEulerAngles.x, this.rotacaoCamVolante, 0f);
         this.PosicaoCamF1.localRotation = localRotation;
@@ -514,59 +513,58 @@ public class MouseOrbitCSHARP : MonoBehaviour
 
     public void MoveCameraLivre(int tipoSentido)
     {
-        Vector3 a = Vector3.zero;
-        int num = tipoSentido;
-        if (num != -1)
+        Vector3 movimento = Vector3.zero;
+        if (tipoSentido != -1)
         {
-            switch (num)
+            switch (tipoSentido)
             {
                 case 2:
-                    a += new Vector3(0f, 0f, -1f);
+                    movimento += new Vector3(0f, 0f, -1f);
                     break;
                 case 4:
-                    a += new Vector3(-1f, 0f, 0f);
+                    movimento += new Vector3(-1f, 0f, 0f);
                     break;
                 case 6:
-                    a += new Vector3(1f, 0f, 0f);
+                    movimento += new Vector3(1f, 0f, 0f);
                     break;
                 case 8:
-                    a += new Vector3(0f, 0f, 1f);
+                    movimento += new Vector3(0f, 0f, 1f);
                     break;
             }
         }
         else
         {
-            a = this.GetBaseInput();
+            movimento = this.GetBaseInput();
         }
         if (MEPCONTROL.apertandoShift)
         {
             this.totalRun += Time.deltaTime;
-            a = a * this.totalRun * this.shiftAdd;
-            a.x = Mathf.Clamp(a.x, -this.maxShift, this.maxShift);
-            a.y = Mathf.Clamp(a.y, -this.maxShift, this.maxShift);
-            a.z = Mathf.Clamp(a.z, -this.maxShift, this.maxShift);
+            movimento = movimento * this.totalRun * this.shiftAdd;
+            movimento.x = Mathf.Clamp(movimento.x, -this.maxShift, this.maxShift);
+            movimento.y = Mathf.Clamp(movimento.y, -this.maxShift, this.maxShift);
+            movimento.z = Mathf.Clamp(movimento.z, -this.maxShift, this.maxShift);
         }
         else if (MEPCONTROL.apertandoCtrl)
         {
             this.totalRun += Time.deltaTime;
-            a = a * this.totalRun * this.ctrlAdd;
-            a.x = Mathf.Clamp(a.x, -this.maxShift, this.maxShift);
-            a.y = Mathf.Clamp(a.y, -this.maxShift, this.maxShift);
-            a.z = Mathf.Clamp(a.z, -this.maxShift, this.maxShift);
+            movimento = movimento * this.totalRun * this.ctrlAdd;
+            movimento.x = Mathf.Clamp(movimento.x, -this.maxShift, this.maxShift);
+            movimento.y = Mathf.Clamp(movimento.y, -this.maxShift, this.maxShift);
+            movimento.z = Mathf.Clamp(movimento.z, -this.maxShift, this.maxShift);
         }
         else
         {
             this.totalRun = Mathf.Clamp(this.totalRun * 0.5f, 1f, 1000f);
-            a = a * this.mainSpeed;
+            movimento = movimento * this.mainSpeed;
         }
-        a = a * Time.deltaTime;
+        movimento = movimento * Time.deltaTime;
         Vector3 position = base.transform.position;
         if (!Input.GetKey(KeyCode.Space))
         {
-            base.transform.Translate(a);
+            base.transform.Translate(movimento);
             return;
         }
-        base.transform.Translate(a);
+        base.transform.Translate(movimento);
         position.x = base.transform.position.x;
         position.z = base.transform.position.z;
         base.transform.position = position;
