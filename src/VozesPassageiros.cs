@@ -64,10 +64,6 @@ public class VozesPassageiros : MonoBehaviour
 	public float tempoDeEsperaVozesPodeAbrir = 600f;
 	public static bool acabouDeTocarVozesPodeAbrir = false;
 
-	public VozesPassageiros()
-	{
-	}
-
 	/// <summary>
 	/// Loads cooldowns, caches clip counts and clears the shared flags. Statics keep their values
 	/// across scene loads, so without the reset a flag left true when its object was destroyed
@@ -140,11 +136,9 @@ public class VozesPassageiros : MonoBehaviour
 			// The int Random.Range excludes its upper bound, so the index is 0..count-1. With an
 			// empty array the count is 0, Range returns 0 and indexing throws, so each array needs
 			// at least one clip.
-			int num = UnityEngine.Random.Range(0, this.vozesSaudacoes.qtdeVozesHomem);
-			return this.vozesSaudacoes.homem[num];
+			return this.vozesSaudacoes.homem[UnityEngine.Random.Range(0, this.vozesSaudacoes.qtdeVozesHomem)];
 		case VozesPassageiros.Sexo.Mulher:
-			int num2 = UnityEngine.Random.Range(0, this.vozesSaudacoes.qtdeVozesMulher);
-			return this.vozesSaudacoes.mulher[num2];
+			return this.vozesSaudacoes.mulher[UnityEngine.Random.Range(0, this.vozesSaudacoes.qtdeVozesMulher)];
 		// Sexo starts at 1, so default(Sexo), which is 0, lands here. The cooldown has already
 		// started by this point.
 		default:
@@ -163,11 +157,9 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
-			int num = UnityEngine.Random.Range(0, this.vozesDespedidas.qtdeVozesHomem);
-			return this.vozesDespedidas.homem[num];
+			return this.vozesDespedidas.homem[UnityEngine.Random.Range(0, this.vozesDespedidas.qtdeVozesHomem)];
 		case VozesPassageiros.Sexo.Mulher:
-			int num2 = UnityEngine.Random.Range(0, this.vozesDespedidas.qtdeVozesMulher);
-			return this.vozesDespedidas.mulher[num2];
+			return this.vozesDespedidas.mulher[UnityEngine.Random.Range(0, this.vozesDespedidas.qtdeVozesMulher)];
 		default:
 			return null;
 		}
@@ -183,11 +175,9 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
-			int num = UnityEngine.Random.Range(0, this.vozesPassouDoPonto.qtdeVozesHomem);
-			return this.vozesPassouDoPonto.homem[num];
+			return this.vozesPassouDoPonto.homem[UnityEngine.Random.Range(0, this.vozesPassouDoPonto.qtdeVozesHomem)];
 		case VozesPassageiros.Sexo.Mulher:
-			int num2 = UnityEngine.Random.Range(0, this.vozesPassouDoPonto.qtdeVozesMulher);
-			return this.vozesPassouDoPonto.mulher[num2];
+			return this.vozesPassouDoPonto.mulher[UnityEngine.Random.Range(0, this.vozesPassouDoPonto.qtdeVozesMulher)];
 		default:
 			return null;
 		}
@@ -200,11 +190,9 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
-			int num = UnityEngine.Random.Range(0, this.vozesVelocidadeAlta.qtdeVozesHomem);
-			return this.vozesVelocidadeAlta.homem[num];
+			return this.vozesVelocidadeAlta.homem[UnityEngine.Random.Range(0, this.vozesVelocidadeAlta.qtdeVozesHomem)];
 		case VozesPassageiros.Sexo.Mulher:
-			int num2 = UnityEngine.Random.Range(0, this.vozesVelocidadeAlta.qtdeVozesMulher);
-			return this.vozesVelocidadeAlta.mulher[num2];
+			return this.vozesVelocidadeAlta.mulher[UnityEngine.Random.Range(0, this.vozesVelocidadeAlta.qtdeVozesMulher)];
 		default:
 			return null;
 		}
@@ -217,11 +205,9 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
-			int num = UnityEngine.Random.Range(0, this.vozesVelocidadeBaixa.qtdeVozesHomem);
-			return this.vozesVelocidadeBaixa.homem[num];
+			return this.vozesVelocidadeBaixa.homem[UnityEngine.Random.Range(0, this.vozesVelocidadeBaixa.qtdeVozesHomem)];
 		case VozesPassageiros.Sexo.Mulher:
-			int num2 = UnityEngine.Random.Range(0, this.vozesVelocidadeBaixa.qtdeVozesMulher);
-			return this.vozesVelocidadeBaixa.mulher[num2];
+			return this.vozesVelocidadeBaixa.mulher[UnityEngine.Random.Range(0, this.vozesVelocidadeBaixa.qtdeVozesMulher)];
 		default:
 			return null;
 		}
@@ -234,11 +220,9 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
-			int num = UnityEngine.Random.Range(0, this.vozesReclamacoes.qtdeVozesHomem);
-			return this.vozesReclamacoes.homem[num];
+			return this.vozesReclamacoes.homem[UnityEngine.Random.Range(0, this.vozesReclamacoes.qtdeVozesHomem)];
 		case VozesPassageiros.Sexo.Mulher:
-			int num2 = UnityEngine.Random.Range(0, this.vozesReclamacoes.qtdeVozesMulher);
-			return this.vozesReclamacoes.mulher[num2];
+			return this.vozesReclamacoes.mulher[UnityEngine.Random.Range(0, this.vozesReclamacoes.qtdeVozesMulher)];
 		default:
 			return null;
 		}
@@ -251,11 +235,9 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
-			int num = UnityEngine.Random.Range(0, this.vozesFreadas.qtdeVozesHomem);
-			return this.vozesFreadas.homem[num];
+			return this.vozesFreadas.homem[UnityEngine.Random.Range(0, this.vozesFreadas.qtdeVozesHomem)];
 		case VozesPassageiros.Sexo.Mulher:
-			int num2 = UnityEngine.Random.Range(0, this.vozesFreadas.qtdeVozesMulher);
-			return this.vozesFreadas.mulher[num2];
+			return this.vozesFreadas.mulher[UnityEngine.Random.Range(0, this.vozesFreadas.qtdeVozesMulher)];
 		default:
 			return null;
 		}
@@ -269,11 +251,9 @@ public class VozesPassageiros : MonoBehaviour
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
-			int num = UnityEngine.Random.Range(0, this.vozesPodeAbrir.qtdeVozesHomem);
-			return this.vozesPodeAbrir.homem[num];
+			return this.vozesPodeAbrir.homem[UnityEngine.Random.Range(0, this.vozesPodeAbrir.qtdeVozesHomem)];
 		case VozesPassageiros.Sexo.Mulher:
-			int num2 = UnityEngine.Random.Range(0, this.vozesPodeAbrir.qtdeVozesMulher);
-			return this.vozesPodeAbrir.mulher[num2];
+			return this.vozesPodeAbrir.mulher[UnityEngine.Random.Range(0, this.vozesPodeAbrir.qtdeVozesMulher)];
 		default:
 			return null;
 		}
@@ -299,11 +279,9 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
-				int num = UnityEngine.Random.Range(0, this.vozesSaudacoes.qtdeVozesHomem);
-				return this.vozesSaudacoes.homem[num];
+				return this.vozesSaudacoes.homem[UnityEngine.Random.Range(0, this.vozesSaudacoes.qtdeVozesHomem)];
 			case VozesPassageiros.Sexo.Mulher:
-				int num2 = UnityEngine.Random.Range(0, this.vozesSaudacoes.qtdeVozesMulher);
-				return this.vozesSaudacoes.mulher[num2];
+				return this.vozesSaudacoes.mulher[UnityEngine.Random.Range(0, this.vozesSaudacoes.qtdeVozesMulher)];
 			}
 			// An unmatched sexo reaches here and then returns null with the cooldown already
 			// running.
@@ -318,11 +296,9 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
-				int num = UnityEngine.Random.Range(0, this.vozesDespedidas.qtdeVozesHomem);
-				return this.vozesDespedidas.homem[num];
+				return this.vozesDespedidas.homem[UnityEngine.Random.Range(0, this.vozesDespedidas.qtdeVozesHomem)];
 			case VozesPassageiros.Sexo.Mulher:
-				int num2 = UnityEngine.Random.Range(0, this.vozesDespedidas.qtdeVozesMulher);
-				return this.vozesDespedidas.mulher[num2];
+				return this.vozesDespedidas.mulher[UnityEngine.Random.Range(0, this.vozesDespedidas.qtdeVozesMulher)];
 			}
 			break;
 		case VozesPassageiros.TipoDeFala.PassouDoPonto:
@@ -335,11 +311,9 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
-				int num = UnityEngine.Random.Range(0, this.vozesPassouDoPonto.qtdeVozesHomem);
-				return this.vozesPassouDoPonto.homem[num];
+				return this.vozesPassouDoPonto.homem[UnityEngine.Random.Range(0, this.vozesPassouDoPonto.qtdeVozesHomem)];
 			case VozesPassageiros.Sexo.Mulher:
-				int num2 = UnityEngine.Random.Range(0, this.vozesPassouDoPonto.qtdeVozesMulher);
-				return this.vozesPassouDoPonto.mulher[num2];
+				return this.vozesPassouDoPonto.mulher[UnityEngine.Random.Range(0, this.vozesPassouDoPonto.qtdeVozesMulher)];
 			}
 			break;
 		case VozesPassageiros.TipoDeFala.VelocidadeAlta:
@@ -352,11 +326,9 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
-				int num = UnityEngine.Random.Range(0, this.vozesVelocidadeAlta.qtdeVozesHomem);
-				return this.vozesVelocidadeAlta.homem[num];
+				return this.vozesVelocidadeAlta.homem[UnityEngine.Random.Range(0, this.vozesVelocidadeAlta.qtdeVozesHomem)];
 			case VozesPassageiros.Sexo.Mulher:
-				int num2 = UnityEngine.Random.Range(0, this.vozesVelocidadeAlta.qtdeVozesMulher);
-				return this.vozesVelocidadeAlta.mulher[num2];
+				return this.vozesVelocidadeAlta.mulher[UnityEngine.Random.Range(0, this.vozesVelocidadeAlta.qtdeVozesMulher)];
 			}
 			break;
 		case VozesPassageiros.TipoDeFala.VelocidadeBaixa:
@@ -369,11 +341,9 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
-				int num = UnityEngine.Random.Range(0, this.vozesVelocidadeBaixa.qtdeVozesHomem);
-				return this.vozesVelocidadeBaixa.homem[num];
+				return this.vozesVelocidadeBaixa.homem[UnityEngine.Random.Range(0, this.vozesVelocidadeBaixa.qtdeVozesHomem)];
 			case VozesPassageiros.Sexo.Mulher:
-				int num2 = UnityEngine.Random.Range(0, this.vozesVelocidadeBaixa.qtdeVozesMulher);
-				return this.vozesVelocidadeBaixa.mulher[num2];
+				return this.vozesVelocidadeBaixa.mulher[UnityEngine.Random.Range(0, this.vozesVelocidadeBaixa.qtdeVozesMulher)];
 			}
 			break;
 		case VozesPassageiros.TipoDeFala.Reclamacoes:
@@ -386,11 +356,9 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
-				int num = UnityEngine.Random.Range(0, this.vozesReclamacoes.qtdeVozesHomem);
-				return this.vozesReclamacoes.homem[num];
+				return this.vozesReclamacoes.homem[UnityEngine.Random.Range(0, this.vozesReclamacoes.qtdeVozesHomem)];
 			case VozesPassageiros.Sexo.Mulher:
-				int num2 = UnityEngine.Random.Range(0, this.vozesReclamacoes.qtdeVozesMulher);
-				return this.vozesReclamacoes.mulher[num2];
+				return this.vozesReclamacoes.mulher[UnityEngine.Random.Range(0, this.vozesReclamacoes.qtdeVozesMulher)];
 			}
 			break;
 		case VozesPassageiros.TipoDeFala.FreadaBrusca:
@@ -403,11 +371,9 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
-				int num = UnityEngine.Random.Range(0, this.vozesFreadas.qtdeVozesHomem);
-				return this.vozesFreadas.homem[num];
+				return this.vozesFreadas.homem[UnityEngine.Random.Range(0, this.vozesFreadas.qtdeVozesHomem)];
 			case VozesPassageiros.Sexo.Mulher:
-				int num2 = UnityEngine.Random.Range(0, this.vozesFreadas.qtdeVozesMulher);
-				return this.vozesFreadas.mulher[num2];
+				return this.vozesFreadas.mulher[UnityEngine.Random.Range(0, this.vozesFreadas.qtdeVozesMulher)];
 			}
 			break;
 		case VozesPassageiros.TipoDeFala.PodeAbrirPraDescer:
@@ -420,11 +386,9 @@ public class VozesPassageiros : MonoBehaviour
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
-				int num = UnityEngine.Random.Range(0, this.vozesPodeAbrir.qtdeVozesHomem);
-				return this.vozesPodeAbrir.homem[num];
+				return this.vozesPodeAbrir.homem[UnityEngine.Random.Range(0, this.vozesPodeAbrir.qtdeVozesHomem)];
 			case VozesPassageiros.Sexo.Mulher:
-				int num2 = UnityEngine.Random.Range(0, this.vozesPodeAbrir.qtdeVozesMulher);
-				return this.vozesPodeAbrir.mulher[num2];
+				return this.vozesPodeAbrir.mulher[UnityEngine.Random.Range(0, this.vozesPodeAbrir.qtdeVozesMulher)];
 			}
 			break;
 		}
