@@ -177,8 +177,8 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 						}
 						if (this.usarWaypointSubstituto)
 						{
-							float d = 1.5f;
-							this.waypointSubstituto.position = new Vector3(UnityEngine.Random.Range(this.waypoint.position.x - d, this.waypoint.position.x + d), this.waypoint.position.y, UnityEngine.Random.Range(this.waypoint.position.z - d, this.waypoint.position.z + d));
+							float desvio = 1.5f;
+							this.waypointSubstituto.position = new Vector3(UnityEngine.Random.Range(this.waypoint.position.x - desvio, this.waypoint.position.x + desvio), this.waypoint.position.y, UnityEngine.Random.Range(this.waypoint.position.z - desvio, this.waypoint.position.z + desvio));
 						}
 					}
 					else if (this.matarEmVezDeDevolverProPool)

@@ -8,14 +8,14 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
 	{
 		if (this.ehFinal && !this.nextWayPoint)
 		{
-			Collider[] array = Physics.OverlapSphere(base.transform.position, 0.3f);
-			for (int i = 0; i < array.Length; i++)
+			Collider[] colisoresSobrepostos = Physics.OverlapSphere(base.transform.position, 0.3f);
+			for (int i = 0; i < colisoresSobrepostos.Length; i++)
 			{
 				if (!this.nextWayPoint)
 				{
 					try
 					{
-						this.nextWayPoint = array[i].GetComponent<PedsCYVEVIAWayPoint>().nextWayPoint;
+						this.nextWayPoint = colisoresSobrepostos[i].GetComponent<PedsCYVEVIAWayPoint>().nextWayPoint;
 					}
 					catch
 					{
@@ -31,10 +31,10 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
 		{
 			foreach (Collider coll in Physics.OverlapSphere(base.transform.position, 0.3f))
 			{
-				PedsCYVEVIAWayPoint component = coll.GetComponent<PedsCYVEVIAWayPoint>();
-				if (!component.nextWayPoint && component.ehFinal)
+				PedsCYVEVIAWayPoint pathSobreposto = coll.GetComponent<PedsCYVEVIAWayPoint>();
+				if (!pathSobreposto.nextWayPoint && pathSobreposto.ehFinal)
 				{
-					component.nextWayPoint = base.transform;
+					pathSobreposto.nextWayPoint = base.transform;
 				}
 			}
 		}
@@ -76,12 +76,12 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
 			{
 				if (!this.scriptDoAI.waypoint || this.scriptDoAI.waypoint.transform == base.transform)
 				{
-					bool flag = false;
+					bool aplicaAltPoint = false;
 					if (this.altWayPoint)
 					{
-						flag = (10f < UnityEngine.Random.Range(0f, 15f));
+						aplicaAltPoint = (10f < UnityEngine.Random.Range(0f, 15f));
 					}
-					if (flag)
+					if (aplicaAltPoint)
 					{
 						this.scriptDoAI.waypoint = this.altWayPoint;
 						return;
