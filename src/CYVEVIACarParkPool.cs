@@ -23,11 +23,11 @@ public class CYVEVIACarParkPool : MonoBehaviour
         poolParkedCars = new List<GameObject>();
         for (int x = 0; x < maxParkedCars; x++)
         {
-            GameObject newPed = MEPAI_VehicleSlots.instance.GetParkedCar();
-            if (newPed != null)
+            GameObject carro = MEPAI_VehicleSlots.instance.GetParkedCar();
+            if (carro != null)
             {
-                newPed.SetActive(false);
-                poolParkedCars.Add(newPed);
+                carro.SetActive(false);
+                poolParkedCars.Add(carro);
             }
         }
     }
@@ -109,11 +109,11 @@ public class CYVEVIACarParkPool : MonoBehaviour
         CreateRandomParkedCarsPool();
     }
 
-    public static void RemoveParkedCar(GameObject ped)
+    public static void RemoveParkedCar(GameObject carro)
     {
         if (maxParkedCars == 0)
             return;
 
-        PutParkedCarIntoPool(ped);
+        PutParkedCarIntoPool(carro);
     }
 }

@@ -381,9 +381,9 @@ public class MEPAI_Traffic_System_Controller : MonoBehaviour
         PutCiclistaIntoPool(cic);
     }
 
-    public static void RemoveBus(GameObject ped)
+    public static void RemoveBus(GameObject bus)
     {
-        PutBusIntoPool(ped);
+        PutBusIntoPool(bus);
     }
 
     public static void MatarTodosCarros()
