@@ -93,7 +93,7 @@ public class CYVEVIACarParkPool : MonoBehaviour
     void Start()
     {
         // The setting is stored as a whole percent, 0 to 100. It is turned into a fraction here.
-        porcentagemParkedCars = (float)CyveviaPrefs.GetInt("porcentagemCarrosEstacionados", 100) * 0.01f;
+        porcentagemParkedCars = CyveviaPrefs.GetInt("porcentagemCarrosEstacionados", 100) * 0.01f;
     
         if (porcentagemParkedCars == 0)
         {

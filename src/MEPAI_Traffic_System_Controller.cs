@@ -114,7 +114,7 @@ public class MEPAI_Traffic_System_Controller : MonoBehaviour
                         byte[] dataImg = System.IO.File.ReadAllBytes(skPBC_caminhoArquivoSkinDaPasta);
                         Texture2D tex = new Texture2D(1, 1, TextureFormat.RGB24, false);
                         tex.LoadImage(dataImg);
-                        skPBC_skinAI = tex as Texture;
+                        skPBC_skinAI = tex;
                     }
                 }
                 catch { }

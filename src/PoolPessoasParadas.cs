@@ -34,7 +34,7 @@ public class PoolPessoasParadas : MonoBehaviour {
 
 	public GameObject GetPessoa()
 	{
-		return Instantiate (instance.people [Random.Range (0, people.Length)]) as GameObject;
+		return Instantiate (instance.people [Random.Range (0, people.Length)]);
 	}
 
 	public static GameObject GetPessoaStatic()

@@ -43,7 +43,7 @@ public class PoolUmbrellas : MonoBehaviour
 
         if (!ehMulher)      //Antigo perfis[2] == 1 , mulher antiga perfis[2] == 2
         {
-            go = Instantiate(instance.umbrellasMale[Random.Range(0, umbrellasMale.Length)]) as GameObject;
+            go = Instantiate(instance.umbrellasMale[Random.Range(0, umbrellasMale.Length)]);
         }
 
         return go;
