@@ -23,11 +23,11 @@ public class CYVEVIACarParkPool : MonoBehaviour
         poolParkedCars = new List<GameObject>();
         for (int x = 0; x < maxParkedCars; x++)
         {
-            GameObject newPed = MEPAI_VehicleSlots.instance.GetParkedCar();
-            if (newPed != null)
+            GameObject carro = MEPAI_VehicleSlots.instance.GetParkedCar();
+            if (carro != null)
             {
-                newPed.SetActive(false);
-                poolParkedCars.Add(newPed);
+                carro.SetActive(false);
+                poolParkedCars.Add(carro);
             }
         }
     }
@@ -93,7 +93,7 @@ public class CYVEVIACarParkPool : MonoBehaviour
     void Start()
     {
         // The setting is stored as a whole percent, 0 to 100. It is turned into a fraction here.
-        porcentagemParkedCars = (float)CyveviaPrefs.GetInt("porcentagemCarrosEstacionados", 100) * 0.01f;
+        porcentagemParkedCars = CyveviaPrefs.GetInt("porcentagemCarrosEstacionados", 100) * 0.01f;
     
         if (porcentagemParkedCars == 0)
         {
@@ -109,11 +109,11 @@ public class CYVEVIACarParkPool : MonoBehaviour
         CreateRandomParkedCarsPool();
     }
 
-    public static void RemoveParkedCar(GameObject ped)
+    public static void RemoveParkedCar(GameObject carro)
     {
         if (maxParkedCars == 0)
             return;
 
-        PutParkedCarIntoPool(ped);
+        PutParkedCarIntoPool(carro);
     }
 }
