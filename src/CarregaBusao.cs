@@ -147,33 +147,33 @@ public class CarregaBusao : MonoBehaviour {
 
             //Embelezamento Eixo
             Vector3 rotacaomodelo;
-            rotacaomodelo.x = (float)iniOfModels.Get("modelRotX", 0f);
-            rotacaomodelo.y = (float)iniOfModels.Get("modelRotY", 0f);
-            rotacaomodelo.z = (float)iniOfModels.Get("modelRotZ", 0f);
+            rotacaomodelo.x = iniOfModels.Get("modelRotX", 0f);
+            rotacaomodelo.y = iniOfModels.Get("modelRotY", 0f);
+            rotacaomodelo.z = iniOfModels.Get("modelRotZ", 0f);
 
            
             Rigidbody busRigidBody = Bus.GetComponent<Rigidbody>();
-            busRigidBody.mass = (float)iniOfPhysics.Get("rigidbody_mass", 3500f);
-            busRigidBody.drag = (float)iniOfPhysics.Get("rigidbody_drag", 0f);
-            busRigidBody.angularDrag = (float)iniOfPhysics.Get("rigidbody_angularDrag", 0f);
+            busRigidBody.mass = iniOfPhysics.Get("rigidbody_mass", 3500f);
+            busRigidBody.drag = iniOfPhysics.Get("rigidbody_drag", 0f);
+            busRigidBody.angularDrag = iniOfPhysics.Get("rigidbody_angularDrag", 0f);
 
             VeiculoSimples novobusScriptRigidMove = Bus.GetComponent<VeiculoSimples>();
-            novobusScriptRigidMove.torque = (int)iniOfPhysics.Get("mepcontrol_torque", 2500);
-            novobusScriptRigidMove.estabilidadeForca = (int)iniOfPhysics.Get("mepcontrol_stable_force", 1500);
-            novobusScriptRigidMove.estabilidadeXvel = (int)iniOfPhysics.Get("mepcontrol_stable_xvel", 1000);
+            novobusScriptRigidMove.torque = iniOfPhysics.Get("mepcontrol_torque", 2500);
+            novobusScriptRigidMove.estabilidadeForca = iniOfPhysics.Get("mepcontrol_stable_force", 1500);
+            novobusScriptRigidMove.estabilidadeXvel = iniOfPhysics.Get("mepcontrol_stable_xvel", 1000);
 
             BoxCollider busBoxCollider = Bus.GetComponent<BoxCollider>();
 
             busBoxCollider.center = new Vector3(
-                (float)iniOfPhysics.Get("boxCollider_centerPosX", 0f),
-                (float)iniOfPhysics.Get("boxCollider_centerPosY", 0f),
-                (float)iniOfPhysics.Get("boxCollider_centerPosZ", 0f)
+                iniOfPhysics.Get("boxCollider_centerPosX", 0f),
+                iniOfPhysics.Get("boxCollider_centerPosY", 0f),
+                iniOfPhysics.Get("boxCollider_centerPosZ", 0f)
             );
 
             busBoxCollider.size = new Vector3(
-                (float)iniOfPhysics.Get("boxCollider_sizeX", 1f),
-                (float)iniOfPhysics.Get("boxCollider_sizeY", 1f),
-                (float)iniOfPhysics.Get("boxCollider_sizeZ", 1f)
+                iniOfPhysics.Get("boxCollider_sizeX", 1f),
+                iniOfPhysics.Get("boxCollider_sizeY", 1f),
+                iniOfPhysics.Get("boxCollider_sizeZ", 1f)
             );
 
 
@@ -241,9 +241,9 @@ public class CarregaBusao : MonoBehaviour {
                 modeloNovoWheelFL = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloNovoWheelFL, entryPoint, rotacaomodelo, Bus);
                 Vector3 rodaFLCenterTest = new Vector3(
-                    (float)iniOfModels.Get("modelWheelFL_centerPosX", 0f),
-                    (float)iniOfModels.Get("modelWheelFL_centerPosY", 0f),
-                    (float)iniOfModels.Get("modelWheelFL_centerPosZ", 0f)
+                    iniOfModels.Get("modelWheelFL_centerPosX", 0f),
+                    iniOfModels.Get("modelWheelFL_centerPosY", 0f),
+                    iniOfModels.Get("modelWheelFL_centerPosZ", 0f)
                 );
 
                 pivoRodaFL = new GameObject();
@@ -278,9 +278,9 @@ public class CarregaBusao : MonoBehaviour {
                 modeloNovoWheelFR = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloNovoWheelFR, entryPoint, rotacaomodelo, Bus);
                 Vector3 rodaFRCenterTest = new Vector3(
-                    (float)iniOfModels.Get("modelWheelFR_centerPosX", 0f),
-                    (float)iniOfModels.Get("modelWheelFR_centerPosY", 0f),
-                    (float)iniOfModels.Get("modelWheelFR_centerPosZ", 0f)
+                    iniOfModels.Get("modelWheelFR_centerPosX", 0f),
+                    iniOfModels.Get("modelWheelFR_centerPosY", 0f),
+                    iniOfModels.Get("modelWheelFR_centerPosZ", 0f)
                 );
 
                 pivoRodaFR = new GameObject();
@@ -317,9 +317,9 @@ public class CarregaBusao : MonoBehaviour {
                 modeloNovoWheelRL = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloNovoWheelRL, entryPoint, rotacaomodelo, Bus);
                 Vector3 rodaRLCenterTest = new Vector3(
-                    (float)iniOfModels.Get("modelWheelRL_centerPosX", 0f),
-                    (float)iniOfModels.Get("modelWheelRL_centerPosY", 0f),
-                    (float)iniOfModels.Get("modelWheelRL_centerPosZ", 0f)
+                    iniOfModels.Get("modelWheelRL_centerPosX", 0f),
+                    iniOfModels.Get("modelWheelRL_centerPosY", 0f),
+                    iniOfModels.Get("modelWheelRL_centerPosZ", 0f)
                 );
 
                 pivoRodaRL = new GameObject();
@@ -359,9 +359,9 @@ public class CarregaBusao : MonoBehaviour {
                 modeloNovoWheelRR = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloNovoWheelRR, entryPoint, rotacaomodelo, Bus);
                 Vector3 rodaRRCenterTest = new Vector3(
-                    (float)iniOfModels.Get("modelWheelRR_centerPosX", 0f),
-                    (float)iniOfModels.Get("modelWheelRR_centerPosY", 0f),
-                    (float)iniOfModels.Get("modelWheelRR_centerPosZ", 0f)
+                    iniOfModels.Get("modelWheelRR_centerPosX", 0f),
+                    iniOfModels.Get("modelWheelRR_centerPosY", 0f),
+                    iniOfModels.Get("modelWheelRR_centerPosZ", 0f)
                 );
 
                 pivoRodaRR = new GameObject();
@@ -396,7 +396,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloNovoWindows = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloNovoWindows, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloNovoWindows, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloNovoWindows, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -411,7 +411,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloNovoDestinationDisplayGlass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloNovoDestinationDisplayGlass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloNovoDestinationDisplayGlass, (float)iniOfModels.Get("modelDestinationDisplayGlass_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloNovoDestinationDisplayGlass, iniOfModels.Get("modelDestinationDisplayGlass_alpha", 1f));
 
 
 
@@ -461,7 +461,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloRightDoor1x1Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloRightDoor1x1Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloRightDoor1x1Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloRightDoor1x1Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -494,7 +494,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloRightDoor1x2Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloRightDoor1x2Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloRightDoor1x2Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloRightDoor1x2Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -527,7 +527,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloRightDoor2x1Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloRightDoor2x1Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloRightDoor2x1Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloRightDoor2x1Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -559,7 +559,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloRightDoor2x2Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloRightDoor2x2Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloRightDoor2x2Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloRightDoor2x2Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -592,7 +592,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloRightDoor3x1Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloRightDoor3x1Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloRightDoor3x1Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloRightDoor3x1Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -624,7 +624,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloRightDoor3x2Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloRightDoor3x2Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloRightDoor3x2Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloRightDoor3x2Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -659,7 +659,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloLeftDoor1x1Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloLeftDoor1x1Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloLeftDoor1x1Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloLeftDoor1x1Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -692,7 +692,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloLeftDoor1x2Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloLeftDoor1x2Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloLeftDoor1x2Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloLeftDoor1x2Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -725,7 +725,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloLeftDoor2x1Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloLeftDoor2x1Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloLeftDoor2x1Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloLeftDoor2x1Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -757,7 +757,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloLeftDoor2x2Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloLeftDoor2x2Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloLeftDoor2x2Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloLeftDoor2x2Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -790,7 +790,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloLeftDoor3x1Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloLeftDoor3x1Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloLeftDoor3x1Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloLeftDoor3x1Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -822,7 +822,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloLeftDoor3x2Glass = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloLeftDoor3x2Glass, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloLeftDoor3x2Glass, (float)iniOfModels.Get("modelWindows_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloLeftDoor3x2Glass, iniOfModels.Get("modelWindows_alpha", 1f));
 
 
             }
@@ -1242,7 +1242,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloModeloNovoInternalGlass1 = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloModeloNovoInternalGlass1, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloModeloNovoInternalGlass1, (float)iniOfModels.Get("modelInternalGlass1_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloModeloNovoInternalGlass1, iniOfModels.Get("modelInternalGlass1_alpha", 1f));
             }
 
             fileDoModelNovo =pastaDoBusMod + iniOfModels.Get("modelInternalGlass2", "");
@@ -1253,7 +1253,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloModeloNovoInternalGlass2 = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloModeloNovoInternalGlass2, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloModeloNovoInternalGlass2, (float)iniOfModels.Get("modelInternalGlass2_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloModeloNovoInternalGlass2, iniOfModels.Get("modelInternalGlass2_alpha", 1f));
             }
 
             fileDoModelNovo =pastaDoBusMod + iniOfModels.Get("modelInternalGlass3", "");
@@ -1264,7 +1264,7 @@ public class CarregaBusao : MonoBehaviour {
             {
                 modeloModeloNovoInternalGlass3 = OBJLoader.LoadOBJFile(fileDoModelNovo);
                 AjeitaPosicao(modeloModeloNovoInternalGlass3, entryPoint, rotacaomodelo, Bus);
-                AplicaTransparenciaNoObj(modeloModeloNovoInternalGlass3, (float)iniOfModels.Get("modelInternalGlass3_alpha", 1f));
+                AplicaTransparenciaNoObj(modeloModeloNovoInternalGlass3, iniOfModels.Get("modelInternalGlass3_alpha", 1f));
             }
 
 
@@ -1361,36 +1361,36 @@ public class CarregaBusao : MonoBehaviour {
         {
 
 
-            rodaPraAjustar.mass = (float)iniOfPhysics.Get("axle1_mass", 50f);
-            rodaPraAjustar.radius = (float)iniOfPhysics.Get("axle1_wheelRadius", 0.52f);
-            rodaPraAjustar.wheelDampingRate = (float)iniOfPhysics.Get("axle1_wheelDampingRate", 0.25f);
-            rodaPraAjustar.suspensionDistance = (float)iniOfPhysics.Get("axle1_suspensionDistance", 0.3f);
-            rodaPraAjustar.forceAppPointDistance = (float)iniOfPhysics.Get("axle1_forceAppPointDistance", 0f);
+            rodaPraAjustar.mass = iniOfPhysics.Get("axle1_mass", 50f);
+            rodaPraAjustar.radius = iniOfPhysics.Get("axle1_wheelRadius", 0.52f);
+            rodaPraAjustar.wheelDampingRate = iniOfPhysics.Get("axle1_wheelDampingRate", 0.25f);
+            rodaPraAjustar.suspensionDistance = iniOfPhysics.Get("axle1_suspensionDistance", 0.3f);
+            rodaPraAjustar.forceAppPointDistance = iniOfPhysics.Get("axle1_forceAppPointDistance", 0f);
 
             JointSpring meuSpring = rodaPraAjustar.suspensionSpring;
-            meuSpring.spring = (float)iniOfPhysics.Get("axle1_spring", 35000f);
-            meuSpring.damper = (float)iniOfPhysics.Get("axle1_damper", 4500f);
-            meuSpring.targetPosition = (float)iniOfPhysics.Get("axle1_targetPosition", 0.5f);
+            meuSpring.spring = iniOfPhysics.Get("axle1_spring", 35000f);
+            meuSpring.damper = iniOfPhysics.Get("axle1_damper", 4500f);
+            meuSpring.targetPosition = iniOfPhysics.Get("axle1_targetPosition", 0.5f);
 
             rodaPraAjustar.suspensionSpring = meuSpring;
 
             WheelFrictionCurve meufwdFriction = rodaPraAjustar.forwardFriction;
 
-            meufwdFriction.extremumSlip = (float)iniOfPhysics.Get("axle1_fwdFriction_extremumSlip", 0.4f);
-            meufwdFriction.extremumValue = (float)iniOfPhysics.Get("axle1_fwdFriction_extremumValue", 1f);
-            meufwdFriction.asymptoteSlip = (float)iniOfPhysics.Get("axle1_fwdFriction_asymptoteSlip", 0.8f);
-            meufwdFriction.asymptoteValue = (float)iniOfPhysics.Get("axle1_fwdFriction_asymptoteValue", 0.8f);
-            meufwdFriction.stiffness = (float)iniOfPhysics.Get("axle1_fwdFriction_stiffness", 1f);
+            meufwdFriction.extremumSlip = iniOfPhysics.Get("axle1_fwdFriction_extremumSlip", 0.4f);
+            meufwdFriction.extremumValue = iniOfPhysics.Get("axle1_fwdFriction_extremumValue", 1f);
+            meufwdFriction.asymptoteSlip = iniOfPhysics.Get("axle1_fwdFriction_asymptoteSlip", 0.8f);
+            meufwdFriction.asymptoteValue = iniOfPhysics.Get("axle1_fwdFriction_asymptoteValue", 0.8f);
+            meufwdFriction.stiffness = iniOfPhysics.Get("axle1_fwdFriction_stiffness", 1f);
 
             rodaPraAjustar.forwardFriction = meufwdFriction;
 
             WheelFrictionCurve meusidewaysFriction = rodaPraAjustar.sidewaysFriction;
 
-            meusidewaysFriction.extremumSlip = (float)iniOfPhysics.Get("axle1_sideFriction_extremumSlip", 0.2f);
-            meusidewaysFriction.extremumValue = (float)iniOfPhysics.Get("axle1_sideFriction_extremumValue", 1f);
-            meusidewaysFriction.asymptoteSlip = (float)iniOfPhysics.Get("axle1_sideFriction_asymptoteSlip", 0.5f);
-            meusidewaysFriction.asymptoteValue = (float)iniOfPhysics.Get("axle1_sideFriction_asymptoteValue", 0.75f);
-            meusidewaysFriction.stiffness = (float)iniOfPhysics.Get("axle1_sideFriction_stiffness", 1f);
+            meusidewaysFriction.extremumSlip = iniOfPhysics.Get("axle1_sideFriction_extremumSlip", 0.2f);
+            meusidewaysFriction.extremumValue = iniOfPhysics.Get("axle1_sideFriction_extremumValue", 1f);
+            meusidewaysFriction.asymptoteSlip = iniOfPhysics.Get("axle1_sideFriction_asymptoteSlip", 0.5f);
+            meusidewaysFriction.asymptoteValue = iniOfPhysics.Get("axle1_sideFriction_asymptoteValue", 0.75f);
+            meusidewaysFriction.stiffness = iniOfPhysics.Get("axle1_sideFriction_stiffness", 1f);
 
             rodaPraAjustar.sidewaysFriction = meusidewaysFriction;
         }
@@ -1398,36 +1398,36 @@ public class CarregaBusao : MonoBehaviour {
         if (eixo == 2)
         {
 
-            rodaPraAjustar.mass = (float)iniOfPhysics.Get("axle2_mass", 50f);
-            rodaPraAjustar.radius = (float)iniOfPhysics.Get("axle2_wheelRadius", 0.52f);
-            rodaPraAjustar.wheelDampingRate = (float)iniOfPhysics.Get("axle2_wheelDampingRate", 0.25f);
-            rodaPraAjustar.suspensionDistance = (float)iniOfPhysics.Get("axle2_suspensionDistance", 0.3f);
-            rodaPraAjustar.forceAppPointDistance = (float)iniOfPhysics.Get("axle2_forceAppPointDistance", 0f);
+            rodaPraAjustar.mass = iniOfPhysics.Get("axle2_mass", 50f);
+            rodaPraAjustar.radius = iniOfPhysics.Get("axle2_wheelRadius", 0.52f);
+            rodaPraAjustar.wheelDampingRate = iniOfPhysics.Get("axle2_wheelDampingRate", 0.25f);
+            rodaPraAjustar.suspensionDistance = iniOfPhysics.Get("axle2_suspensionDistance", 0.3f);
+            rodaPraAjustar.forceAppPointDistance = iniOfPhysics.Get("axle2_forceAppPointDistance", 0f);
 
             JointSpring meuSpring = rodaPraAjustar.suspensionSpring;
-            meuSpring.spring = (float)iniOfPhysics.Get("axle2_spring", 35000f);
-            meuSpring.damper = (float)iniOfPhysics.Get("axle2_damper", 4500f);
-            meuSpring.targetPosition = (float)iniOfPhysics.Get("axle2_targetPosition", 0.5f);
+            meuSpring.spring = iniOfPhysics.Get("axle2_spring", 35000f);
+            meuSpring.damper = iniOfPhysics.Get("axle2_damper", 4500f);
+            meuSpring.targetPosition = iniOfPhysics.Get("axle2_targetPosition", 0.5f);
 
             rodaPraAjustar.suspensionSpring = meuSpring;
 
             WheelFrictionCurve meufwdFriction = rodaPraAjustar.forwardFriction;
 
-            meufwdFriction.extremumSlip = (float)iniOfPhysics.Get("axle2_fwdFriction_extremumSlip", 0.4f);
-            meufwdFriction.extremumValue = (float)iniOfPhysics.Get("axle2_fwdFriction_extremumValue", 1f);
-            meufwdFriction.asymptoteSlip = (float)iniOfPhysics.Get("axle2_fwdFriction_asymptoteSlip", 0.8f);
-            meufwdFriction.asymptoteValue = (float)iniOfPhysics.Get("axle2_fwdFriction_asymptoteValue", 0.8f);
-            meufwdFriction.stiffness = (float)iniOfPhysics.Get("axle2_fwdFriction_stiffness", 1f);
+            meufwdFriction.extremumSlip = iniOfPhysics.Get("axle2_fwdFriction_extremumSlip", 0.4f);
+            meufwdFriction.extremumValue = iniOfPhysics.Get("axle2_fwdFriction_extremumValue", 1f);
+            meufwdFriction.asymptoteSlip = iniOfPhysics.Get("axle2_fwdFriction_asymptoteSlip", 0.8f);
+            meufwdFriction.asymptoteValue = iniOfPhysics.Get("axle2_fwdFriction_asymptoteValue", 0.8f);
+            meufwdFriction.stiffness = iniOfPhysics.Get("axle2_fwdFriction_stiffness", 1f);
 
             rodaPraAjustar.forwardFriction = meufwdFriction;
 
             WheelFrictionCurve meusidewaysFriction = rodaPraAjustar.sidewaysFriction;
 
-            meusidewaysFriction.extremumSlip = (float)iniOfPhysics.Get("axle2_sideFriction_extremumSlip", 0.2f);
-            meusidewaysFriction.extremumValue = (float)iniOfPhysics.Get("axle2_sideFriction_extremumValue", 1f);
-            meusidewaysFriction.asymptoteSlip = (float)iniOfPhysics.Get("axle2_sideFriction_asymptoteSlip", 0.5f);
-            meusidewaysFriction.asymptoteValue = (float)iniOfPhysics.Get("axle2_sideFriction_asymptoteValue", 0.75f);
-            meusidewaysFriction.stiffness = (float)iniOfPhysics.Get("axle2_sideFriction_stiffness", 1f);
+            meusidewaysFriction.extremumSlip = iniOfPhysics.Get("axle2_sideFriction_extremumSlip", 0.2f);
+            meusidewaysFriction.extremumValue = iniOfPhysics.Get("axle2_sideFriction_extremumValue", 1f);
+            meusidewaysFriction.asymptoteSlip = iniOfPhysics.Get("axle2_sideFriction_asymptoteSlip", 0.5f);
+            meusidewaysFriction.asymptoteValue = iniOfPhysics.Get("axle2_sideFriction_asymptoteValue", 0.75f);
+            meusidewaysFriction.stiffness = iniOfPhysics.Get("axle2_sideFriction_stiffness", 1f);
 
             rodaPraAjustar.sidewaysFriction = meusidewaysFriction;
         }
