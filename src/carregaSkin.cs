@@ -86,8 +86,8 @@ public class carregaSkin : MonoBehaviour
 		byte[] data = File.Exists(this.caminhoArquivoSkinDaPasta) ? File.ReadAllBytes(this.caminhoArquivoSkinDaPasta) : null;
 		// This 1x1 texture is only a starting point. LoadImage resizes it to the image in the
 		// file.
-		Texture2D texture2D = new Texture2D(1, 1, TextureFormat.RGB24, false);
-		if (data != null && texture2D.LoadImage(data))
+		Texture2D textura = new Texture2D(1, 1, TextureFormat.RGB24, false);
+		if (data != null && textura.LoadImage(data))
 		{
 			for (int i = 0; i < this.pecasPraMudarSkin.Length; i++)
 			{
@@ -98,7 +98,7 @@ public class carregaSkin : MonoBehaviour
 					// Renderer.material gives this renderer its own material instance, so the
 					// shared material asset is not changed.
 					this.pecasPraMudarSkin[i].material.mainTexture = null;
-					this.pecasPraMudarSkin[i].material.mainTexture = texture2D;
+					this.pecasPraMudarSkin[i].material.mainTexture = textura;
 					// With reflections on, parts use Standard with metallic 0 and glossiness 1.
 					// With reflections off, they use the legacy Diffuse shader.
 					if(MEPCONTROL.usarReflexos == true)
@@ -124,16 +124,16 @@ public class carregaSkin : MonoBehaviour
 		if (this.usarTrailer1)
 		{
 			
-			byte[] data2 = File.Exists(this.caminhoArquivoSkinDaPastaT1) ? File.ReadAllBytes(this.caminhoArquivoSkinDaPastaT1) : null;
-			Texture2D texture2D2 = new Texture2D(1, 1, TextureFormat.RGB24, false);
-			if(data2 != null && texture2D2.LoadImage(data2))
+			byte[] dataT1 = File.Exists(this.caminhoArquivoSkinDaPastaT1) ? File.ReadAllBytes(this.caminhoArquivoSkinDaPastaT1) : null;
+			Texture2D texturaT1 = new Texture2D(1, 1, TextureFormat.RGB24, false);
+			if(dataT1 != null && texturaT1.LoadImage(dataT1))
 			{
 				for (int i = 0; i < this.pecasPraMudarSkinT1.Length; i++)
 				{
 					try
 					{
 						this.pecasPraMudarSkinT1[i].material.mainTexture = null;
-						this.pecasPraMudarSkinT1[i].material.mainTexture = texture2D2;
+						this.pecasPraMudarSkinT1[i].material.mainTexture = texturaT1;
 						if(MEPCONTROL.usarReflexos == true)
 						{
 							this.pecasPraMudarSkinT1[i].material.shader = this.shaderStandard;
@@ -160,15 +160,15 @@ public class carregaSkin : MonoBehaviour
 	{
 		// Resources.Load returns null when no asset exists at the path. The bus then keeps
 		// whatever texture it already had.
-		Texture texture = Resources.Load(this.caminhoDaTexturaCompleta) as Texture;
-		if (texture)
+		Texture textura = Resources.Load(this.caminhoDaTexturaCompleta) as Texture;
+		if (textura)
 		{
 			for (int i = 0; i < this.pecasPraMudarSkin.Length; i++)
 			{
 				try
 				{
 					this.pecasPraMudarSkin[i].material.mainTexture = null;
-					this.pecasPraMudarSkin[i].material.mainTexture = texture;
+					this.pecasPraMudarSkin[i].material.mainTexture = textura;
 					if(MEPCONTROL.usarReflexos == true)
 					{
 						this.pecasPraMudarSkin[i].material.shader = this.shaderStandard;
@@ -193,15 +193,15 @@ public class carregaSkin : MonoBehaviour
 		{
 			// The trailer paint is loaded on its own. If it is missing, the bus is repainted but
 			// the trailer is not.
-			Texture texture2 = Resources.Load(this.caminhoDaTexturaCompletaT1) as Texture;
-			if (texture2)
+			Texture texturaT1 = Resources.Load(this.caminhoDaTexturaCompletaT1) as Texture;
+			if (texturaT1)
 			{
 				for (int i = 0; i < this.pecasPraMudarSkinT1.Length; i++)
 				{
 					try
 					{
 						this.pecasPraMudarSkinT1[i].material.mainTexture = null;
-						this.pecasPraMudarSkinT1[i].material.mainTexture = texture2;
+						this.pecasPraMudarSkinT1[i].material.mainTexture = texturaT1;
 						if(MEPCONTROL.usarReflexos == true)
 						{
 							this.pecasPraMudarSkinT1[i].material.shader = this.shaderStandard;

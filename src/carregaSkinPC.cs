@@ -19,15 +19,15 @@ public class carregaSkinPC : MonoBehaviour
 		this.caminhoDaTexturaCompleta = Application.persistentDataPath + "/skins/" + this.nomeDaTextura;
 		if (System.IO.File.Exists(this.caminhoDaTexturaCompleta))
 		{
-			Texture2D texture2D = new Texture2D(4, 4, TextureFormat.DXT1, false);
+			Texture2D textura = new Texture2D(4, 4, TextureFormat.DXT1, false);
 			using (WWW www = new WWW("file://" + this.caminhoDaTexturaCompleta))
 			{
 				yield return www;
-				www.LoadImageIntoTexture(texture2D);
+				www.LoadImageIntoTexture(textura);
 			}
 			for (int i = 0; i < this.pecasPraMudarSkin.Length; i++)
 			{
-				this.pecasPraMudarSkin[i].material.mainTexture = texture2D;
+				this.pecasPraMudarSkin[i].material.mainTexture = textura;
 			}
 		}
 	}
@@ -54,11 +54,9 @@ public class carregaSkinPC : MonoBehaviour
 		{
 			this.texturaEmbutidaAtual = 0;
 		}
-		Renderer[] array = this.pecasPraMudarSkin;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.pecasPraMudarSkin.Length; i++)
 		{
-			Renderer renderer = array[i];
-			renderer.material.mainTexture = this.texturasEmbutidas[this.texturaEmbutidaAtual];
+			this.pecasPraMudarSkin[i].material.mainTexture = this.texturasEmbutidas[this.texturaEmbutidaAtual];
 		}
 	}
 
@@ -67,13 +65,13 @@ public class carregaSkinPC : MonoBehaviour
 	/// </summary>
 	public static Texture2D CarregaTextura(string filePath)
 	{
-		Texture2D texture2D = null;
+		Texture2D textura = null;
 		if (System.IO.File.Exists(filePath))
 		{
 			byte[] data = System.IO.File.ReadAllBytes(filePath);
-			texture2D = new Texture2D(2, 2);
-			texture2D.LoadImage(data);
+			textura = new Texture2D(2, 2);
+			textura.LoadImage(data);
 		}
-		return texture2D;
+		return textura;
 	}
 }
