@@ -52,9 +52,9 @@ public class cenaEscolhaOnibusMod : MonoBehaviour {
 	public void AddBusDaPastaNaLista(){
 		try{
 			List<string> opcoesNomeBus = new List<string>();
-			DirectoryInfo d = new DirectoryInfo(pastaDosMods);
-			FileInfo[] Files = d.GetFiles("*.ini");
-			foreach(FileInfo arq in Files){
+			DirectoryInfo pasta = new DirectoryInfo(pastaDosMods);
+			FileInfo[] arquivos = pasta.GetFiles("*.ini");
+			foreach(FileInfo arq in arquivos){
 				opcoesNomeBus.Add(arq.Name);
 			}
 			listaEscolhaBus.AddOptions(opcoesNomeBus);

@@ -92,15 +92,15 @@ public class cenaEscolhaSkinPasta : MonoBehaviour
         {
             List<string> listFileName = new List<string>();
 
-            DirectoryInfo levelDirectoryPath = new DirectoryInfo(pastaDaSkinNoAparelho);
+            DirectoryInfo pasta = new DirectoryInfo(pastaDaSkinNoAparelho);
 
-            FileInfo[] info = levelDirectoryPath.GetFiles("*.jpg");
-            foreach (FileInfo f in info)
+            FileInfo[] arquivosJpg = pasta.GetFiles("*.jpg");
+            foreach (FileInfo f in arquivosJpg)
             {
                 listFileName.Add(f.Name);
             }
-            FileInfo[] info2 = levelDirectoryPath.GetFiles("*.png");
-            foreach (FileInfo f in info2)
+            FileInfo[] arquivosPng = pasta.GetFiles("*.png");
+            foreach (FileInfo f in arquivosPng)
             {
                 listFileName.Add(f.Name);
             }

@@ -69,11 +69,11 @@ public class cenaEscolhaSkinPastaMod : MonoBehaviour
         {
             List<string> listFileName = new List<string>();
 
-            DirectoryInfo levelDirectoryPath = new DirectoryInfo(pastaDaSkinNoAparelho);
+            DirectoryInfo pasta = new DirectoryInfo(pastaDaSkinNoAparelho);
 
             // Mod paints are listed as .txt files only.
-            FileInfo[] info = levelDirectoryPath.GetFiles("*.txt");
-            foreach (FileInfo f in info)
+            FileInfo[] arquivosTxt = pasta.GetFiles("*.txt");
+            foreach (FileInfo f in arquivosTxt)
             {
                 listFileName.Add(f.Name);
             }
