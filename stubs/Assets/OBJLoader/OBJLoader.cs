@@ -73,10 +73,10 @@ public static class OBJLoader
         mesh.triangles = triangles.ToArray();
         mesh.RecalculateBounds();
 
-        GameObject obj = new GameObject(name);
-        obj.AddComponent<MeshFilter>().mesh = mesh;
-        obj.AddComponent<MeshRenderer>();
-        return obj;
+        GameObject model = new GameObject(name);
+        model.AddComponent<MeshFilter>().mesh = mesh;
+        model.AddComponent<MeshRenderer>();
+        return model;
     }
 
     static float ParseFloat(string text)
