@@ -112,7 +112,7 @@ public class CarregaBusNoInicio : MonoBehaviour
 			try{
 				try{
 					if(CyveviaPrefs.GetInt("carregarConsoleDebug",0)==1){
-						var consController = (Instantiate (Resources.Load ("IngameDebugConsole")) as GameObject).GetComponent<IngameDebugConsole.DebugLogManager>();
+						(Instantiate (Resources.Load ("IngameDebugConsole")) as GameObject).GetComponent<IngameDebugConsole.DebugLogManager>();
 					}
 
 				}catch{

@@ -309,7 +309,7 @@ public class cenaEscolhaSkinPasta : MonoBehaviour
 
         try
         {
-            if (!!busJogavel) {
+            if (busJogavel) {
                 busJogavel.transform.SetParent(localDoBusaoDemonstracao);
                 busJogavel.transform.position = localDoBusaoDemonstracao.position;
                 busJogavel.transform.rotation = localDoBusaoDemonstracao.rotation;

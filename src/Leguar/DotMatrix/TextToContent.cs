@@ -42,7 +42,7 @@ namespace Leguar.DotMatrix {
 
 				// Spacing goes only between characters, e.g. 4 characters with spacing 1 add 3
 				// columns; the Max keeps an empty line at width 0.
-				lineWidth[ i ] = Mathf.Max( charSpacing * ( lineLength - 1 ) , 0 );;
+				lineWidth[ i ] = Mathf.Max( charSpacing * ( lineLength - 1 ) , 0 );
 				for ( int j = 0 ; j < textLines[ i ].Length ; j++ ) {
 					lineWidth[ i ] += characterDef.getCharWidth( textLines[ i ][ j ] , fixedWidth , bold );
 					if ( lineWidth[ i ] > fullWidth ) {
