@@ -20,60 +20,55 @@ namespace Cyvevia
                 // any try block, so a failure here stops the whole method before any part is
                 // wired. The returned array includes the root itself and skips inactive
                 // descendants, which keep their own layer.
-                Transform[] componentsInChildren = this.meshRootPrasCamadas.GetComponentsInChildren<Transform>();
-                for (int i = 0; i < componentsInChildren.Length; i++)
+                Transform[] pecasDoMeshRoot = this.meshRootPrasCamadas.GetComponentsInChildren<Transform>();
+                for (int i = 0; i < pecasDoMeshRoot.Length; i++)
                 {
-                    componentsInChildren[i].gameObject.layer = this.meshRootPrasCamadas.layer;
+                    pecasDoMeshRoot[i].gameObject.layer = this.meshRootPrasCamadas.layer;
                 }
-                // Each list gathers one code's renderers and becomes an array after the scan. list
-                // to list3 hold PPSDX, PRPMX and AWIPX. list4 with list5, list6 with list7 and
-                // list8 with list9 hold AWBK, AWFR and AWD as on and off. list10 with list11 and
-                // list12 with list13 hold AEM1 and ASU as on and off. list14 to list16 hold ABLK
-                // off, right and left. list17 to list19 hold AKEY off, 1 and 2. list20 to list27
-                // hold AGB 1 to 6, R and N. list29 and list30 hold ZTWN and ZTWC, and list31 holds
-                // MUIC.
-                List<MeshRenderer> list = new List<MeshRenderer>();
-                List<MeshRenderer> list2 = new List<MeshRenderer>();
-                List<MeshRenderer> list3 = new List<MeshRenderer>();
-                List<MeshRenderer> list4 = new List<MeshRenderer>();
-                List<MeshRenderer> list5 = new List<MeshRenderer>();
-                List<MeshRenderer> list6 = new List<MeshRenderer>();
-                List<MeshRenderer> list7 = new List<MeshRenderer>();
-                List<MeshRenderer> list8 = new List<MeshRenderer>();
-                List<MeshRenderer> list9 = new List<MeshRenderer>();
-                List<MeshRenderer> list10 = new List<MeshRenderer>();
-                List<MeshRenderer> list11 = new List<MeshRenderer>();
-                List<MeshRenderer> list12 = new List<MeshRenderer>();
-                List<MeshRenderer> list13 = new List<MeshRenderer>();
-                List<MeshRenderer> list14 = new List<MeshRenderer>();
-                List<MeshRenderer> list15 = new List<MeshRenderer>();
-                List<MeshRenderer> list16 = new List<MeshRenderer>();
-                List<MeshRenderer> list17 = new List<MeshRenderer>();
-                List<MeshRenderer> list18 = new List<MeshRenderer>();
-                List<MeshRenderer> list19 = new List<MeshRenderer>();
-                List<MeshRenderer> list20 = new List<MeshRenderer>();
-                List<MeshRenderer> list21 = new List<MeshRenderer>();
-                List<MeshRenderer> list22 = new List<MeshRenderer>();
-                List<MeshRenderer> list23 = new List<MeshRenderer>();
-                List<MeshRenderer> list24 = new List<MeshRenderer>();
-                List<MeshRenderer> list25 = new List<MeshRenderer>();
-                List<MeshRenderer> list26 = new List<MeshRenderer>();
-                List<MeshRenderer> list27 = new List<MeshRenderer>();
-                // list28 stores Transforms rather than MeshRenderers, so the ATU1 parts need no
+                // Each list gathers the renderers of the name code it is named after, and becomes an
+                // array after the scan.
+                List<MeshRenderer> listPPSDX = new List<MeshRenderer>();
+                List<MeshRenderer> listPRPMX = new List<MeshRenderer>();
+                List<MeshRenderer> listAWIPX = new List<MeshRenderer>();
+                List<MeshRenderer> listAWBKXON = new List<MeshRenderer>();
+                List<MeshRenderer> listAWBKXOFF = new List<MeshRenderer>();
+                List<MeshRenderer> listAWFRXON = new List<MeshRenderer>();
+                List<MeshRenderer> listAWFRXOFF = new List<MeshRenderer>();
+                List<MeshRenderer> listAWDXON = new List<MeshRenderer>();
+                List<MeshRenderer> listAWDXOFF = new List<MeshRenderer>();
+                List<MeshRenderer> listAEM1XON = new List<MeshRenderer>();
+                List<MeshRenderer> listAEM1XOFF = new List<MeshRenderer>();
+                List<MeshRenderer> listASUXON = new List<MeshRenderer>();
+                List<MeshRenderer> listASUXOFF = new List<MeshRenderer>();
+                List<MeshRenderer> listABLKXOFF = new List<MeshRenderer>();
+                List<MeshRenderer> listABLKXONR = new List<MeshRenderer>();
+                List<MeshRenderer> listABLKXONL = new List<MeshRenderer>();
+                List<MeshRenderer> listAKEYXOFF = new List<MeshRenderer>();
+                List<MeshRenderer> listAKEYXON1 = new List<MeshRenderer>();
+                List<MeshRenderer> listAKEYXON2 = new List<MeshRenderer>();
+                List<MeshRenderer> listAGB1 = new List<MeshRenderer>();
+                List<MeshRenderer> listAGB2 = new List<MeshRenderer>();
+                List<MeshRenderer> listAGB3 = new List<MeshRenderer>();
+                List<MeshRenderer> listAGB4 = new List<MeshRenderer>();
+                List<MeshRenderer> listAGB5 = new List<MeshRenderer>();
+                List<MeshRenderer> listAGB6 = new List<MeshRenderer>();
+                List<MeshRenderer> listAGBR = new List<MeshRenderer>();
+                List<MeshRenderer> listAGBN = new List<MeshRenderer>();
+                // listATU1 stores Transforms rather than MeshRenderers, so the ATU1 parts need no
                 // renderer to be collected.
-                List<Transform> list28 = new List<Transform>();
-                List<MeshRenderer> list29 = new List<MeshRenderer>();
-                List<MeshRenderer> list30 = new List<MeshRenderer>();
-                List<MeshRenderer> list31 = new List<MeshRenderer>();
+                List<Transform> listATU1 = new List<Transform>();
+                List<MeshRenderer> listZTWN = new List<MeshRenderer>();
+                List<MeshRenderer> listZTWC = new List<MeshRenderer>();
+                List<MeshRenderer> listMUIC = new List<MeshRenderer>();
                 // The array is taken once before the loop, so reparenting wheels inside the loop
                 // does not change what is visited. A moved wheel still goes through every later
                 // code check. The call without includeInactive returns this object itself plus
                 // only its active descendants. A part whose GameObject starts disabled therefore
                 // gets no collider, no material and no field here.
-                Transform[] componentsInChildren2 = base.transform.GetComponentsInChildren<Transform>();
-                for (int i = 0; i < componentsInChildren2.Length; i++)
+                Transform[] pecas = base.transform.GetComponentsInChildren<Transform>();
+                for (int i = 0; i < pecas.Length; i++)
                 {
-                        Transform transform = componentsInChildren2[i];
+                        Transform transform = pecas[i];
 
                         // Wheel reparenting runs only when ConfigurarRodasRuntime is false. A null
                         // parentRoda field leaves that wheel where it is. The six checks are
@@ -206,7 +201,7 @@ namespace Cyvevia
                                         // throwing. The arrays built from these lists can
                                         // therefore hold null entries, and any code reading them
                                         // has to allow for that.
-                                        list.Add(transform.GetComponent<MeshRenderer>());
+                                        listPPSDX.Add(transform.GetComponent<MeshRenderer>());
                                 }
                         }
                         catch
@@ -216,7 +211,7 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("PRPMX"))
                                 {
-                                        list2.Add(transform.GetComponent<MeshRenderer>());
+                                        listPRPMX.Add(transform.GetComponent<MeshRenderer>());
                                 }
                         }
                         catch
@@ -226,7 +221,7 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("AWIPX"))
                                 {
-                                        list3.Add(transform.GetComponent<MeshRenderer>());
+                                        listAWIPX.Add(transform.GetComponent<MeshRenderer>());
                                 }
                         }
                         catch
@@ -236,7 +231,7 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("MUIC"))
                                 {
-                                        list31.Add(transform.GetComponent<MeshRenderer>());
+                                        listMUIC.Add(transform.GetComponent<MeshRenderer>());
                                 }
                         }
                         catch
@@ -398,7 +393,7 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("AWBKXOFF"))
                                 {
-                                        list5.Add(transform.GetComponent<MeshRenderer>());
+                                        listAWBKXOFF.Add(transform.GetComponent<MeshRenderer>());
                                         // The window, cover and sun visor parts pass true to
                                         // CriaColliderNoBotao, while every other button in this
                                         // method passes false.
@@ -406,7 +401,7 @@ namespace Cyvevia
                                 }
                                 if (transform.name.Contains("AWBKXON"))
                                 {
-                                        list4.Add(transform.GetComponent<MeshRenderer>());
+                                        listAWBKXON.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, true);
                                 }
                         }
@@ -417,12 +412,12 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("AWFRXOFF"))
                                 {
-                                        list7.Add(transform.GetComponent<MeshRenderer>());
+                                        listAWFRXOFF.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, true);
                                 }
                                 if (transform.name.Contains("AWFRXON"))
                                 {
-                                        list6.Add(transform.GetComponent<MeshRenderer>());
+                                        listAWFRXON.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, true);
                                 }
                         }
@@ -433,12 +428,12 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("AWDXOFF"))
                                 {
-                                        list9.Add(transform.GetComponent<MeshRenderer>());
+                                        listAWDXOFF.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, true);
                                 }
                                 if (transform.name.Contains("AWDXON"))
                                 {
-                                        list8.Add(transform.GetComponent<MeshRenderer>());
+                                        listAWDXON.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, true);
                                 }
                         }
@@ -449,12 +444,12 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("AEM1XON"))
                                 {
-                                        list10.Add(transform.GetComponent<MeshRenderer>());
+                                        listAEM1XON.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, true);
                                 }
                                 if (transform.name.Contains("AEM1XOFF"))
                                 {
-                                        list11.Add(transform.GetComponent<MeshRenderer>());
+                                        listAEM1XOFF.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, true);
                                 }
                         }
@@ -465,12 +460,12 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("ASUXON"))
                                 {
-                                        list12.Add(transform.GetComponent<MeshRenderer>());
+                                        listASUXON.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, true);
                                 }
                                 if (transform.name.Contains("ASUXOFF"))
                                 {
-                                        list13.Add(transform.GetComponent<MeshRenderer>());
+                                        listASUXOFF.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, true);
                                 }
                         }
@@ -483,15 +478,15 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("ABLKXOFF"))
                                 {
-                                        list14.Add(transform.GetComponent<MeshRenderer>());
+                                        listABLKXOFF.Add(transform.GetComponent<MeshRenderer>());
                                 }
                                 if (transform.name.Contains("ABLKXONR"))
                                 {
-                                        list15.Add(transform.GetComponent<MeshRenderer>());
+                                        listABLKXONR.Add(transform.GetComponent<MeshRenderer>());
                                 }
                                 if (transform.name.Contains("ABLKXONL"))
                                 {
-                                        list16.Add(transform.GetComponent<MeshRenderer>());
+                                        listABLKXONL.Add(transform.GetComponent<MeshRenderer>());
                                 }
                         }
                         catch
@@ -501,17 +496,17 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("AKEYXOFF"))
                                 {
-                                        list17.Add(transform.GetComponent<MeshRenderer>());
+                                        listAKEYXOFF.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, false);
                                 }
                                 if (transform.name.Contains("AKEYXON1"))
                                 {
-                                        list18.Add(transform.GetComponent<MeshRenderer>());
+                                        listAKEYXON1.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, false);
                                 }
                                 if (transform.name.Contains("AKEYXON2"))
                                 {
-                                        list19.Add(transform.GetComponent<MeshRenderer>());
+                                        listAKEYXON2.Add(transform.GetComponent<MeshRenderer>());
                                         this.CriaColliderNoBotao(transform.gameObject, false);
                                 }
                         }
@@ -524,35 +519,35 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("AGB1"))
                                 {
-                                        list20.Add(transform.GetComponent<MeshRenderer>());
+                                        listAGB1.Add(transform.GetComponent<MeshRenderer>());
                                 }
                                 if (transform.name.Contains("AGB2"))
                                 {
-                                        list21.Add(transform.GetComponent<MeshRenderer>());
+                                        listAGB2.Add(transform.GetComponent<MeshRenderer>());
                                 }
                                 if (transform.name.Contains("AGB3"))
                                 {
-                                        list22.Add(transform.GetComponent<MeshRenderer>());
+                                        listAGB3.Add(transform.GetComponent<MeshRenderer>());
                                 }
                                 if (transform.name.Contains("AGB4"))
                                 {
-                                        list23.Add(transform.GetComponent<MeshRenderer>());
+                                        listAGB4.Add(transform.GetComponent<MeshRenderer>());
                                 }
                                 if (transform.name.Contains("AGB5"))
                                 {
-                                        list24.Add(transform.GetComponent<MeshRenderer>());
+                                        listAGB5.Add(transform.GetComponent<MeshRenderer>());
                                 }
                                 if (transform.name.Contains("AGB6"))
                                 {
-                                        list25.Add(transform.GetComponent<MeshRenderer>());
+                                        listAGB6.Add(transform.GetComponent<MeshRenderer>());
                                 }
                                 if (transform.name.Contains("AGBR"))
                                 {
-                                        list26.Add(transform.GetComponent<MeshRenderer>());
+                                        listAGBR.Add(transform.GetComponent<MeshRenderer>());
                                 }
                                 if (transform.name.Contains("AGBN"))
                                 {
-                                        list27.Add(transform.GetComponent<MeshRenderer>());
+                                        listAGBN.Add(transform.GetComponent<MeshRenderer>());
                                 }
                         }
                         catch
@@ -605,11 +600,11 @@ namespace Cyvevia
                                 // flag is decided after the scan.
                                 if (transform.name.Contains("ZTWN"))
                                 {
-                                        list29.Add(transform.GetComponent<MeshRenderer>());
+                                        listZTWN.Add(transform.GetComponent<MeshRenderer>());
                                 }
                                 if (transform.name.Contains("ZTWC"))
                                 {
-                                        list30.Add(transform.GetComponent<MeshRenderer>());
+                                        listZTWC.Add(transform.GetComponent<MeshRenderer>());
                                 }
                         }
                         catch
@@ -620,7 +615,7 @@ namespace Cyvevia
                         {
                                 if (transform.name.Contains("ATU1"))
                                 {
-                                        list28.Add(transform);
+                                        listATU1.Add(transform);
                                 }
                         }
                         catch
@@ -1276,20 +1271,20 @@ namespace Cyvevia
                 // Every flag below is only ever set to true, and only when its list is non-empty.
                 // With no matching parts the flag and its arrays keep whatever value they held
                 // before this call, because nothing is cleared or reset to false.
-                if (list.Count > 0)
+                if (listPPSDX.Count > 0)
                 {
                         this.animarVelocidadeNovoPPSD = true;
-                        this.ponteirosVelocidadePPSD = list.ToArray();
+                        this.ponteirosVelocidadePPSD = listPPSDX.ToArray();
                 }
-                if (list2.Count > 0)
+                if (listPRPMX.Count > 0)
                 {
                         this.animarRPMNovoPPRPM = true;
-                        this.ponteirosRPMPPRPM = list2.ToArray();
+                        this.ponteirosRPMPPRPM = listPRPMX.ToArray();
                 }
-                if (list3.Count > 0)
+                if (listAWIPX.Count > 0)
                 {
                         this.animarLimpadoresNovoAWIP = true;
-                        this.limpadoresAWIP = list3.ToArray();
+                        this.limpadoresAWIP = listAWIPX.ToArray();
                         // The count is the array length, null entries included. For example, 3
                         // AWIPX parts of which one has no MeshRenderer give qtdeLimpadoresAnimados
                         // = 3.
@@ -1297,81 +1292,81 @@ namespace Cyvevia
                 }
                 // Only ZTWN parts turn on temVidrosChuva. ZTWC parts alone fill
                 // vidroChuvaLimpoZTWC but leave the flag as it was.
-                if (list29.Count > 0)
+                if (listZTWN.Count > 0)
                 {
                         this.temVidrosChuva = true;
-                        this.vidroChuvaSmpMolhadaZTWN = list29.ToArray();
+                        this.vidroChuvaSmpMolhadaZTWN = listZTWN.ToArray();
                 }
-                if (list30.Count > 0)
+                if (listZTWC.Count > 0)
                 {
-                        this.vidroChuvaLimpoZTWC = list30.ToArray();
+                        this.vidroChuvaLimpoZTWC = listZTWC.ToArray();
                 }
                 // The ON list alone decides here, and the OFF array is assigned even when empty.
                 // For example, 2 AWBKXON parts and 0 AWBKXOFF parts give animarJanelasAWBK true
                 // with janelasAWBKXOFF of length 0. The AWFR, AWD, AEM1 and ASU blocks below
                 // follow the same rule.
-                if (list4.Count > 0)
+                if (listAWBKXON.Count > 0)
                 {
                         this.animarJanelasAWBK = true;
-                        this.janelasAWBKXON = list4.ToArray();
-                        this.janelasAWBKXOFF = list5.ToArray();
+                        this.janelasAWBKXON = listAWBKXON.ToArray();
+                        this.janelasAWBKXOFF = listAWBKXOFF.ToArray();
                 }
-                if (list6.Count > 0)
+                if (listAWFRXON.Count > 0)
                 {
                         this.animarJanelasAWFR = true;
-                        this.janelasAWFRXON = list6.ToArray();
-                        this.janelasAWFRXOFF = list7.ToArray();
+                        this.janelasAWFRXON = listAWFRXON.ToArray();
+                        this.janelasAWFRXOFF = listAWFRXOFF.ToArray();
                 }
-                if (list8.Count > 0)
+                if (listAWDXON.Count > 0)
                 {
                         this.animarJanelasAWD = true;
-                        this.janelasAWDXON = list8.ToArray();
-                        this.janelasAWDXOFF = list9.ToArray();
+                        this.janelasAWDXON = listAWDXON.ToArray();
+                        this.janelasAWDXOFF = listAWDXOFF.ToArray();
                 }
-                if (list10.Count > 0)
+                if (listAEM1XON.Count > 0)
                 {
                         this.animarTampaoAEM1 = true;
-                        this.tampoesAEM1XON = list10.ToArray();
-                        this.tampoesAEM1XOFF = list11.ToArray();
+                        this.tampoesAEM1XON = listAEM1XON.ToArray();
+                        this.tampoesAEM1XOFF = listAEM1XOFF.ToArray();
                 }
-                if (list12.Count > 0)
+                if (listASUXON.Count > 0)
                 {
                         this.animarParasolASU = true;
-                        this.parasolASUXON = list12.ToArray();
-                        this.parasolASUXOFF = list13.ToArray();
+                        this.parasolASUXON = listASUXON.ToArray();
+                        this.parasolASUXOFF = listASUXOFF.ToArray();
                 }
                 // Here the OFF list decides instead of an ON list. Without any ABLKXOFF part,
                 // found ABLKXONR and ABLKXONL parts are not stored at all.
-                if (list14.Count > 0)
+                if (listABLKXOFF.Count > 0)
                 {
                         this.animarChaveDeSetaABLK = true;
-                        this.chaveSetaABLKXOFF = list14.ToArray();
-                        this.chaveSetaABLKXONR = list15.ToArray();
-                        this.chaveSetaABLKXONL = list16.ToArray();
+                        this.chaveSetaABLKXOFF = listABLKXOFF.ToArray();
+                        this.chaveSetaABLKXONR = listABLKXONR.ToArray();
+                        this.chaveSetaABLKXONL = listABLKXONL.ToArray();
                 }
                 // As with the turn signal lever, the OFF parts decide. AKEYXON1 and AKEYXON2 parts
                 // are dropped when no AKEYXOFF part exists, although they already received
                 // colliders during the scan.
-                if (list17.Count > 0)
+                if (listAKEYXOFF.Count > 0)
                 {
                         this.animarChaveIgnicaoAKEY = true;
-                        this.chaveAKEYOFF = list17.ToArray();
-                        this.chaveAKEYON1 = list18.ToArray();
-                        this.chaveAKEYON2 = list19.ToArray();
+                        this.chaveAKEYOFF = listAKEYXOFF.ToArray();
+                        this.chaveAKEYON1 = listAKEYXON1.ToArray();
+                        this.chaveAKEYON2 = listAKEYXON2.ToArray();
                 }
                 // Only AGB1 parts decide. Parts found for gears 2 to 6, R or N are discarded when
                 // the model has no AGB1 part. Otherwise each gear array may be empty.
-                if (list20.Count > 0)
+                if (listAGB1.Count > 0)
                 {
                         this.animarCambioManual = true;
-                        this.cambioAGB1 = list20.ToArray();
-                        this.cambioAGB2 = list21.ToArray();
-                        this.cambioAGB3 = list22.ToArray();
-                        this.cambioAGB4 = list23.ToArray();
-                        this.cambioAGB5 = list24.ToArray();
-                        this.cambioAGB6 = list25.ToArray();
-                        this.cambioAGBR = list26.ToArray();
-                        this.cambioAGBN = list27.ToArray();
+                        this.cambioAGB1 = listAGB1.ToArray();
+                        this.cambioAGB2 = listAGB2.ToArray();
+                        this.cambioAGB3 = listAGB3.ToArray();
+                        this.cambioAGB4 = listAGB4.ToArray();
+                        this.cambioAGB5 = listAGB5.ToArray();
+                        this.cambioAGB6 = listAGB6.ToArray();
+                        this.cambioAGBR = listAGBR.ToArray();
+                        this.cambioAGBN = listAGBN.ToArray();
                 }
                 // This is a second way to turn on animarCambioManual. It fires when both AAURXOFF
                 // and AAUNXOFF parts were found, even with no AGB parts at all. In that case the
@@ -1382,16 +1377,16 @@ namespace Cyvevia
                         this.animarCambioManual = true;
                 }
                 // The turnstile array holds the Transforms collected as ATU1 parts, not renderers.
-                if (list28.Count > 0)
+                if (listATU1.Count > 0)
                 {
                         this.animarCatracaATU1 = true;
-                        this.catracaATU1 = list28.ToArray();
+                        this.catracaATU1 = listATU1.ToArray();
                 }
                 // Unlike the other groups, the MUIC parts set no flag. With no MUIC part,
                 // multiplexAcesos keeps its previous value.
-                if (list31.Count > 0)
+                if (listMUIC.Count > 0)
                 {
-                        this.multiplexAcesos = list31.ToArray();
+                        this.multiplexAcesos = listMUIC.ToArray();
                 }
         }
     }
