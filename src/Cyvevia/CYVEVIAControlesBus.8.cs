@@ -389,20 +389,20 @@ namespace Cyvevia
                     {
                         ponteirosRPMPPRPM[t].enabled = false;
                     }
-                    int t1 = Mathf.RoundToInt(busRPM / 100f);
-                    if (t1 <= 1)
+                    int indicePonteiroRPM = Mathf.RoundToInt(busRPM / 100f);
+                    if (indicePonteiroRPM <= 1)
                     {
                         ponteirosRPMPPRPM[0].enabled = true;
                     }
                     else
                     {
-                        if (t1 >= 36)
+                        if (indicePonteiroRPM >= 36)
                         {
                             ponteirosRPMPPRPM[36].enabled = true;
                         }
                         else
                         {
-                            ponteirosRPMPPRPM[t1].enabled = true;
+                            ponteirosRPMPPRPM[indicePonteiroRPM].enabled = true;
                         }
                     }
                 }

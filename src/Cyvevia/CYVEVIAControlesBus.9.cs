@@ -450,17 +450,17 @@ namespace Cyvevia
             {
                 if (temCobrador && temPortaAberta && cobradorJaAvisouQueDesceuTodoMundo == false)
                 {
-                    UnityEngine.Object[] pasagerAirodont = FindObjectsOfType(typeof(Passageiros));
-                    int qtdeAindaNaoAvisada = 0;
-                    foreach (UnityEngine.Object indy in pasagerAirodont)
+                    UnityEngine.Object[] passageiros = FindObjectsOfType(typeof(Passageiros));
+                    int qtdeQueVaiDescer = 0;
+                    foreach (UnityEngine.Object passageiro in passageiros)
                     {
-                        if (((Passageiros)indy).vaiDescer)
+                        if (((Passageiros)passageiro).vaiDescer)
                         {
-                            qtdeAindaNaoAvisada++;
+                            qtdeQueVaiDescer++;
                         }
                     }
 
-                    if (qtdeAindaNaoAvisada == 0)
+                    if (qtdeQueVaiDescer == 0)
                     {
                         CancelInvoke("CobradorAvisaQueDesceuTodoMundo");
                         try
