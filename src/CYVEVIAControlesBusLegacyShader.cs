@@ -1615,7 +1615,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// </summary>
     private void ConfiguraPecasComNomesNovos()
     {
-        Transform[] componentsInChildren = base.transform.GetComponentsInChildren<Transform>();
+        Transform[] componentsInChildren = transform.GetComponentsInChildren<Transform>();
         foreach (Transform peca in componentsInChildren)
         {
             try
@@ -1971,7 +1971,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somBuzina != null)
             {
                 GameObject objsomBuzina = new GameObject();
-                objsomBuzina.transform.parent = base.transform;
+                objsomBuzina.transform.parent = transform;
                 objsomBuzina.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomBuzina.AddComponent<AudioSource>();
                 ASsomBuzina = objsomBuzina.GetComponent<AudioSource>();
@@ -1991,7 +1991,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somLigaBotaoDeMarcha != null)
             {
                 GameObject objsomLigaBotaoDeMarcha = new GameObject();
-                objsomLigaBotaoDeMarcha.transform.parent = base.transform;
+                objsomLigaBotaoDeMarcha.transform.parent = transform;
                 objsomLigaBotaoDeMarcha.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomLigaBotaoDeMarcha.AddComponent<AudioSource>();
                 ASsomLigaBotaoDeMarcha = objsomLigaBotaoDeMarcha.GetComponent<AudioSource>();
@@ -2009,7 +2009,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somBotoesFaroisESetas != null)
             {
                 GameObject objsomBotoesFaroisESetas = new GameObject();
-                objsomBotoesFaroisESetas.transform.parent = base.transform;
+                objsomBotoesFaroisESetas.transform.parent = transform;
                 objsomBotoesFaroisESetas.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomBotoesFaroisESetas.AddComponent<AudioSource>();
                 ASsomBotoesFaroisESetas = objsomBotoesFaroisESetas.GetComponent<AudioSource>();
@@ -2027,7 +2027,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somDeRe != null)
             {
                 GameObject objsomDeRe = new GameObject();
-                objsomDeRe.transform.parent = base.transform;
+                objsomDeRe.transform.parent = transform;
                 objsomDeRe.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomDeRe.AddComponent<AudioSource>();
                 ASsomDeRe = objsomDeRe.GetComponent<AudioSource>();
@@ -2045,7 +2045,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somLigandoEletrica != null)
             {
                 GameObject objsomLigandoEletrica = new GameObject();
-                objsomLigandoEletrica.transform.parent = base.transform;
+                objsomLigandoEletrica.transform.parent = transform;
                 objsomLigandoEletrica.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomLigandoEletrica.AddComponent<AudioSource>();
                 ASsomLigandoEletrica = objsomLigandoEletrica.GetComponent<AudioSource>();
@@ -2065,7 +2065,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somDesligandoEletrica != null)
             {
                 GameObject objsomDesligandoEletrica = new GameObject();
-                objsomDesligandoEletrica.transform.parent = base.transform;
+                objsomDesligandoEletrica.transform.parent = transform;
                 objsomDesligandoEletrica.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomDesligandoEletrica.AddComponent<AudioSource>();
                 ASsomDesligandoEletrica = objsomDesligandoEletrica.GetComponent<AudioSource>();
@@ -2077,7 +2077,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somLigandoMotor != null)
             {
                 GameObject objsomLigandoMotor = new GameObject();
-                objsomLigandoMotor.transform.parent = base.transform;
+                objsomLigandoMotor.transform.parent = transform;
                 objsomLigandoMotor.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomLigandoMotor.AddComponent<AudioSource>();
                 ASsomLigandoMotor = objsomLigandoMotor.GetComponent<AudioSource>();
@@ -2095,7 +2095,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somDesligandoMotor != null)
             {
                 GameObject objsomDesligandoMotor = new GameObject();
-                objsomDesligandoMotor.transform.parent = base.transform;
+                objsomDesligandoMotor.transform.parent = transform;
                 objsomDesligandoMotor.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomDesligandoMotor.AddComponent<AudioSource>();
                 ASsomDesligandoMotor = objsomDesligandoMotor.GetComponent<AudioSource>();
@@ -2113,7 +2113,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somMotorIdle != null)
             {
                 GameObject objsomMotorIdle = new GameObject();
-                objsomMotorIdle.transform.parent = base.transform;
+                objsomMotorIdle.transform.parent = transform;
                 objsomMotorIdle.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomMotorIdle.AddComponent<AudioSource>();
                 ASsomMotorIdle = objsomMotorIdle.GetComponent<AudioSource>();
@@ -2131,7 +2131,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somLigaBotaoGenerico != null)
             {
                 GameObject objsomLigaBotaoGenerico = new GameObject();
-                objsomLigaBotaoGenerico.transform.parent = base.transform;
+                objsomLigaBotaoGenerico.transform.parent = transform;
                 objsomLigaBotaoGenerico.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomLigaBotaoGenerico.AddComponent<AudioSource>();
                 ASsomLigaBotaoGenerico = objsomLigaBotaoGenerico.GetComponent<AudioSource>();
@@ -2149,7 +2149,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somDesligaBotaoGenerico != null)
             {
                 GameObject objsomDesligaBotaoGenerico = new GameObject();
-                objsomDesligaBotaoGenerico.transform.parent = base.transform;
+                objsomDesligaBotaoGenerico.transform.parent = transform;
                 objsomDesligaBotaoGenerico.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomDesligaBotaoGenerico.AddComponent<AudioSource>();
                 ASsomDesligaBotaoGenerico = objsomDesligaBotaoGenerico.GetComponent<AudioSource>();
@@ -2167,7 +2167,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somFreioDeMaoLigando != null)
             {
                 GameObject objsomFreioDeMaoLigando = new GameObject();
-                objsomFreioDeMaoLigando.transform.parent = base.transform;
+                objsomFreioDeMaoLigando.transform.parent = transform;
                 objsomFreioDeMaoLigando.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomFreioDeMaoLigando.AddComponent<AudioSource>();
                 ASsomFreioDeMaoLigando = objsomFreioDeMaoLigando.GetComponent<AudioSource>();
@@ -2185,7 +2185,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somFreioDeMaoDesLigando != null)
             {
                 GameObject objsomFreioDeMaoDesLigando = new GameObject();
-                objsomFreioDeMaoDesLigando.transform.parent = base.transform;
+                objsomFreioDeMaoDesLigando.transform.parent = transform;
                 objsomFreioDeMaoDesLigando.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomFreioDeMaoDesLigando.AddComponent<AudioSource>();
                 ASsomFreioDeMaoDesLigando = objsomFreioDeMaoDesLigando.GetComponent<AudioSource>();
@@ -2203,7 +2203,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somBeepGenerico != null)
             {
                 GameObject objsomBeepGenerico = new GameObject();
-                objsomBeepGenerico.transform.parent = base.transform;
+                objsomBeepGenerico.transform.parent = transform;
                 objsomBeepGenerico.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomBeepGenerico.AddComponent<AudioSource>();
                 ASsomBeepGenerico = objsomBeepGenerico.GetComponent<AudioSource>();
@@ -2225,7 +2225,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 if (somCatraca[0] != null)
                 {
                     GameObject objsomCatraca = new GameObject();
-                    objsomCatraca.transform.parent = base.transform;
+                    objsomCatraca.transform.parent = transform;
                     if (posCatraca)
                     {
                         objsomCatraca.transform.localPosition = posCatraca.localPosition;
@@ -2256,7 +2256,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 if (somValidador != null)
                 {
                     GameObject objsomValidador = new GameObject();
-                    objsomValidador.transform.parent = base.transform;
+                    objsomValidador.transform.parent = transform;
                     if (posCatraca)
                     {
                         objsomValidador.transform.localPosition = posCatraca.localPosition;
@@ -2291,7 +2291,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somDasSetas != null)
             {
                 GameObject objsomDasSetas = new GameObject();
-                objsomDasSetas.transform.parent = base.transform;
+                objsomDasSetas.transform.parent = transform;
                 objsomDasSetas.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomDasSetas.AddComponent<AudioSource>();
                 ASsomDasSetas = objsomDasSetas.GetComponent<AudioSource>();
@@ -2309,7 +2309,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somPorta1Abre != null)
             {
                 GameObject objsomPorta1Abre = new GameObject();
-                objsomPorta1Abre.transform.parent = base.transform;
+                objsomPorta1Abre.transform.parent = transform;
                 objsomPorta1Abre.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomPorta1Abre.AddComponent<AudioSource>();
                 ASsomPorta1Abre = objsomPorta1Abre.GetComponent<AudioSource>();
@@ -2329,7 +2329,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somPorta1Fecha != null)
             {
                 GameObject objsomPorta1Fecha = new GameObject();
-                objsomPorta1Fecha.transform.parent = base.transform;
+                objsomPorta1Fecha.transform.parent = transform;
                 objsomPorta1Fecha.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomPorta1Fecha.AddComponent<AudioSource>();
                 ASsomPorta1Fecha = objsomPorta1Fecha.GetComponent<AudioSource>();
@@ -2349,7 +2349,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somPorta2Abre != null)
             {
                 GameObject objsomPorta2Abre = new GameObject();
-                objsomPorta2Abre.transform.parent = base.transform;
+                objsomPorta2Abre.transform.parent = transform;
                 objsomPorta2Abre.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomPorta2Abre.AddComponent<AudioSource>();
                 ASsomPorta2Abre = objsomPorta2Abre.GetComponent<AudioSource>();
@@ -2369,7 +2369,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somPorta2Fecha != null)
             {
                 GameObject objsomPorta2Fecha = new GameObject();
-                objsomPorta2Fecha.transform.parent = base.transform;
+                objsomPorta2Fecha.transform.parent = transform;
                 objsomPorta2Fecha.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomPorta2Fecha.AddComponent<AudioSource>();
                 ASsomPorta2Fecha = objsomPorta2Fecha.GetComponent<AudioSource>();
@@ -2389,7 +2389,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somPorta3Abre != null)
             {
                 GameObject objsomPorta3Abre = new GameObject();
-                objsomPorta3Abre.transform.parent = base.transform;
+                objsomPorta3Abre.transform.parent = transform;
                 objsomPorta3Abre.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomPorta3Abre.AddComponent<AudioSource>();
                 ASsomPorta3Abre = objsomPorta3Abre.GetComponent<AudioSource>();
@@ -2409,7 +2409,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somPorta3Fecha != null)
             {
                 GameObject objsomPorta3Fecha = new GameObject();
-                objsomPorta3Fecha.transform.parent = base.transform;
+                objsomPorta3Fecha.transform.parent = transform;
                 objsomPorta3Fecha.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomPorta3Fecha.AddComponent<AudioSource>();
                 ASsomPorta3Fecha = objsomPorta3Fecha.GetComponent<AudioSource>();
@@ -2431,7 +2431,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 if (somCampainha != null)
                 {
                     GameObject objsomCampainha = new GameObject();
-                    objsomCampainha.transform.parent = base.transform;
+                    objsomCampainha.transform.parent = transform;
                     objsomCampainha.transform.localPosition = new Vector3(0f, 0f, 0f);
                     objsomCampainha.AddComponent<AudioSource>();
                     ASsomCampainha = objsomCampainha.GetComponent<AudioSource>();
@@ -2458,7 +2458,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 if (somFreioPisada != null)
                 {
                     GameObject objsomFreioPisada = new GameObject();
-                    objsomFreioPisada.transform.parent = base.transform;
+                    objsomFreioPisada.transform.parent = transform;
                     objsomFreioPisada.transform.localPosition = new Vector3(0f, 0f, 0f);
                     objsomFreioPisada.AddComponent<AudioSource>();
                     ASsomFreioPisada = objsomFreioPisada.GetComponent<AudioSource>();
@@ -2479,7 +2479,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somFreioRaspando != null)
             {
                 GameObject objsomFreioRaspando = new GameObject();
-                objsomFreioRaspando.transform.parent = base.transform;
+                objsomFreioRaspando.transform.parent = transform;
                 objsomFreioRaspando.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomFreioRaspando.AddComponent<AudioSource>();
                 ASsomFreioRaspando = objsomFreioRaspando.GetComponent<AudioSource>();
@@ -2503,7 +2503,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 if (somBarulhosCarroceria1 != null)
                 {
                     GameObject objsomBarulhosCarroceria1 = new GameObject();
-                    objsomBarulhosCarroceria1.transform.parent = base.transform;
+                    objsomBarulhosCarroceria1.transform.parent = transform;
                     objsomBarulhosCarroceria1.transform.localPosition = new Vector3(0f, 0f, 0f);
                     objsomBarulhosCarroceria1.AddComponent<AudioSource>();
                     ASsomBarulhosCarroceria1 = objsomBarulhosCarroceria1.GetComponent<AudioSource>();
@@ -2531,7 +2531,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 if (somBarulhosCarroceria2 != null)
                 {
                     GameObject objsomBarulhosCarroceria2 = new GameObject();
-                    objsomBarulhosCarroceria2.transform.parent = base.transform;
+                    objsomBarulhosCarroceria2.transform.parent = transform;
                     objsomBarulhosCarroceria2.transform.localPosition = new Vector3(0f, 0f, 0f);
                     objsomBarulhosCarroceria2.AddComponent<AudioSource>();
                     ASsomBarulhosCarroceria2 = objsomBarulhosCarroceria2.GetComponent<AudioSource>();
@@ -2555,7 +2555,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 if (somPassageirosConversando != null)
                 {
                     GameObject objsomPassageirosConversando = new GameObject();
-                    objsomPassageirosConversando.transform.parent = base.transform;
+                    objsomPassageirosConversando.transform.parent = transform;
                     objsomPassageirosConversando.transform.localPosition = new Vector3(0f, 0f, 0f);
                     objsomPassageirosConversando.AddComponent<AudioSource>();
                     ASsomPassageirosConversando = objsomPassageirosConversando.GetComponent<AudioSource>();
@@ -2584,7 +2584,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somBotoesFaroisESetas != null && ASsomBotoesFaroisESetas == null)
             {
                 GameObject objsomBotoesFaroisESetas = new GameObject();
-                objsomBotoesFaroisESetas.transform.parent = base.transform;
+                objsomBotoesFaroisESetas.transform.parent = transform;
                 objsomBotoesFaroisESetas.transform.localPosition = new Vector3(0f, 0f, 0f);
                 objsomBotoesFaroisESetas.AddComponent<AudioSource>();
                 ASsomBotoesFaroisESetas = objsomBotoesFaroisESetas.GetComponent<AudioSource>();
@@ -2602,7 +2602,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somArCondicionado1 != null)
             {
                 GameObject objsomArCondicionado1 = new GameObject();
-                objsomArCondicionado1.transform.parent = base.transform;
+                objsomArCondicionado1.transform.parent = transform;
                 // The air-conditioning sources sit 1.5 units above the bus origin.
                 objsomArCondicionado1.transform.localPosition = new Vector3(0f, 1.5f, 0f);
                 objsomArCondicionado1.AddComponent<AudioSource>();
@@ -2626,7 +2626,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             if (somArCondicionado2 != null)
             {
                 GameObject objsomArCondicionado2 = new GameObject();
-                objsomArCondicionado2.transform.parent = base.transform;
+                objsomArCondicionado2.transform.parent = transform;
                 objsomArCondicionado2.transform.localPosition = new Vector3(0f, 1.5f, 0f);
                 objsomArCondicionado2.AddComponent<AudioSource>();
                 ASsomArCondicionado2 = objsomArCondicionado2.GetComponent<AudioSource>();
@@ -3368,7 +3368,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         if (MEPCONTROL.usarReflexos)
         {
             refProbe = Object.Instantiate(Resources.Load("refProbeReflexosBus") as GameObject);
-            refProbe.transform.SetParent(base.transform);
+            refProbe.transform.SetParent(transform);
             refProbe.transform.localPosition = Vector3.zero;
             refProbe.transform.localRotation = Quaternion.identity;
         }
@@ -4344,8 +4344,8 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                     // only after the 15 s threshold, not every frame. A hit on a collider tagged
                     // AIBus or CYVEVIAForceAIStop gives the slow driving a cause, so tahDevagar
                     // stays false.
-                    posicaoCentroRaioBus = base.transform.TransformPoint(0f, 0f, 0f);
-                    forwardRay = base.transform.TransformDirection(Vector3.forward) * 30f;
+                    posicaoCentroRaioBus = transform.TransformPoint(0f, 0f, 0f);
+                    forwardRay = transform.TransformDirection(Vector3.forward) * 30f;
                     if (Physics.Raycast(posicaoCentroRaioBus, forwardRay, out hitFrente, 30f))
                     {
                         if (hitFrente.collider.gameObject.CompareTag("AIBus") || hitFrente.collider.gameObject.CompareTag("CYVEVIAForceAIStop"))
@@ -4423,7 +4423,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         // Odometer: the distance moved since the last frame is added to both the trip and the
         // stored total. Code that teleports the bus must call AcertaUltimaPosicao right after the
         // move, or the jump is counted as driven distance.
-        float distAteUltimaPosicao = Vector3.Distance(base.transform.position, ultimaPosicao);
+        float distAteUltimaPosicao = Vector3.Distance(transform.position, ultimaPosicao);
         distPercorrida += distAteUltimaPosicao;
         distPercorridaTotal += distAteUltimaPosicao;
         AcertaUltimaPosicao();
@@ -4435,7 +4435,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// </summary>
     public void AcertaUltimaPosicao()
     {
-        ultimaPosicao = base.transform.position;
+        ultimaPosicao = transform.position;
     }
 
     /// <summary>
@@ -5683,13 +5683,13 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     /// </summary>
     public void SalvaBancoPosicoes()
     {
-        CyveviaPrefs.SetFloat(base.gameObject.name + "_fovInt", MEPCONTROL.tempFOVinterior);
-        CyveviaPrefs.SetFloat(base.gameObject.name + "_fovExt", MEPCONTROL.tempFOVexterior);
-        CyveviaPrefs.SetFloat(base.gameObject.name + "_posX", posicaoMotoristaPosX);
-        CyveviaPrefs.SetFloat(base.gameObject.name + "_posY", posicaoMotoristaPosY);
-        CyveviaPrefs.SetFloat(base.gameObject.name + "_posZ", posicaoMotoristaPosZ);
-        CyveviaPrefs.SetFloat(base.gameObject.name + "_rotX", posicaoMotoristaRotX);
-        CyveviaPrefs.SetFloat(base.gameObject.name + "_rotY", posicaoMotoristaRotY);
+        CyveviaPrefs.SetFloat(gameObject.name + "_fovInt", MEPCONTROL.tempFOVinterior);
+        CyveviaPrefs.SetFloat(gameObject.name + "_fovExt", MEPCONTROL.tempFOVexterior);
+        CyveviaPrefs.SetFloat(gameObject.name + "_posX", posicaoMotoristaPosX);
+        CyveviaPrefs.SetFloat(gameObject.name + "_posY", posicaoMotoristaPosY);
+        CyveviaPrefs.SetFloat(gameObject.name + "_posZ", posicaoMotoristaPosZ);
+        CyveviaPrefs.SetFloat(gameObject.name + "_rotX", posicaoMotoristaRotX);
+        CyveviaPrefs.SetFloat(gameObject.name + "_rotY", posicaoMotoristaRotY);
         CyveviaPrefs.Save();
     }
 
@@ -5720,14 +5720,14 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     {
         try
         {
-            MEPCONTROL.tempFOVinterior = CyveviaPrefs.GetFloat(base.gameObject.name + "_fovInt", MEPCONTROL.defaultFOVinterior);
-            MEPCONTROL.tempFOVexterior = CyveviaPrefs.GetFloat(base.gameObject.name + "_fovExt", MEPCONTROL.defaultFOVexterior);
+            MEPCONTROL.tempFOVinterior = CyveviaPrefs.GetFloat(gameObject.name + "_fovInt", MEPCONTROL.defaultFOVinterior);
+            MEPCONTROL.tempFOVexterior = CyveviaPrefs.GetFloat(gameObject.name + "_fovExt", MEPCONTROL.defaultFOVexterior);
             scriptMobileControls.SetFovInterno();
-            posicaoMotoristaPosX = CyveviaPrefs.GetFloat(base.gameObject.name + "_posX", 0f);
-            posicaoMotoristaPosY = CyveviaPrefs.GetFloat(base.gameObject.name + "_posY", 0f);
-            posicaoMotoristaPosZ = CyveviaPrefs.GetFloat(base.gameObject.name + "_posZ", 0f);
-            posicaoMotoristaRotX = CyveviaPrefs.GetFloat(base.gameObject.name + "_rotX", 0f);
-            posicaoMotoristaRotY = CyveviaPrefs.GetFloat(base.gameObject.name + "_rotY", 0f);
+            posicaoMotoristaPosX = CyveviaPrefs.GetFloat(gameObject.name + "_posX", 0f);
+            posicaoMotoristaPosY = CyveviaPrefs.GetFloat(gameObject.name + "_posY", 0f);
+            posicaoMotoristaPosZ = CyveviaPrefs.GetFloat(gameObject.name + "_posZ", 0f);
+            posicaoMotoristaRotX = CyveviaPrefs.GetFloat(gameObject.name + "_rotX", 0f);
+            posicaoMotoristaRotY = CyveviaPrefs.GetFloat(gameObject.name + "_rotY", 0f);
             Vector3 localPosition = Vector3.zero;
             localPosition.x = posicaoMotoristaPosX;
             localPosition.y = posicaoMotoristaPosY;

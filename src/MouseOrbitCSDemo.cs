@@ -18,14 +18,14 @@ public class MouseOrbitCSDemo : MonoBehaviour
         {
             this.yawFreeCam += this.speedH * Joystick.InputDirection.x;
             this.pitchFreeCam -= this.speedV * Joystick.InputDirection.z * 3f;
-            base.transform.eulerAngles = new Vector3(this.pitchFreeCam, this.yawFreeCam, 0f);
+            transform.eulerAngles = new Vector3(this.pitchFreeCam, this.yawFreeCam, 0f);
         }
         else
         {
             this.lastMouse = UnityEngine.Input.mousePosition - this.lastMouse;
             this.lastMouse = new Vector3(-this.lastMouse.y * this.camSens, this.lastMouse.x * this.camSens, 0f);
-            this.lastMouse = new Vector3(base.transform.eulerAngles.x + this.lastMouse.x, base.transform.eulerAngles.y + this.lastMouse.y, 0f);
-            base.transform.eulerAngles = this.lastMouse;
+            this.lastMouse = new Vector3(transform.eulerAngles.x + this.lastMouse.x, transform.eulerAngles.y + this.lastMouse.y, 0f);
+            transform.eulerAngles = this.lastMouse;
             this.lastMouse = UnityEngine.Input.mousePosition;
         }
     }
@@ -77,16 +77,16 @@ public class MouseOrbitCSDemo : MonoBehaviour
             movimento = movimento * this.mainSpeed;
         }
         movimento = movimento * Time.deltaTime;
-        Vector3 position = base.transform.position;
+        Vector3 position = transform.position;
         if (!Input.GetKey(KeyCode.Space))
         {
-            base.transform.Translate(movimento);
+            transform.Translate(movimento);
             return;
         }
-        base.transform.Translate(movimento);
-        position.x = base.transform.position.x;
-        position.z = base.transform.position.z;
-        base.transform.position = position;
+        transform.Translate(movimento);
+        position.x = transform.position.x;
+        position.z = transform.position.z;
+        transform.position = position;
     }
 
     private Vector3 GetBaseInput()

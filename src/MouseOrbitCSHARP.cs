@@ -8,16 +8,16 @@ public class MouseOrbitCSHARP : MonoBehaviour
     private void Awake()
     {
         instance = this;
-        camAtual = base.GetComponent<Camera>();
+        camAtual = GetComponent<Camera>();
         scriptCyveviaMobileCtrls = (CyveviaMobileControls)UnityEngine.Object.FindObjectOfType(typeof(CyveviaMobileControls));
-        Vector3 eulerAngles = base.transform.eulerAngles;
+        Vector3 eulerAngles = transform.eulerAngles;
         x = eulerAngles.x;
         y = eulerAngles.y;
         try
         {
-            if (base.GetComponent<Rigidbody>() != null)
+            if (GetComponent<Rigidbody>() != null)
             {
-                base.GetComponent<Rigidbody>().freezeRotation = true;
+                GetComponent<Rigidbody>().freezeRotation = true;
             }
         }
         catch
@@ -63,9 +63,9 @@ public class MouseOrbitCSHARP : MonoBehaviour
                 id = 0;
             }
             MouseOrbitCSHARP.CYVEVIA_SelCamera = MouseOrbitCSHARP.ZipoCamera.camBotoesPainel;
-            base.transform.parent = this.scriptCyveviaControlesBus.posicaoCamBotoesPainel[id];
-            base.transform.position = base.transform.parent.position;
-            base.transform.localRotation = Quaternion.identity;
+            transform.parent = this.scriptCyveviaControlesBus.posicaoCamBotoesPainel[id];
+            transform.position = transform.parent.position;
+            transform.localRotation = Quaternion.identity;
             this.scriptCyveviaMobileCtrls.MostraPartesExternas(false);
             this.scriptCyveviaMobileCtrls.MostraMotorista(false);
             this.scriptCyveviaMobileCtrls.SetFovExterno();
@@ -91,10 +91,10 @@ public class MouseOrbitCSHARP : MonoBehaviour
         this.xAxisInt = 0f;
         this.yAxisInt = 0f;
         MouseOrbitCSHARP.CYVEVIA_SelCamera = MouseOrbitCSHARP.ZipoCamera.camInterna;
-        base.transform.parent = this.PosicaoCamF1;
-        base.transform.position = base.transform.parent.position;
+        transform.parent = this.PosicaoCamF1;
+        transform.position = transform.parent.position;
         this.scriptCyveviaControlesBus.CentralizaPosicaoRotacaoCameraMotorista();
-        base.transform.localRotation = Quaternion.identity;
+        transform.localRotation = Quaternion.identity;
         this.AtivaCamF1(true);
         this.scriptCyveviaControlesBus.MostraEscondeVolante(true);
         this.scriptCyveviaMobileCtrls.MostraPartesExternas(false);
@@ -107,9 +107,9 @@ public class MouseOrbitCSHARP : MonoBehaviour
         this.posCameraBotoesPainel = -1;
         this.x = 0f;
         this.y = 20f;
-        base.transform.parent = this.PosicaoCamF2;
-        base.transform.position = base.transform.parent.position;
-        base.transform.rotation = base.transform.parent.rotation;
+        transform.parent = this.PosicaoCamF2;
+        transform.position = transform.parent.position;
+        transform.rotation = transform.parent.rotation;
         MouseOrbitCSHARP.CYVEVIA_SelCamera = MouseOrbitCSHARP.ZipoCamera.camSalao;
         this.AtivaCamF1(false);
         this.scriptCyveviaControlesBus.MostraEscondeVolante(true);
@@ -121,7 +121,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
     public void CameraF3()
     {
         this.posCameraBotoesPainel = -1;
-        base.transform.parent = this.Target;
+        transform.parent = this.Target;
         MouseOrbitCSHARP.CYVEVIA_SelCamera = MouseOrbitCSHARP.ZipoCamera.camExternaGiro;
         this.AtivaCamF1(false);
         this.scriptCyveviaControlesBus.MostraEscondeVolante(true);
@@ -286,19 +286,19 @@ public class MouseOrbitCSHARP : MonoBehaviour
         }
         this.yaw += this.speedH * Input.GetAxis(MouseOrbitCSHARP.strMouseX);
         this.pitch -= this.speedV * Input.GetAxis(MouseOrbitCSHARP.strMouseY);
-        base.transform.eulerAngles = new Vector3(this.pitch, this.yaw, 0f);
+        transform.eulerAngles = new Vector3(this.pitch, this.yaw, 0f);
     }
 
     private void RotacionaCameraComSetasProsLados()
     {
         if (Input.GetKeyUp(KeyCode.LeftArrow))
         {
-            base.transform.Rotate(new Vector3(0f, -15f, 0f));
+            transform.Rotate(new Vector3(0f, -15f, 0f));
             return;
         }
         if (Input.GetKeyUp(KeyCode.RightArrow))
         {
-            base.transform.Rotate(new Vector3(0f, 15f, 0f));
+            transform.Rotate(new Vector3(0f, 15f, 0f));
         }
     }
 
@@ -306,10 +306,10 @@ public class MouseOrbitCSHARP : MonoBehaviour
     {
         if (ehPraEsquerda)
         {
-            base.transform.parent.Rotate(new Vector3(0f, -40f, 0f));
+            transform.parent.Rotate(new Vector3(0f, -40f, 0f));
             return;
         }
-        base.transform.parent.Rotate(new Vector3(0f, 40f, 0f));
+        transform.parent.Rotate(new Vector3(0f, 40f, 0f));
     }
 
     public void RotacionaPraEsquerda()
@@ -324,7 +324,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
     {
         if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna || MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camSalao)
         {
-            base.transform.parent.Rotate(new Vector3(5f, 0f, 0f));
+            transform.parent.Rotate(new Vector3(5f, 0f, 0f));
         }
     }
 
@@ -332,7 +332,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
     {
         if (MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camInterna || MouseOrbitCSHARP.CYVEVIA_SelCamera == MouseOrbitCSHARP.ZipoCamera.camSalao)
         {
-            base.transform.parent.Rotate(new Vector3(-5f, 0f, 0f));
+            transform.parent.Rotate(new Vector3(-5f, 0f, 0f));
         }
     }
 
@@ -340,12 +340,12 @@ public class MouseOrbitCSHARP : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.UpArrow))
         {
-            base.transform.Rotate(new Vector3(-15f, 0f, 0f));
+            transform.Rotate(new Vector3(-15f, 0f, 0f));
             return;
         }
         if (Input.GetKeyUp(KeyCode.DownArrow))
         {
-            base.transform.Rotate(new Vector3(15f, 0f, 0f));
+            transform.Rotate(new Vector3(15f, 0f, 0f));
         }
     }
 
@@ -411,15 +411,15 @@ public class MouseOrbitCSHARP : MonoBehaviour
         }
         this.rotationVector.y = this.Target.transform.eulerAngles.y + this.xAxis;
         float alturaAlvo = this.Target.transform.position.y + this.yAxis;
-        float anguloY = base.transform.eulerAngles.y;
-        float alturaY = base.transform.position.y;
+        float anguloY = transform.eulerAngles.y;
+        float alturaY = transform.position.y;
         anguloY = Mathf.LerpAngle(anguloY, this.rotationVector.y, 3f);
         alturaY = Mathf.Lerp(alturaY, alturaAlvo, 2f);
         Quaternion rotation = Quaternion.Euler(0f, anguloY, 0f);
-        base.transform.position = this.Target.transform.position;
-        base.transform.position -= rotation * Vector3.forward * this.valorDistanciaDaCameraExternaMobile;
-        base.transform.position = new Vector3(base.transform.position.x, alturaY, base.transform.position.z);
-        base.transform.LookAt(this.Target.transform);
+        transform.position = this.Target.transform.position;
+        transform.position -= rotation * Vector3.forward * this.valorDistanciaDaCameraExternaMobile;
+        transform.position = new Vector3(transform.position.x, alturaY, transform.position.z);
+        transform.LookAt(this.Target.transform);
     }
 
     private void ProcessaGiroCameraIntMobile()
@@ -449,7 +449,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
         }
         this.xAxisInt += Joystick.InputDirection.x;
         this.yAxisInt -= Joystick.InputDirection.z * 3f;
-        base.transform.localEulerAngles = new Vector3(this.yAxisInt, this.xAxisInt, 0f);
+        transform.localEulerAngles = new Vector3(this.yAxisInt, this.xAxisInt, 0f);
     }
 
     private void LateUpdate()
@@ -482,7 +482,7 @@ public class MouseOrbitCSHARP : MonoBehaviour
         {
             this.LiberaParentDaCamLivre(true);
             this.Target.transform.position = new Vector3(raycastHit.point.x, raycastHit.point.y + 3f, raycastHit.point.z);
-            Quaternion rotation = Quaternion.LookRotation(raycastHit.point - base.transform.position);
+            Quaternion rotation = Quaternion.LookRotation(raycastHit.point - transform.position);
             rotation = Quaternion.Euler(0f, rotation.eulerAngles.y, 0f);
             this.Target.transform.rotation = rotation;
         }
@@ -498,14 +498,14 @@ public class MouseOrbitCSHARP : MonoBehaviour
         {
             this.yawFreeCam += this.speedH * Joystick.InputDirection.x;
             this.pitchFreeCam -= this.speedV * Joystick.InputDirection.z * 3f;
-            base.transform.eulerAngles = new Vector3(this.pitchFreeCam, this.yawFreeCam, 0f);
+            transform.eulerAngles = new Vector3(this.pitchFreeCam, this.yawFreeCam, 0f);
         }
         else
         {
             this.lastMouse = UnityEngine.Input.mousePosition - this.lastMouse;
             this.lastMouse = new Vector3(-this.lastMouse.y * this.camSens, this.lastMouse.x * this.camSens, 0f);
-            this.lastMouse = new Vector3(base.transform.eulerAngles.x + this.lastMouse.x, base.transform.eulerAngles.y + this.lastMouse.y, 0f);
-            base.transform.eulerAngles = this.lastMouse;
+            this.lastMouse = new Vector3(transform.eulerAngles.x + this.lastMouse.x, transform.eulerAngles.y + this.lastMouse.y, 0f);
+            transform.eulerAngles = this.lastMouse;
             this.lastMouse = UnityEngine.Input.mousePosition;
         }
         this.MoveCameraLivre(-1);
@@ -558,16 +558,16 @@ public class MouseOrbitCSHARP : MonoBehaviour
             movimento = movimento * this.mainSpeed;
         }
         movimento = movimento * Time.deltaTime;
-        Vector3 position = base.transform.position;
+        Vector3 position = transform.position;
         if (!Input.GetKey(KeyCode.Space))
         {
-            base.transform.Translate(movimento);
+            transform.Translate(movimento);
             return;
         }
-        base.transform.Translate(movimento);
-        position.x = base.transform.position.x;
-        position.z = base.transform.position.z;
-        base.transform.position = position;
+        transform.Translate(movimento);
+        position.x = transform.position.x;
+        position.z = transform.position.z;
+        transform.position = position;
     }
 
     private Vector3 GetBaseInput()

@@ -7,14 +7,14 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 	{
 		try
 		{
-			this.anim = base.GetComponent<Animator>();
+			this.anim = GetComponent<Animator>();
 		}
 		catch
 		{
 		}
 		try
 		{
-			this.scriptPassageiro = base.GetComponent<Passageiros>();
+			this.scriptPassageiro = GetComponent<Passageiros>();
 		}
 		catch
 		{
@@ -22,21 +22,21 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 		}
 		try
 		{
-			this.rendererDaPessoa = base.GetComponentsInChildren<SkinnedMeshRenderer>();
+			this.rendererDaPessoa = GetComponentsInChildren<SkinnedMeshRenderer>();
 		}
 		catch
 		{
 		}
 		try
 		{
-			this.colisorPed = base.GetComponent<CapsuleCollider>();
+			this.colisorPed = GetComponent<CapsuleCollider>();
 		}
 		catch
 		{
 		}
 		try
 		{
-			foreach (Rigidbody rigidbody in base.GetComponentsInChildren<Rigidbody>())
+			foreach (Rigidbody rigidbody in GetComponentsInChildren<Rigidbody>())
 			{
 				rigidbody.collisionDetectionMode = CollisionDetectionMode.ContinuousSpeculative;
 			}
@@ -49,13 +49,13 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 	private void OnEnable()
 	{
 		this.idAnimTipoAndaSorteada = UnityEngine.Random.Range(0, 4);
-		base.InvokeRepeating(MEPAI_Traffic_System_Controller.strMataPedestre, UnityEngine.Random.Range(7f, 15f), UnityEngine.Random.Range(7f, 15f));
+		InvokeRepeating(MEPAI_Traffic_System_Controller.strMataPedestre, UnityEngine.Random.Range(7f, 15f), UnityEngine.Random.Range(7f, 15f));
 	}
 
 	private void OnDisable()
 	{
-		base.transform.position = Vector3.zero;
-		base.transform.rotation = Quaternion.identity;
+		transform.position = Vector3.zero;
+		transform.rotation = Quaternion.identity;
 		this.tahSentado = false;
 		this.podeRotacionar = true;
 		this.waypoint = null;
@@ -75,7 +75,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 		this.esperaTeleport = false;
 		this.podeAndarAgora = true;
 		this.direcaoPraRotacionar = Vector3.zero;
-		base.CancelInvoke(MEPAI_Traffic_System_Controller.strMataPedestre);
+		CancelInvoke(MEPAI_Traffic_System_Controller.strMataPedestre);
 	}
 
 	private void AtivaDesativaRenderer(bool ehPraAtivar)
@@ -101,7 +101,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 	{
 		try
 		{
-			this.distanciaDoWaypointAtual = Vector3.Distance(base.transform.position, this.waypoint.position);
+			this.distanciaDoWaypointAtual = Vector3.Distance(transform.position, this.waypoint.position);
 			if (this.distanciaDoWaypointAtual < 0.5f)
 			{
 				if (!this.jahCalculouNextWaypoint)
@@ -126,11 +126,11 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 					}
 					else if (this.ehPedNoPonto)
 					{
-						PassageirosPool.RemovePassageiro(base.gameObject);
+						PassageirosPool.RemovePassageiro(gameObject);
 					}
 					else
 					{
-						MEPAI_Traffic_System_Controller.RemovePed(base.gameObject);
+						MEPAI_Traffic_System_Controller.RemovePed(gameObject);
 					}
 				}
 			}
@@ -150,15 +150,15 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 		{
 			return;
 		}
-		this.distanciaDoPlayer = Vector3.Distance(base.transform.position, MEPCONTROL.transformCamera.position);
+		this.distanciaDoPlayer = Vector3.Distance(transform.position, MEPCONTROL.transformCamera.position);
 		if (this.distanciaDoPlayer > MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawnPED)
 		{
 			if (this.ehPedNoPonto)
 			{
-				PassageirosPool.RemovePassageiro(base.gameObject);
+				PassageirosPool.RemovePassageiro(gameObject);
 				return;
 			}
-			MEPAI_Traffic_System_Controller.RemovePed(base.gameObject);
+			MEPAI_Traffic_System_Controller.RemovePed(gameObject);
 		}
 	}
 
@@ -175,7 +175,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 			{
 				this.transformAndanteSobreposto = c.gameObject.transform;
 				this.scriptAndanteSobreposto = c.gameObject.GetComponent<PedsCYVEVIASegueWayPoint>();
-				if (this.scriptAndanteSobreposto.podeAndarAgora && Vector3.Distance(base.transform.position, this.transformAndanteSobreposto.position) < 0.25f)
+				if (this.scriptAndanteSobreposto.podeAndarAgora && Vector3.Distance(transform.position, this.transformAndanteSobreposto.position) < 0.25f)
 				{
 					this.temGenteSobreposta = true;
 					this.scriptAndanteSobreposto.temGenteSobreposta = false;
@@ -215,7 +215,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 	{
 		if (!this.anim.enabled)
 		{
-			base.CancelInvoke("DesativaAnimator");
+			CancelInvoke("DesativaAnimator");
 			this.anim.enabled = true;
 		}
 	}
@@ -230,7 +230,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 		this.AtivaAnimatorAgora();
 		this.anim.SetInteger(this.idTipoAnimAcenando, UnityEngine.Random.Range(0, 2));
 		this.anim.SetBool(this.idAcenando, true);
-		base.Invoke("ResetaAcenacao", 2f);
+		Invoke("ResetaAcenacao", 2f);
 	}
 
 	private void ResetaAcenacao()
@@ -249,7 +249,7 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 			this.anim.SetBool(this.idAnimSentado, this.tahSentado);
 			if (this.anim.enabled)
 			{
-				base.Invoke("DesativaAnimator", 15f);
+				Invoke("DesativaAnimator", 15f);
 			}
 			return;
 		case 1:
@@ -275,12 +275,12 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 
 	private void RotacionaPedAgora()
 	{
-		if (Vector3.Distance(this.waypoint.position, base.transform.position) > 0.01f)
+		if (Vector3.Distance(this.waypoint.position, transform.position) > 0.01f)
 		{
-			this.direcaoPraRotacionar = this.waypoint.position - base.transform.position;
+			this.direcaoPraRotacionar = this.waypoint.position - transform.position;
 			if (this.direcaoPraRotacionar.magnitude > 0f)
 			{
-				base.transform.rotation = Quaternion.LookRotation(this.direcaoPraRotacionar);
+				transform.rotation = Quaternion.LookRotation(this.direcaoPraRotacionar);
 			}
 		}
 	}
@@ -295,10 +295,10 @@ public class PedsCYVEVIASegueWayPoint : MonoBehaviour
 		{
 		case 1:
 			this.RotacionaPedAgora();
-			base.transform.position = Vector3.MoveTowards(base.transform.position, this.waypoint.position, Time.deltaTime * this.speed);
+			transform.position = Vector3.MoveTowards(transform.position, this.waypoint.position, Time.deltaTime * this.speed);
 			return;
 		case 2:
-			base.transform.position = this.waypointTeleportNovo.position;
+			transform.position = this.waypointTeleportNovo.position;
 			this.tipoMovimento = 1;
 			return;
 		default:

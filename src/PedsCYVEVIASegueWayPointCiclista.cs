@@ -16,8 +16,8 @@ public class PedsCYVEVIASegueWayPointCiclista : MonoBehaviour
 	private void OnDisable()
 	{
 		this.tikTak = 0f;
-		base.transform.position = Vector3.zero;
-		base.transform.rotation = Quaternion.identity;
+		transform.position = Vector3.zero;
+		transform.rotation = Quaternion.identity;
 		this.podeRotacionar = true;
 		this.waypoint = null;
 		this.scriptDoWaypoint = null;
@@ -37,7 +37,7 @@ public class PedsCYVEVIASegueWayPointCiclista : MonoBehaviour
 	{
 		try
 		{
-			this.distanciaDoWaypointAtual = Vector3.Distance(base.transform.position, this.waypoint.position);
+			this.distanciaDoWaypointAtual = Vector3.Distance(transform.position, this.waypoint.position);
 			if (this.distanciaDoWaypointAtual < 0.5f)
 			{
 				if (!this.jahCalculouNextWaypoint)
@@ -62,11 +62,11 @@ public class PedsCYVEVIASegueWayPointCiclista : MonoBehaviour
 					}
 					else if (this.matarEmVezDeDevolverProPool)
 					{
-						UnityEngine.Object.Destroy(base.gameObject);
+						UnityEngine.Object.Destroy(gameObject);
 					}
 					else
 					{
-						MEPAI_Traffic_System_Controller.RemoveCiclista(base.gameObject);
+						MEPAI_Traffic_System_Controller.RemoveCiclista(gameObject);
 					}
 				}
 			}
@@ -82,15 +82,15 @@ public class PedsCYVEVIASegueWayPointCiclista : MonoBehaviour
 
 	private void MataCiclista()
 	{
-		this.distanciaDoPlayer = Vector3.Distance(base.transform.position, MEPCONTROL.transformCamera.position);
+		this.distanciaDoPlayer = Vector3.Distance(transform.position, MEPCONTROL.transformCamera.position);
 		if (this.distanciaDoPlayer > MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawnPED || this.waypoint == null)
 		{
 			if (this.matarEmVezDeDevolverProPool)
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 				return;
 			}
-			MEPAI_Traffic_System_Controller.RemoveCiclista(base.gameObject);
+			MEPAI_Traffic_System_Controller.RemoveCiclista(gameObject);
 		}
 	}
 
@@ -115,7 +115,7 @@ public class PedsCYVEVIASegueWayPointCiclista : MonoBehaviour
 			return;
 		case 1:
 		{
-			if (Vector3.Distance(base.transform.position, MEPCONTROL.transformCamera.position) <= MEPAI_Traffic_System_Controller.distanciaMaximaPraAnimarAI)
+			if (Vector3.Distance(transform.position, MEPCONTROL.transformCamera.position) <= MEPAI_Traffic_System_Controller.distanciaMaximaPraAnimarAI)
 			{
 				this.roda1.Rotate(this.speedAplicada * Time.deltaTime, 0f, 0f);
 				this.roda2.Rotate(this.speedAplicada * Time.deltaTime, 0f, 0f);
@@ -132,10 +132,10 @@ public class PedsCYVEVIASegueWayPointCiclista : MonoBehaviour
 	{
 		try
 		{
-			if (Vector3.Distance(this.waypoint.position, base.transform.position) > 0.01f)
+			if (Vector3.Distance(this.waypoint.position, transform.position) > 0.01f)
 			{
-				Quaternion to = Quaternion.LookRotation(this.waypoint.position - base.transform.position);
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, to, Time.deltaTime * 10f);
+				Quaternion to = Quaternion.LookRotation(this.waypoint.position - transform.position);
+				transform.rotation = Quaternion.Slerp(transform.rotation, to, Time.deltaTime * 10f);
 			}
 		}
 		catch
@@ -151,11 +151,11 @@ public class PedsCYVEVIASegueWayPointCiclista : MonoBehaviour
 			{
 			case 1:
 				this.RotacionaPedAgora();
-				base.transform.position = Vector3.MoveTowards(base.transform.position, this.waypoint.position, Time.deltaTime * this.speedAplicada);
+				transform.position = Vector3.MoveTowards(transform.position, this.waypoint.position, Time.deltaTime * this.speedAplicada);
 				this.AssumeNovoWaypoint();
 				break;
 			case 2:
-				base.transform.position = this.waypointTeleportNovo.position;
+				transform.position = this.waypointTeleportNovo.position;
 				this.tipoMovimento = 1;
 				break;
 			}
@@ -164,11 +164,11 @@ public class PedsCYVEVIASegueWayPointCiclista : MonoBehaviour
 		{
 			if (this.matarEmVezDeDevolverProPool)
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
 			else
 			{
-				MEPAI_Traffic_System_Controller.RemoveCiclista(base.gameObject);
+				MEPAI_Traffic_System_Controller.RemoveCiclista(gameObject);
 			}
 		}
 	}

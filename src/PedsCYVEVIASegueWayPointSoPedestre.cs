@@ -7,21 +7,21 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 	{
 		try
 		{
-			this.anim = base.GetComponent<Animator>();
+			this.anim = GetComponent<Animator>();
 		}
 		catch
 		{
 		}
 		try
 		{
-			this.rendererDaPessoa = base.GetComponentsInChildren<SkinnedMeshRenderer>();
+			this.rendererDaPessoa = GetComponentsInChildren<SkinnedMeshRenderer>();
 		}
 		catch
 		{
 		}
 		try
 		{
-			base.GetComponent<Rigidbody>().collisionDetectionMode = CollisionDetectionMode.ContinuousSpeculative;
+			GetComponent<Rigidbody>().collisionDetectionMode = CollisionDetectionMode.ContinuousSpeculative;
 		}
 		catch
 		{
@@ -50,9 +50,9 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 		this.speed = this.speedAndando;
 		if (UnityEngine.Random.Range(0f, 100f) <= 90f && MEPCONTROL.TahChovendo && MEPCONTROL.usarGuardaChuva)
 		{
-			base.Invoke("PegaGuardaChuva", 1f);
+			Invoke("PegaGuardaChuva", 1f);
 		}
-		base.InvokeRepeating("ChecaVelocidadePraChuva", 2f, UnityEngine.Random.Range(3f, 10f));
+		InvokeRepeating("ChecaVelocidadePraChuva", 2f, UnityEngine.Random.Range(3f, 10f));
 	}
 
 	private void ChecaVelocidadePraChuva()
@@ -67,7 +67,7 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 
 	private void PegaGuardaChuva()
 	{
-		if (!base.gameObject.activeInHierarchy)
+		if (!gameObject.activeInHierarchy)
 		{
 			return;
 		}
@@ -76,7 +76,7 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 			this.guardaCuva = PoolUmbrellas.instance.GetUmbrellaFromPool(false);
 			if (this.guardaCuva != null)
 			{
-				this.guardaCuva.transform.SetParent(base.transform);
+				this.guardaCuva.transform.SetParent(transform);
 				this.guardaCuva.transform.localPosition = new Vector3(0.06f, UnityEngine.Random.Range(0.6f, 0.8f), 0.168f);
 				this.guardaCuva.transform.localRotation = Quaternion.identity;
 				this.guardaCuva.SetActive(true);
@@ -90,8 +90,8 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 	private void OnDisable()
 	{
 		this.tikTak = 0f;
-		base.transform.position = Vector3.zero;
-		base.transform.rotation = Quaternion.identity;
+		transform.position = Vector3.zero;
+		transform.rotation = Quaternion.identity;
 		this.podeRotacionar = true;
 		this.waypoint = null;
 		this.scriptDoWaypoint = null;
@@ -109,8 +109,8 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 		{
 			if (MEPCONTROL.usarGuardaChuva)
 			{
-				base.CancelInvoke("PegaGuardaChuva");
-				base.CancelInvoke("ChecaVelocidadePraChuva");
+				CancelInvoke("PegaGuardaChuva");
+				CancelInvoke("ChecaVelocidadePraChuva");
 				if (this.guardaCuva != null)
 				{
 					PoolUmbrellas.instance.PutUmbrellaIntoPool(this.guardaCuva, false);
@@ -148,11 +148,11 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 		{
 			if (this.usarWaypointSubstituto)
 			{
-				this.distanciaDoWaypointAtual = Vector3.Distance(base.transform.position, this.waypointSubstituto.position);
+				this.distanciaDoWaypointAtual = Vector3.Distance(transform.position, this.waypointSubstituto.position);
 			}
 			else
 			{
-				this.distanciaDoWaypointAtual = Vector3.Distance(base.transform.position, this.waypoint.position);
+				this.distanciaDoWaypointAtual = Vector3.Distance(transform.position, this.waypoint.position);
 			}
 			if (this.distanciaDoWaypointAtual < 0.5f)
 			{
@@ -183,11 +183,11 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 					}
 					else if (this.matarEmVezDeDevolverProPool)
 					{
-						UnityEngine.Object.Destroy(base.gameObject);
+						UnityEngine.Object.Destroy(gameObject);
 					}
 					else
 					{
-						MEPAI_Traffic_System_Controller.RemovePed(base.gameObject);
+						MEPAI_Traffic_System_Controller.RemovePed(gameObject);
 					}
 				}
 			}
@@ -203,15 +203,15 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 
 	private void MataPedestre()
 	{
-		this.distanciaDoPlayer = Vector3.Distance(base.transform.position, MEPCONTROL.transformCamera.position);
+		this.distanciaDoPlayer = Vector3.Distance(transform.position, MEPCONTROL.transformCamera.position);
 		if (this.distanciaDoPlayer > MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawnPED || this.waypoint == null)
 		{
 			if (this.matarEmVezDeDevolverProPool)
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 				return;
 			}
-			MEPAI_Traffic_System_Controller.RemovePed(base.gameObject);
+			MEPAI_Traffic_System_Controller.RemovePed(gameObject);
 		}
 	}
 
@@ -237,7 +237,7 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 		if (!this.anim.enabled)
 		{
 			this.jaPediuPraDesativarAnimator = false;
-			base.CancelInvoke(MEPAI_Traffic_System_Controller.strInvokeDesativaAnimator);
+			CancelInvoke(MEPAI_Traffic_System_Controller.strInvokeDesativaAnimator);
 			this.anim.enabled = true;
 		}
 	}
@@ -253,7 +253,7 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 			if (!this.jaPediuPraDesativarAnimator)
 			{
 				this.jaPediuPraDesativarAnimator = true;
-				base.Invoke(MEPAI_Traffic_System_Controller.strInvokeDesativaAnimator, 5f);
+				Invoke(MEPAI_Traffic_System_Controller.strInvokeDesativaAnimator, 5f);
 			}
 			return;
 		case 1:
@@ -284,21 +284,21 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 		{
 			if (this.usarWaypointSubstituto)
 			{
-				if (Vector3.Distance(this.waypointSubstituto.position, base.transform.position) > 0.01f)
+				if (Vector3.Distance(this.waypointSubstituto.position, transform.position) > 0.01f)
 				{
-					this.direcaoPraRotacionar = this.waypointSubstituto.position - base.transform.position;
+					this.direcaoPraRotacionar = this.waypointSubstituto.position - transform.position;
 					if (this.direcaoPraRotacionar.magnitude > 0f)
 					{
-						base.transform.rotation = Quaternion.LookRotation(this.direcaoPraRotacionar);
+						transform.rotation = Quaternion.LookRotation(this.direcaoPraRotacionar);
 					}
 				}
 			}
-			else if (Vector3.Distance(this.waypoint.position, base.transform.position) > 0.01f)
+			else if (Vector3.Distance(this.waypoint.position, transform.position) > 0.01f)
 			{
-				this.direcaoPraRotacionar = this.waypoint.position - base.transform.position;
+				this.direcaoPraRotacionar = this.waypoint.position - transform.position;
 				if (this.direcaoPraRotacionar.magnitude > 0f)
 				{
-					base.transform.rotation = Quaternion.LookRotation(this.direcaoPraRotacionar);
+					transform.rotation = Quaternion.LookRotation(this.direcaoPraRotacionar);
 				}
 			}
 		}
@@ -316,16 +316,16 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 			case 1:
 				if (this.usarWaypointSubstituto)
 				{
-					base.transform.position = Vector3.MoveTowards(base.transform.position, this.waypointSubstituto.position, Time.deltaTime * this.speed);
+					transform.position = Vector3.MoveTowards(transform.position, this.waypointSubstituto.position, Time.deltaTime * this.speed);
 				}
 				else
 				{
-					base.transform.position = Vector3.MoveTowards(base.transform.position, this.waypoint.position, Time.deltaTime * this.speed);
+					transform.position = Vector3.MoveTowards(transform.position, this.waypoint.position, Time.deltaTime * this.speed);
 				}
 				this.AssumeNovoWaypoint();
 				break;
 			case 2:
-				base.transform.position = this.waypointTeleportNovo.position;
+				transform.position = this.waypointTeleportNovo.position;
 				this.tipoMovimento = 1;
 				break;
 			}
@@ -334,11 +334,11 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
 		{
 			if (this.matarEmVezDeDevolverProPool)
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
 			else
 			{
-				MEPAI_Traffic_System_Controller.RemovePed(base.gameObject);
+				MEPAI_Traffic_System_Controller.RemovePed(gameObject);
 			}
 		}
 	}

@@ -8,7 +8,7 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
 	{
 		if (this.ehFinal && !this.nextWayPoint)
 		{
-			Collider[] colisoresSobrepostos = Physics.OverlapSphere(base.transform.position, 0.3f);
+			Collider[] colisoresSobrepostos = Physics.OverlapSphere(transform.position, 0.3f);
 			for (int i = 0; i < colisoresSobrepostos.Length; i++)
 			{
 				if (!this.nextWayPoint)
@@ -29,12 +29,12 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
 	{
 		if (this.ehInicio)
 		{
-			foreach (Collider coll in Physics.OverlapSphere(base.transform.position, 0.3f))
+			foreach (Collider coll in Physics.OverlapSphere(transform.position, 0.3f))
 			{
 				PedsCYVEVIAWayPoint pathSobreposto = coll.GetComponent<PedsCYVEVIAWayPoint>();
 				if (!pathSobreposto.nextWayPoint && pathSobreposto.ehFinal)
 				{
-					pathSobreposto.nextWayPoint = base.transform;
+					pathSobreposto.nextWayPoint = transform;
 				}
 			}
 		}
@@ -56,7 +56,7 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
 	{
 		if (MEPAI_Traffic_System_Controller.maxPeds == 0)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 			return;
 		}
 	}
@@ -64,7 +64,7 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
 	private void OnDrawGizmos()
 	{
 		Gizmos.color = Color.red;
-		Gizmos.DrawCube(base.transform.position, new Vector3(1.3f, 1.3f, 1.3f));
+		Gizmos.DrawCube(transform.position, new Vector3(1.3f, 1.3f, 1.3f));
 	}
 
 	private void OnTriggerEnter(Collider pedQueEntrou)
@@ -74,7 +74,7 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
 			this.scriptDoAI = pedQueEntrou.GetComponent<PedsCYVEVIASegueWayPoint>();
 			if (this.nextWayPoint)
 			{
-				if (!this.scriptDoAI.waypoint || this.scriptDoAI.waypoint.transform == base.transform)
+				if (!this.scriptDoAI.waypoint || this.scriptDoAI.waypoint.transform == transform)
 				{
 					bool aplicaAltPoint = false;
 					if (this.altWayPoint)

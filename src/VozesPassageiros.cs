@@ -117,7 +117,7 @@ public class VozesPassageiros : MonoBehaviour
 		VozesPassageiros.acabouDeTocarVozesSaudacoes = true;
 		// The cooldown is random between half and double the base value. With the 20 s greeting
 		// default that is 10 to 40 s. Float Random.Range includes both ends.
-		base.Invoke("ResetVozesSaudacoes", UnityEngine.Random.Range(this.tempoDeEsperaVozesSaudacoes * 0.5f, this.tempoDeEsperaVozesSaudacoes * 2f));
+		Invoke("ResetVozesSaudacoes", UnityEngine.Random.Range(this.tempoDeEsperaVozesSaudacoes * 0.5f, this.tempoDeEsperaVozesSaudacoes * 2f));
 		return this.vozesSaudacoes.homem[0];
 	}
 
@@ -129,7 +129,7 @@ public class VozesPassageiros : MonoBehaviour
 	public AudioClip PegaVozSaudacao(VozesPassageiros.Sexo sexo)
 	{
 		VozesPassageiros.acabouDeTocarVozesSaudacoes = true;
-		base.Invoke("ResetVozesSaudacoes", UnityEngine.Random.Range(this.tempoDeEsperaVozesSaudacoes * 0.5f, this.tempoDeEsperaVozesSaudacoes * 2f));
+		Invoke("ResetVozesSaudacoes", UnityEngine.Random.Range(this.tempoDeEsperaVozesSaudacoes * 0.5f, this.tempoDeEsperaVozesSaudacoes * 2f));
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
@@ -153,7 +153,7 @@ public class VozesPassageiros : MonoBehaviour
 	public AudioClip PegaVozDespedida(VozesPassageiros.Sexo sexo)
 	{
 		VozesPassageiros.acabouDeTocarVozesDespedidas = true;
-		base.Invoke("ResetVozesDespedidas", UnityEngine.Random.Range(this.tempoDeEsperaVozesDespedidas * 0.5f, this.tempoDeEsperaVozesDespedidas * 2f));
+		Invoke("ResetVozesDespedidas", UnityEngine.Random.Range(this.tempoDeEsperaVozesDespedidas * 0.5f, this.tempoDeEsperaVozesDespedidas * 2f));
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
@@ -171,7 +171,7 @@ public class VozesPassageiros : MonoBehaviour
 	public AudioClip PegaVozPassouDoPonto(VozesPassageiros.Sexo sexo)
 	{
 		VozesPassageiros.acabouDeTocarVozesPassouDoPonto = true;
-		base.Invoke("ResetVozesPassouDoPonto", UnityEngine.Random.Range(this.tempoDeEsperaVozesPassouDoPonto * 0.5f, this.tempoDeEsperaVozesPassouDoPonto * 2f));
+		Invoke("ResetVozesPassouDoPonto", UnityEngine.Random.Range(this.tempoDeEsperaVozesPassouDoPonto * 0.5f, this.tempoDeEsperaVozesPassouDoPonto * 2f));
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
@@ -186,7 +186,7 @@ public class VozesPassageiros : MonoBehaviour
 	public AudioClip PegaVozVelocidadeAlta(VozesPassageiros.Sexo sexo)
 	{
 		VozesPassageiros.acabouDeTocarVozesVelocidadeAlta = true;
-		base.Invoke("ResetVozesVelocidadeAlta", UnityEngine.Random.Range(this.tempoDeEsperaVozesVelocidadeAlta * 0.5f, this.tempoDeEsperaVozesVelocidadeAlta * 2f));
+		Invoke("ResetVozesVelocidadeAlta", UnityEngine.Random.Range(this.tempoDeEsperaVozesVelocidadeAlta * 0.5f, this.tempoDeEsperaVozesVelocidadeAlta * 2f));
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
@@ -201,7 +201,7 @@ public class VozesPassageiros : MonoBehaviour
 	public AudioClip PegaVozVelocidadeBaixa(VozesPassageiros.Sexo sexo)
 	{
 		VozesPassageiros.acabouDeTocarVozesVelocidadeBaixa = true;
-		base.Invoke("ResetVozesVelocidadeBaixa", UnityEngine.Random.Range(this.tempoDeEsperaVozesVelocidadeBaixa * 0.5f, this.tempoDeEsperaVozesVelocidadeBaixa * 2f));
+		Invoke("ResetVozesVelocidadeBaixa", UnityEngine.Random.Range(this.tempoDeEsperaVozesVelocidadeBaixa * 0.5f, this.tempoDeEsperaVozesVelocidadeBaixa * 2f));
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
@@ -216,7 +216,7 @@ public class VozesPassageiros : MonoBehaviour
 	public AudioClip PegaVozReclamacoes(VozesPassageiros.Sexo sexo)
 	{
 		VozesPassageiros.acabouDeTocarVozesReclamacoes = true;
-		base.Invoke("ResetVozesReclamacoes", UnityEngine.Random.Range(this.tempoDeEsperaVozesReclamacoes * 0.5f, this.tempoDeEsperaVozesReclamacoes * 2f));
+		Invoke("ResetVozesReclamacoes", UnityEngine.Random.Range(this.tempoDeEsperaVozesReclamacoes * 0.5f, this.tempoDeEsperaVozesReclamacoes * 2f));
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
@@ -231,7 +231,7 @@ public class VozesPassageiros : MonoBehaviour
 	public AudioClip PegaVozFreadaBrusca(VozesPassageiros.Sexo sexo)
 	{
 		VozesPassageiros.acabouDeTocarVozesFreadas = true;
-		base.Invoke("ResetVozesFreadas", UnityEngine.Random.Range(this.tempoDeEsperaVozesFreadas * 0.5f, this.tempoDeEsperaVozesFreadas * 2f));
+		Invoke("ResetVozesFreadas", UnityEngine.Random.Range(this.tempoDeEsperaVozesFreadas * 0.5f, this.tempoDeEsperaVozesFreadas * 2f));
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
@@ -247,7 +247,7 @@ public class VozesPassageiros : MonoBehaviour
 	{
 		VozesPassageiros.acabouDeTocarVozesPodeAbrir = true;
 		// With 600 s the next line of this kind becomes possible after 300 to 1200 s.
-		base.Invoke("ResetVozesPodeAbrir", UnityEngine.Random.Range(this.tempoDeEsperaVozesPodeAbrir * 0.5f, this.tempoDeEsperaVozesPodeAbrir * 2f));
+		Invoke("ResetVozesPodeAbrir", UnityEngine.Random.Range(this.tempoDeEsperaVozesPodeAbrir * 0.5f, this.tempoDeEsperaVozesPodeAbrir * 2f));
 		switch (sexo)
 		{
 		case VozesPassageiros.Sexo.Homem:
@@ -275,7 +275,7 @@ public class VozesPassageiros : MonoBehaviour
 			// The flag is set before the clip is chosen. Any call that gets past the check starts
 			// a cooldown, even one that ends up returning null.
 			VozesPassageiros.acabouDeTocarVozesSaudacoes = true;
-			base.Invoke("ResetVozesSaudacoes", UnityEngine.Random.Range(this.tempoDeEsperaVozesSaudacoes * 0.5f, this.tempoDeEsperaVozesSaudacoes * 2f));
+			Invoke("ResetVozesSaudacoes", UnityEngine.Random.Range(this.tempoDeEsperaVozesSaudacoes * 0.5f, this.tempoDeEsperaVozesSaudacoes * 2f));
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
@@ -292,7 +292,7 @@ public class VozesPassageiros : MonoBehaviour
 				return null;
 			}
 			VozesPassageiros.acabouDeTocarVozesDespedidas = true;
-			base.Invoke("ResetVozesDespedidas", UnityEngine.Random.Range(this.tempoDeEsperaVozesDespedidas * 0.5f, this.tempoDeEsperaVozesDespedidas * 2f));
+			Invoke("ResetVozesDespedidas", UnityEngine.Random.Range(this.tempoDeEsperaVozesDespedidas * 0.5f, this.tempoDeEsperaVozesDespedidas * 2f));
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
@@ -307,7 +307,7 @@ public class VozesPassageiros : MonoBehaviour
 				return null;
 			}
 			VozesPassageiros.acabouDeTocarVozesPassouDoPonto = true;
-			base.Invoke("ResetVozesPassouDoPonto", UnityEngine.Random.Range(this.tempoDeEsperaVozesPassouDoPonto * 0.5f, this.tempoDeEsperaVozesPassouDoPonto * 2f));
+			Invoke("ResetVozesPassouDoPonto", UnityEngine.Random.Range(this.tempoDeEsperaVozesPassouDoPonto * 0.5f, this.tempoDeEsperaVozesPassouDoPonto * 2f));
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
@@ -322,7 +322,7 @@ public class VozesPassageiros : MonoBehaviour
 				return null;
 			}
 			VozesPassageiros.acabouDeTocarVozesVelocidadeAlta = true;
-			base.Invoke("ResetVozesVelocidadeAlta", UnityEngine.Random.Range(this.tempoDeEsperaVozesVelocidadeAlta * 0.5f, this.tempoDeEsperaVozesVelocidadeAlta * 2f));
+			Invoke("ResetVozesVelocidadeAlta", UnityEngine.Random.Range(this.tempoDeEsperaVozesVelocidadeAlta * 0.5f, this.tempoDeEsperaVozesVelocidadeAlta * 2f));
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
@@ -337,7 +337,7 @@ public class VozesPassageiros : MonoBehaviour
 				return null;
 			}
 			VozesPassageiros.acabouDeTocarVozesVelocidadeBaixa = true;
-			base.Invoke("ResetVozesVelocidadeBaixa", UnityEngine.Random.Range(this.tempoDeEsperaVozesVelocidadeBaixa * 0.5f, this.tempoDeEsperaVozesVelocidadeBaixa * 2f));
+			Invoke("ResetVozesVelocidadeBaixa", UnityEngine.Random.Range(this.tempoDeEsperaVozesVelocidadeBaixa * 0.5f, this.tempoDeEsperaVozesVelocidadeBaixa * 2f));
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
@@ -352,7 +352,7 @@ public class VozesPassageiros : MonoBehaviour
 				return null;
 			}
 			VozesPassageiros.acabouDeTocarVozesReclamacoes = true;
-			base.Invoke("ResetVozesReclamacoes", UnityEngine.Random.Range(this.tempoDeEsperaVozesReclamacoes * 0.5f, this.tempoDeEsperaVozesReclamacoes * 2f));
+			Invoke("ResetVozesReclamacoes", UnityEngine.Random.Range(this.tempoDeEsperaVozesReclamacoes * 0.5f, this.tempoDeEsperaVozesReclamacoes * 2f));
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
@@ -367,7 +367,7 @@ public class VozesPassageiros : MonoBehaviour
 				return null;
 			}
 			VozesPassageiros.acabouDeTocarVozesFreadas = true;
-			base.Invoke("ResetVozesFreadas", UnityEngine.Random.Range(this.tempoDeEsperaVozesFreadas * 0.5f, this.tempoDeEsperaVozesFreadas * 2f));
+			Invoke("ResetVozesFreadas", UnityEngine.Random.Range(this.tempoDeEsperaVozesFreadas * 0.5f, this.tempoDeEsperaVozesFreadas * 2f));
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:
@@ -382,7 +382,7 @@ public class VozesPassageiros : MonoBehaviour
 				return null;
 			}
 			VozesPassageiros.acabouDeTocarVozesPodeAbrir = true;
-			base.Invoke("ResetVozesPodeAbrir", UnityEngine.Random.Range(this.tempoDeEsperaVozesPodeAbrir * 0.5f, this.tempoDeEsperaVozesPodeAbrir * 2f));
+			Invoke("ResetVozesPodeAbrir", UnityEngine.Random.Range(this.tempoDeEsperaVozesPodeAbrir * 0.5f, this.tempoDeEsperaVozesPodeAbrir * 2f));
 			switch (sexo)
 			{
 			case VozesPassageiros.Sexo.Homem:

@@ -12,12 +12,12 @@ public class exemploAsyncCyvevia : MonoBehaviour
 		// Resources prefab.
 		if (Input.GetKeyUp(KeyCode.Return))
 		{
-			Async.Instantiate<UnityEngine.Object>(Resources.Load("onibus/pbcDesativado"), base.transform.position, Quaternion.identity, base.transform);
+			Async.Instantiate<UnityEngine.Object>(Resources.Load("onibus/pbcDesativado"), transform.position, Quaternion.identity, transform);
 			return;
 		}
 		if (Input.GetKeyUp(KeyCode.Space))
 		{
-			Async.Instantiate<GameObject>(this.refObj, base.transform.position, Quaternion.identity, base.transform);
+			Async.Instantiate<GameObject>(this.refObj, transform.position, Quaternion.identity, transform);
 		}
 	}
 }
