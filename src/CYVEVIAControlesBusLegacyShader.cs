@@ -4336,7 +4336,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
                 // Speed must stay between 7 and 30 km/h for more than 15 s without a break. Any
                 // frame outside that band resets the count to 0.
                 veSeTahDevagar = speedkmh >= 7f && speedkmh <= 30f;
-                contadorTahDevagar = ((!veSeTahDevagar) ? 0f : (contadorTahDevagar + Time.deltaTime));
+                contadorTahDevagar = (veSeTahDevagar ? contadorTahDevagar + Time.deltaTime : 0f);
                 float tempoTahDevagarParaFalar = 15f;
                 if (contadorTahDevagar > tempoTahDevagarParaFalar)
                 {
@@ -4976,12 +4976,12 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             // An open door raises the air-conditioning volume: level 1 plays at 0.3 closed or 0.5
             // open, level 2 at 0.6 or 0.8. With both flags false nothing is touched here;
             // ClicouArCondicionado stops the sources.
-            qualVolumeEhOGSomDoArCondicionado = ((!temPortaAberta) ? 0.3f : 0.5f);
+            qualVolumeEhOGSomDoArCondicionado = (temPortaAberta ? 0.5f : 0.3f);
             ProcessContinuousAudio(ASsomArCondicionado1, 1f, 1f, 1f, 0f, qualVolumeEhOGSomDoArCondicionado);
         }
         else if (ehPraTocarArCondicionado2)
         {
-            qualVolumeEhOGSomDoArCondicionado = ((!temPortaAberta) ? 0.6f : 0.8f);
+            qualVolumeEhOGSomDoArCondicionado = (temPortaAberta ? 0.8f : 0.6f);
             ProcessContinuousAudio(ASsomArCondicionado2, 1f, 1f, 1f, 0f, qualVolumeEhOGSomDoArCondicionado);
         }
     }
@@ -5443,22 +5443,22 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         switch (tipo)
         {
             case tiposTexturasAcesas.paradaSolicitada:
-                texture = ((!acende) ? imgParadaSolicitadaApagada : imgParadaSolicitadaAcesa);
+                texture = (acende ? imgParadaSolicitadaAcesa : imgParadaSolicitadaApagada);
                 break;
             case tiposTexturasAcesas.painel:
-                texture = ((!acende) ? imgPainelApagado : imgPainelAceso);
+                texture = (acende ? imgPainelAceso : imgPainelApagado);
                 break;
             case tiposTexturasAcesas.ponteiros:
-                texture = ((!acende) ? imgPonteirosApagados : imgPonteirosAcesos);
+                texture = (acende ? imgPonteirosAcesos : imgPonteirosApagados);
                 break;
             case tiposTexturasAcesas.interior:
-                texture = ((!acende) ? imgInteriorApagado : imgInteriorAceso);
+                texture = (acende ? imgInteriorAceso : imgInteriorApagado);
                 break;
             case tiposTexturasAcesas.lampadas:
-                texture = ((!acende) ? texLampadasApagadas : texLampadasAcesa);
+                texture = (acende ? texLampadasAcesa : texLampadasApagadas);
                 break;
             case tiposTexturasAcesas.lanternas:
-                texture = ((!acende) ? texLanternasExtApagadas : texLanternasExtAcesas);
+                texture = (acende ? texLanternasExtAcesas : texLanternasExtApagadas);
                 break;
         }
 
