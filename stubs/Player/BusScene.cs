@@ -112,10 +112,12 @@ namespace Player
 				}
 			}
 			// The gear selector's lamps are the model's parts (not objects of their own at the root).
-			foreach (string peca in new[] { "AAUDXON", "AAUDXOFF", "AAUNXON", "AAUNXOFF", "AAURXON", "AAURXOFF" })
-			{
-				typeof(Cyvevia.CYVEVIAControlesBus).GetField("cambio" + peca).SetValue(bus, modelo.transform.Find(peca).GetComponent<MeshRenderer>());
-			}
+			bus.cambioAAUDXON = Filho(modelo, "AAUDXON").GetComponent<MeshRenderer>();
+			bus.cambioAAUDXOFF = Filho(modelo, "AAUDXOFF").GetComponent<MeshRenderer>();
+			bus.cambioAAUNXON = Filho(modelo, "AAUNXON").GetComponent<MeshRenderer>();
+			bus.cambioAAUNXOFF = Filho(modelo, "AAUNXOFF").GetComponent<MeshRenderer>();
+			bus.cambioAAURXON = Filho(modelo, "AAURXON").GetComponent<MeshRenderer>();
+			bus.cambioAAURXOFF = Filho(modelo, "AAURXOFF").GetComponent<MeshRenderer>();
 			// Three right doors (the front one the way in, the others the way out), the turnstile
 			// behind the front door, four seats past it and two standing places before it.
 			var portas = go.GetComponent<CYVEVIACtrlPortasPeds>();
